@@ -1,0 +1,36 @@
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using UnityEngine;
+using RALNOZA.Core.UIKit;
+using RALNOZA.Core.Manager;
+using RALNOZA.Core.UI;
+using DebugConsole = RALNOZA.Core.DebugConsole;
+/// <summary>
+/// On success, this dispatches the mobile change message. The name is the success prefix joined
+/// with the API path.
+/// </summary>
+public class AnalysisChangebindtelCommand : SimpleCommand
+{
+    public AnalysisChangebindtelCommand() : base()
+    {
+
+    }
+    /// <summary>
+    /// A non-zero code is ignored, and nothing is parsed from the reply.
+    /// </summary>
+    public override void Execute(INotification notification)
+    {
+        QCResultVO datas = notification.Body as QCResultVO;
+        if (datas == null)
+        {
+            return;
+        }
+        if (datas.code == 0)
+        {
+
+            QCMessageManager.instance.Dispatch("net_api_succeeduser/info/v1/mobile/change");  //换绑手机号
+
+
+        }
+    }
+}

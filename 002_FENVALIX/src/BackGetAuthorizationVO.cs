@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds the auth code returned by the server.
+/// </summary>
+public class BackGetAuthorizationVO
+{
+    public string authCode;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Only the free flag is read.
+/// </summary>
+public class BackIsFreeVO
+{
+    public int isFree;
+}

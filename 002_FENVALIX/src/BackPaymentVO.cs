@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds the payment data string from the server.
+/// </summary>
+public class BackPaymentVO
+{
+    public string data;
+}

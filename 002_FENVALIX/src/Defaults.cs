@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty holder class with no members.
+/// </summary>
+public class Defaults
+{
+}

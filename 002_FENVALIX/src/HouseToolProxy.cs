@@ -1,0 +1,20 @@
+using UnityEngine; 
+using PureMVC.Patterns;
+using PureMVC.Interfaces;
+using RALNOZA.Core.Manager; 
+using Newtonsoft.Json;
+using RALNOZA.Core.Net;
+using FENVALIX.House;
+using QC.Data;
+
+/// <summary>
+/// 样板间工具条Proxy
+/// </summary>
+public class HouseToolProxy : Proxy
+{
+    public const string NAME = "HouseToolProxy";
+    public HouseToolProxy(string NAME = "", object data = null) : base(NAME, data)
+    {
+
+    }
+}

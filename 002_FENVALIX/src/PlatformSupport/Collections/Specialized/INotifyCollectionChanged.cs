@@ -1,0 +1,5 @@
+namespace PlatformSupport.Collections.Specialized {
+    public interface INotifyCollectionChanged {
+        event NotifyCollectionChangedEventHandler CollectionChanged;
+    }
+}

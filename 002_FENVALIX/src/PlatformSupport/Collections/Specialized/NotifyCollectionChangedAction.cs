@@ -1,0 +1,9 @@
+namespace PlatformSupport.Collections.Specialized {
+	public enum NotifyCollectionChangedAction {
+		Add, 
+		Remove, 
+		Replace, 
+		Move, 
+		Reset,
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace SuperScrollView
+{ 
+    public enum ItemCornerEnum
+    {
+        LeftBottom,
+        LeftTop,
+        RightTop,
+        RightBottom,
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace SuperScrollView
+{
+    public enum ListItemArrangeType
+    {
+        TopToBottom,
+        BottomToTop,
+        LeftToRight,
+        RightToLeft,
+    }
+}
