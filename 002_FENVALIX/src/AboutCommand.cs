@@ -4,7 +4,6 @@ using UnityEngine.Events;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System;
-using QCGame.Manager.PoolSystem;
 
 /// <summary>
 /// Handles the actions from the About page. Each action arrives as the notification Type.

@@ -4,7 +4,6 @@ using UnityEngine.Events;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System;
-using QCGame.Manager.PoolSystem;
 
 /// <summary>
 /// Handles the back action from the AboutQCJ page.

@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QCGame.Manager.PoolSystem;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using UnityEngine.Events;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using RALNOZA.Core.Manager;
-using QCGame.Manager.PoolSystem;
 using System;
 using System.Collections.Generic;
 

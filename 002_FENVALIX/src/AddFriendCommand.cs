@@ -35,21 +35,21 @@ public class AddFriendCommand : SimpleCommand
         {
             // Notification.Type is the mediator name plus an event suffix, so these cases match
             // only events sent through AddFriendMediator.
-            case AddFriendMediator.NAME + AddFriendMediatorEvent.event_back:
-                SendNotification(NotificationNames.ui_back_last_page);
+            case AddFriendMediator.BACK:
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
-            case AddFriendMediator.NAME + AddFriendMediatorEvent.event_multple:
+            case AddFriendMediator.MULTPLE:
                 break;
-            case AddFriendMediator.NAME + AddFriendMediatorEvent.event_search:
-                SendNotification(NotificationNames.ui_show_view, AddFriendSearch.NAME, UIPopup.LayerType.LayerPopup);
+            case AddFriendMediator.SEARCH:
+                SendNotification(UIMediator.UI_SHOW_VIEW, AddFriendSearchPage.NAME, UIType.LAYER_POPUP);
                 break;
-            case AddFriendMediator.NAME + AddFriendMediatorEvent.event_sweep:
+            case AddFriendMediator.SWEEP:
                 // Scanning is asynchronous: the SDK result comes back later as an
                 // "addfriend_scanintresult" notification.
                 TMonoSingleton<SDKManager>.Instance.GetORInfo();
                 DebugConsole.Log("打开相机扫一扫");
                 break;
-            case AddFriendMediator.NAME + AddFriendMediatorEvent.event_wechat:
+            case AddFriendMediator.WECHAT:
                 ShareInfo shareInfo = new ShareInfo();
                 shareInfo.platformType = cn.sharesdk.unity3d.PlatformType.WeChat;
                 shareInfo.url = "https://share.example/share";
@@ -57,17 +57,17 @@ public class AddFriendCommand : SimpleCommand
                 shareInfo.text = "户型数字化、漫步示例家，下载App得示例币";
                 TMonoSingleton<SDKManager>.Instance.ShareToThirdPlatform(shareInfo);
                 break;
-            case AddFriendMediator.NAME + AddFriendMediatorEvent.event_sendaddressbook:
+            case AddFriendMediator.SENDADDRESSBOOK:
                 TMonoSingleton<SDKManager>.Instance.GetAddress();
                 break;
             // The body is a comma-separated phone list from the device address book. The proxy
             // parses it before it is sent to the server.
-            case AddFriendMediator.NAME + AddFriendMediatorEvent.event_getaddressbook:
+            case AddFriendMediator.GETADDRESSBOOK:
                 DebugConsole.Log(notification.Body as string);
                 SendAddressBookFriendVO vo = addfriendproxy.GetphoneList(notification.Body as string);
                  proxy.Send_AddressBookFriend(vo);
                 break;
-            case AddFriendMediator.NAME + AddFriendMediatorEvent.event_data_change:
+            case AddFriendMediator.DATA_CHANGE:
                 break;
             case "addfriendcodesmallbtn":
                 mediator.view.image.gameObject.SetActive(true);

@@ -38,7 +38,7 @@ public class AddFriendMediator : Mediator {
     /// here never runs.
     /// </summary>
     public override IList<string> ListNotificationInterests () {
-        return new List<string> { BACK, SEARCH, SWEEP, WECHAT, SENDADDRESSBOOK, GETADDRESSBOOK, MULTPLE, PageTransitionEvent.view_enter_event, ADDFRIENDCODESMALLBTN, ADDFRIENDCODEBIGBTN, ADDFRIEND_SCANINTRESULT };
+        return new List<string> { BACK, SEARCH, SWEEP, WECHAT, SENDADDRESSBOOK, GETADDRESSBOOK, MULTPLE, UIViewBase.EVENT_VIEW_ENTER, ADDFRIENDCODESMALLBTN, ADDFRIENDCODEBIGBTN, ADDFRIEND_SCANINTRESULT };
     }
 
     public override void HandleNotification (INotification notification) {
@@ -72,7 +72,7 @@ public class AddFriendMediator : Mediator {
 
                 break;
             // The enter event is subscribed but deliberately has no effect here.
-            case PageTransitionEvent.view_enter_event:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 break;
             case ADDFRIENDCODESMALLBTN:
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using RALNOZA.Core.UI;
 using RALNOZA.Core;
 using RALNOZA.Core.Manager.Resource;
 using EnhancedUI;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using RALNOZA.Core.UI;
 using RALNOZA.Core;
 using RALNOZA.Core.Manager.Resource;
 using EnhancedUI;

@@ -2,8 +2,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using RALNOZA.Core;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
-using RALNOZA.Core.UIKit;
 using UnityEngine;
 /// <summary>
 /// Handles the save reply. On success, both the home UI and the save panel are told, with the

@@ -2,10 +2,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System;
 using UnityEngine;
-using RALNOZA.Core.UIKit;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
-using DebugConsole = RALNOZA.Core.DebugConsole;
 /// <summary>
 /// On success, this sends the bind reply to a different command depending on the notification type
 /// that came with the request.

@@ -1,10 +1,7 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
-using RALNOZA.Core.UIKit;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
-using DebugConsole = RALNOZA.Core.DebugConsole;
 /// <summary>
 /// On success, this dispatches the mobile change message. The name is the success prefix joined
 /// with the API path.

@@ -2,10 +2,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System;
 using UnityEngine;
-using RALNOZA.Core.UIKit;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
-using DebugConsole = RALNOZA.Core.DebugConsole;
 /// <summary>
 /// One reply for the password reset API, sent on to a different message depending on which flow
 /// asked for it.

@@ -2,10 +2,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System;
 using UnityEngine;
-using RALNOZA.Core.UIKit;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
-using DebugConsole = RALNOZA.Core.DebugConsole;
 /// <summary>
 /// Handles the community search reply. It dispatches the parsed list to its listeners.
 /// </summary>

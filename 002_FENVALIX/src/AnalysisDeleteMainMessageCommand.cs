@@ -1,10 +1,7 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
-using RALNOZA.Core.UIKit;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
-using DebugConsole = RALNOZA.Core.DebugConsole;
 /// <summary>
 /// Handles the share data removal reply for main messages. The generic notice is sent even on
 /// failure.

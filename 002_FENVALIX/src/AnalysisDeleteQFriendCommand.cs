@@ -1,10 +1,7 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
-using RALNOZA.Core.UIKit;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
-using DebugConsole = RALNOZA.Core.DebugConsole;
 /// <summary>
 /// Handles the friend deletion reply. The success notice needs code 0, but the generic notice
 /// always goes out.

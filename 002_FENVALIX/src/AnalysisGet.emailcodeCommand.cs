@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QC;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// Handles the reply to an email code request and only signals success; the reply data is never

@@ -1,7 +1,7 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QC;
+using RALNOZA.Core.Main;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// Handles email sign-up. It stores the returned login on AppProxy and turns on automatic login,

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QC;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// Checks only that the body is present; nothing further is done with the reply.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QC;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// Runs whatever the result code is. The auth code reaches AppProxy whenever parsing succeeds, but

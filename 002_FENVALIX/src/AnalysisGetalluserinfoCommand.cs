@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QC;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// Stores the full user info on AppProxy on success. A null parse is logged and nothing is stored

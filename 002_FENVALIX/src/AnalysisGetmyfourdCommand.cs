@@ -1,7 +1,7 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QC;
+using RALNOZA.Core.Main;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// Parses before checking the code, so a failed reply is parsed too, but it is only passed on when

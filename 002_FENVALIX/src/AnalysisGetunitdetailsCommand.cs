@@ -1,7 +1,7 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QC;
+using RALNOZA.Core.Main;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// Parses before checking the code. The backDto passed on may be null, because no null check is

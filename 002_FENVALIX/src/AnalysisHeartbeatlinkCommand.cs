@@ -1,6 +1,7 @@
 using RALNOZA.Core.Manager;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
+using RALNOZA.Core.Main;
 
 /// <summary>
 /// Forwards the heartbeat data to the house tool only when the code is 0 and parsing gave a value.

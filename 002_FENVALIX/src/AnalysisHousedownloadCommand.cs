@@ -1,7 +1,7 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QC;
+using RALNOZA.Core.Main;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// Sends a successful download to the screen named by notification.Type. A Type not listed in the

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QC;
 using RALNOZA.Core.Manager;
 using RALNOZA.Core.Main;
 using RALNOZA.Core.Manager.Resource;

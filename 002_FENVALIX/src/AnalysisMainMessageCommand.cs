@@ -1,7 +1,7 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QC;
+using RALNOZA.Core.Main;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// Tags the message list with notification.Type so the main and select screens can tell lists

@@ -6,10 +6,6 @@ using RALNOZA.Core.Manager;
 using RALNOZA.Core.Main;
 using RALNOZA.Core.Manager.Resource;
 using RALNOZA.Manager.Server;
-using RALNOZA.Manager.Screen;
-using RALNOZA.Utility.Time;
-using DebugPanel;
-using RALNOZA.Utility.Log;
 using UnityEngine;
 
 /// <summary>

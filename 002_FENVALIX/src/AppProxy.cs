@@ -7,25 +7,18 @@
 using UnityEngine;
 using PureMVC.Core;
 using PureMVC.Patterns;
-using veldaza;
 using System.Data;
 using System.Collections.Generic;
 using RALNOZA.Core.Main;
-using veldaza.Message;
-using veldaza.Lobby;
-using veldaza.vo;
-using RALNOZA.Core.Util;
 using Mono.Data.Sqlite;
 using NIM;
 using NIM.Session;
 using NIM.Messagelog;
 using Newtonsoft.Json;
 using UnityEngine.UI;
-using Extensions;
 using RALNOZA.Manager.Net;
 using BestHTTP;
 using LitJson;
-using DebugConsole = RALNOZA.DebugConsole;
 
 public class AppProxy : Proxy 
 {  

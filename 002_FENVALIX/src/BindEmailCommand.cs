@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using QC.Utils.LuaUtil;
 
 /// <summary>
 /// Command that turns the bind-e-mail page's button clicks into page navigation.

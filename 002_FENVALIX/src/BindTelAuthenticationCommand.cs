@@ -1,7 +1,6 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using RALNOZA.Core;
-using RALNOZA.Uitil;
 
 /// <summary>
 /// Handles the phone-binding steps: requesting a code, submitting the code, and applying a

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RALNOZA.Core.UI;
 
 using PureMVC.Interfaces;
 using PureMVC.Patterns;

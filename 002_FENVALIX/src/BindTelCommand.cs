@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using QC.Utils.LuaUtil;
 
 /// <summary>
 /// Command that routes the bind-phone page's clicks: back, open the change-number view, or close to

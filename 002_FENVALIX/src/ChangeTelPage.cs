@@ -88,7 +88,7 @@ public class ChangeTelPage : UIViewBase {
                 TelInput.text = string.Empty;
                 // Shows a prompt naming the picked country and its "+code". This also fires on the
                 // first setup.
-                QCMessageManager.instance.Dispatch(ChangeTelMediator.CHANGETEL_DROPDOWN_TIPS, TextDataManager.Instance.GetTextFormat((int)LanguageTextType.MSG_CHANGE_TEL_19, item.Value.GetName() , "+"+ item.Value.areCode), string.Empty);
+                QCMessageManager.instance.Dispatch(ChangeTelMediator.CHANGETEL_DROPDOWN_TIPS, TextDataManager.Instance.GetTextFormat(50, item.Value.GetName() , "+"+ item.Value.areCode), string.Empty);
                 return;
             }
             ii++;

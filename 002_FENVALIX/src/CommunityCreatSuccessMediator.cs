@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QF;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

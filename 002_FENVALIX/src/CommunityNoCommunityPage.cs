@@ -1,7 +1,6 @@
 using Mono.Data.Sqlite;
 using RALNOZA;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.Tools;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

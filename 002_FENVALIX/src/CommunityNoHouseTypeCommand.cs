@@ -3,8 +3,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
 using EnhancedUI.EnhancedScroller;
-using google.protobuf;
-using RALNOZA.Core.Tools;
 using RALNOZA.Core.Manager;
 
 /// <summary>

@@ -4,8 +4,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
 using EnhancedUI.EnhancedScroller;
-using google.protobuf;
-using RALNOZA.Core.Tools;
 using RALNOZA.Core.Manager;
 using UnityEngine.Networking;
 

@@ -8,7 +8,6 @@ using RALNOZA.Core.Manager.Resource;
 using RALNOZA.Core.Manager;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using HomeCloudBase;
 /// <summary>
 /// Relays map-page notifications to CommunitySelectMapCommand; only the city-receive case carries a
 /// body.

@@ -9,7 +9,6 @@ using RALNOZA.Core.Manager;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
-using HomeCloudBase;
 
 
 /// <summary>

@@ -3,7 +3,6 @@ using EnhancedUI.EnhancedScroller;
 using RALNOZA;
 using RALNOZA.Core.Manager;
 using RALNOZA.Core.Manager.Resource;
-using RALNOZA.Log;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using RALNOZA;
 using RALNOZA.Core.Manager;
-using RALNOZA.Log;
 using System.Collections;
 using System.Collections.Generic;
 using EnhancedUI.EnhancedScroller;

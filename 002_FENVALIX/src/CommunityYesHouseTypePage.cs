@@ -1,4 +1,3 @@
-using DebugConsole;
 using EnhancedUI.EnhancedScroller;
 using RALNOZA.Core.Manager;
 using System.Collections.Generic;
@@ -457,7 +456,7 @@ public class CommunityYesHouseTypePage : UIViewBase,IPointerClickHandler,IEnhanc
     /// <param name="data">value数据类型</param>
     void Select_Click(Community.YesHouseTypeData data)
     {
-        DebugConsole.DebugConsole.Log("进入户型     " + data.houseId);
+        DebugConsole.Log("进入户型     " + data.houseId);
         QCMessageManager.instance.Dispatch("communityyeshousetype_selecthouse",data.houseId);
     }
 

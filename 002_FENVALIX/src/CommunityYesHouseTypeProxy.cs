@@ -1,5 +1,4 @@
 using PureMVC.Patterns;
-using RALNOZA.Log;
 
 
 /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QCServerCore;
 
 public class DToSelectFriendMediator : Mediator
 {

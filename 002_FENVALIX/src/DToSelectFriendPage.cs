@@ -3,17 +3,9 @@ using System.Collections.Generic;
 using EnhancedUI;
 using EnhancedUI.EnhancedScroller;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.Manager.Audio;
 using RALNOZA.Core.Manager.Resource;
-using RALNOZA.Core.Manager.UI;
-using QC.Utl;
-using qy;
-using U3DUtils;
 using UnityEngine;
 using UnityEngine.UI;
-using XsBase.XsMediator;
-using XsBase.XsTimer;
-using XsUGUIResource;
 
 /// <summary>
 /// Friend picker screen: lists friends grouped under letter headers, drives the tab highlight and

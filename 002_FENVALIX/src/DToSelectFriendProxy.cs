@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DToSelectFriendFriend;
-using Module.Log;
 using PureMVC.Patterns;
-using RALNOZA.Core.Config;
 using UnityEngine;
 
 /// <summary>

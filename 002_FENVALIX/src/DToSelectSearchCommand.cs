@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.Manager.UI;
-using qy;
 using UnityEngine;
-using XsBase.XsMediator;
 
 
 /// <summary>
@@ -33,7 +30,7 @@ public class DToSelectSearchCommand : PureMVC.Patterns.SimpleCommand
         switch (notification.Type)
         {
             case DToSelectSearchMediator.CANCLE_CLICK:
-                SendNotification(UIMessage.MSG_UI_REMOVE_VIEW, DToSelectSearchPage.NAME, LayerType.LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, DToSelectSearchPage.NAME, UIType.LAYER_POPUP);
                 break;
             case DToSelectSearchMediator.SEARCH_INPUT:
           
@@ -49,18 +46,18 @@ public class DToSelectSearchCommand : PureMVC.Patterns.SimpleCommand
                 User user= selfproxy.GetUserMessage(notification.Body.ToString());//需要得到点击用户信息 好友信息 还是 好友申请信息
                 //selfproxy.Messagepage 得到用户界面 类型 //做选中朋友跳转各大界面
                
-                if (selfproxy.Messagepage.Equals(Messagepage.ShareMessage))
+                if (selfproxy.Messagepage.Equals(ShareMessagePage.NAME))
                 {
-                    SendNotification(UIMessage.MSG_UI_REMOVE_VIEW, DToSelectSearchPage.NAME, LayerType.LayerPopup);
-                    SendNotification(UIMessage.MSG_UI_SHOW_VIEW, ShareMessagePage.NAME);
+                    SendNotification(UIMediator.UI_REMOVE_VIEW, DToSelectSearchPage.NAME, UIType.LAYER_POPUP);
+                    SendNotification(UIMediator.UI_SHOW_VIEW, ShareMessagePage.NAME);
                     // The share page is shown before the user is sent, so its command can work on
                     // a view that already exists.
                     SendNotification(ShareMessageCommand.NAME, user, ShareMessageMediator.BACKADDFRIEND_BTNCLICK);
                 }
-                else if (selfproxy.Messagepage.Equals(Messagepage.Share4DMessage))
+                else if (selfproxy.Messagepage.Equals(Share4DMessagePage.NAME))
                 {
-                    SendNotification(UIMessage.MSG_UI_REMOVE_VIEW, DToSelectSearchPage.NAME, LayerType.LayerPopup);
-                    SendNotification(UIMessage.MSG_UI_SHOW_VIEW, Share4DMessagePage.NAME);
+                    SendNotification(UIMediator.UI_REMOVE_VIEW, DToSelectSearchPage.NAME, UIType.LAYER_POPUP);
+                    SendNotification(UIMediator.UI_SHOW_VIEW, Share4DMessagePage.NAME);
                     SendNotification(Share4DMessageCommand.NAME, user, Share4DMessageMediator.BACKADDFRIEND_BTNCLICK);
                 }
                 break;

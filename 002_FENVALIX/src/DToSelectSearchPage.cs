@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using EnhancedUI;
 using EnhancedUI.EnhancedScroller;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.Manager.Audio;
 using RALNOZA.Core.Manager.Resource;
 using UnityEngine;
 using UnityEngine.UI;
-using XsBase.XsMediator;
-using XsUGUIResource;
 
 /// <summary>
 /// 搜索界面

@@ -1,4 +1,3 @@
-using DebugConsole;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -24,18 +23,18 @@ public class DebugPage : UIViewBase, IBeginDragHandler, IDragHandler, IEndDragHa
         ContentObject = transform.Find("ContentObject").gameObject;
         ContentTxt = transform.Find("ContentObject/Viewport/Content/ContentTxt").GetComponent<Text>();
         // Routes DebugConsole output into this page; logs written before Awake do not appear here.
-        DebugConsole.DebugConsole.DebugLog = DebugLog;
-        DebugConsole.DebugConsole.DebugLogAssert = DebugLogAssert;
-        DebugConsole.DebugConsole.DebugLogError = DebugLogError;
-        DebugConsole.DebugConsole.DebugLogException = DebugLogException;
-        DebugConsole.DebugConsole.DebugLogWarning = DebugLogWarning;
+        DebugConsole.DebugLog = DebugLog;
+        DebugConsole.DebugLogAssert = DebugLogAssert;
+        DebugConsole.DebugLogError = DebugLogError;
+        DebugConsole.DebugLogException = DebugLogException;
+        DebugConsole.DebugLogWarning = DebugLogWarning;
         useHistory = false;
     }
 
     public override void Init() {
         // The switch button appears only when DebugConsole.openDebug is set. The content always
         // starts hidden and empty.
-        if (DebugConsole.DebugConsole.openDebug) {
+        if (DebugConsole.openDebug) {
             ShowSwitchBtn();
         } else {
             HideSwitchBtn();
@@ -89,11 +88,11 @@ public class DebugPage : UIViewBase, IBeginDragHandler, IDragHandler, IEndDragHa
     }
 
     public void AddLog(UnityEngine.LogType type, System.Exception ex) {
-        var log = "<color=" + DebugConsole.DebugConsole.LogColor[type] + ">" + UnityEngine.JsonUtility.ToJson(ex) + "</color>";
+        var log = "<color=" + DebugConsole.LogColor[type] + ">" + UnityEngine.JsonUtility.ToJson(ex) + "</color>";
     }
 
     public void AddLog(UnityEngine.LogType logType, object[] values) {
-        var content = DebugConsole.DebugConsole.GetColorTxt(logType, values);
+        var content = DebugConsole.GetColorTxt(logType, values);
         // The running character count, not the text length, decides when to clear. On overflow the
         // old text is dropped first, and the new entry then starts the fresh text.
         counter += content.Length;

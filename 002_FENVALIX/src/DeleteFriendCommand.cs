@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using Google.Protobuf.Protocol;
 using RALNOZA.Core.Manager.Resource;
 /// <summary>
 /// 删除好友
@@ -30,7 +29,7 @@ public class DeleteFriendCommand : SimpleCommand
         switch (nTpey)
         {
             case DeleteFriendMediator.CANCLE_CLICK:
-                SendNotification(UIManager.VIEW_REMOVE, DeleteFriendPage.NAME, UIManager.LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, DeleteFriendPage.NAME, UIType.LAYER_POPUP);
 
                 break;
             case DeleteFriendMediator.ENTER_CLICK:
@@ -65,8 +64,8 @@ public class DeleteFriendCommand : SimpleCommand
                 // The popup is removed and the friend list page shown before the local list is
                 // pruned and DATA_CHANGE is resent. The visible list is then rebuilt without the
                 // deleted friend.
-                SendNotification(UIManager.VIEW_REMOVE, DeleteFriendPage.NAME, UIManager.LayerPopup);
-                SendNotification(UIManager.VIEW_SHOW, QiFriendsPage.NAME);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, DeleteFriendPage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_SHOW_VIEW, QiFriendsPage.NAME);
                 proxy.backQiFriends.DeleteQiFriends(AppProxy.instance.backqfriend.buddyUid);
                 SendNotification(QiFriendsCommand.NAME, AppProxy.instance.backQiFriends, QiFriendsMediator.DATA_CHANGE);
                 break;

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using EnhancedUI;
-using RALNOZA.Core.Event;
 using RALNOZA.Core.Manager;
 using RALNOZA.Core.Manager.Resource;
 

@@ -1,8 +1,6 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using Google.Protobuf.Collections;
 using UnityEngine;
-using Google.Protobuf.Protocol;
 
 /// <summary>
 ///删除好友

@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using Google.Protobuf.Protocol;
 using RALNOZA.Core.Manager.Resource;
 using DemoToSelectFriend;
 
@@ -31,17 +30,17 @@ public class DemoShareCommand : SimpleCommand
         switch (nTpey)
         {
             case DemoShareMediator.CANCLE_CLICK:
-                SendNotification(UIManager.VIEW_REMOVE, DemoSharePage.NAME, UIManager.LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, DemoSharePage.NAME, UIType.LAYER_POPUP);
               
                 break;
             case DemoShareMediator.DEMO_CLICK:
 
                 // The home page is shown first so that QCHomeUICommand has a live view when
                 // StartDome arrives. The popup is removed last.
-                SendNotification(UIManager.VIEW_SHOW, QCHomeUIPage.NAME);
+                SendNotification(UIMediator.UI_SHOW_VIEW, QCHomeUIPage.NAME);
 
                 SendNotification(QCHomeUICommand.NAME, selfproxy.ferind, QCHomeUIMediator.StartDome);
-                SendNotification(UIManager.VIEW_REMOVE, DemoSharePage.NAME, UIManager.LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, DemoSharePage.NAME, UIType.LAYER_POPUP);
 
 
                 break;

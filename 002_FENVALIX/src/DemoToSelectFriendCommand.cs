@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using Google.Protobuf.Protocol;
 using RALNOZA.Core.Manager.Resource;
 using System.Collections.Generic;
 
@@ -33,11 +32,11 @@ public class DemoToSelectFriendCommand : SimpleCommand
             case DemoToSelectFriendMediator.BACK:
                 // The third argument is view data for the home page. QCHomeUIPage decides what it
                 // means.
-                UIViewVO LVO = new UIViewVO(QCHomeUIPage.NAME, UIManager.LayerUI, "NONONONO");
-                SendNotification(UIManager.VIEW_SHOW_DATA, LVO);
+                UIViewVO LVO = new UIViewVO(QCHomeUIPage.NAME, UIType.LAYER_UI, "NONONONO");
+                SendNotification(UIMediator.UI_SHOW_VIEW_DATA, LVO);
                 break;
             case DemoToSelectFriendMediator.SEARCH_CLICK:
-                SendNotification(UIManager.VIEW_SHOW, DemoToSelectSearchPage.NAME, UIManager.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, DemoToSelectSearchPage.NAME, UIType.LAYER_POPUP);
                 break;
 
             case DemoToSelectFriendMediator.ALL_CLICK:
@@ -76,7 +75,7 @@ public class DemoToSelectFriendCommand : SimpleCommand
 
                 // The share popup is shown before DATA_CHANGE stores the friend, so the friend is
                 // in DemoShareProxy before the user can click Demo.
-                SendNotification(UIManager.VIEW_SHOW, DemoSharePage.NAME, UIManager.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, DemoSharePage.NAME, UIType.LAYER_POPUP);
                 SendNotification(DemoShareCommand.NAME, frined, DemoShareMediator.DATA_CHANGE);
                 break;
 

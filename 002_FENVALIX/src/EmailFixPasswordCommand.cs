@@ -1,7 +1,5 @@
 using System;
 using RALNOZA.Core.Manager;
-using qy;
-using XsBase.XsMediator;
 
 /// <summary>
 /// Checks the password-reset form and sends the code and reset requests; the server replies arrive
@@ -29,7 +27,7 @@ public class EmailFixPasswordCommand : PureMVC.Patterns.SimpleCommand {
         {
             case "emailfixpassword_onbackbtn_click":
 
-                SendNotification(UIMessage.MSG_UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             case "emailfixpassword_onconfirmpasswordbtn_click":
 
@@ -86,7 +84,7 @@ public class EmailFixPasswordCommand : PureMVC.Patterns.SimpleCommand {
                     var nSendGetEmailCodeVo = new SendGetEmailCodeVO();
                     nSendGetEmailCodeVo.email = mediator.view.EmailInput.text;
                     // Marks the code as meant for a password reset.
-                    nSendGetEmailCodeVo.type = (int)EmailVerificationCodeType.Findpassword;
+                    nSendGetEmailCodeVo.type = 3;
                     proxy.Send_GetEmailCode(nSendGetEmailCodeVo);
                 }
                 break;
@@ -97,7 +95,7 @@ public class EmailFixPasswordCommand : PureMVC.Patterns.SimpleCommand {
             case "net_successuser/login/v1/email/pwd/found":
                 //找回密码成功
                 SendNotification(GlobalPromptMediator.NAME, "修改成功");
-                SendNotification(UIMessage.MSG_UI_SHOW_VIEW, QCLoginPage.NAME);
+                SendNotification(UIMediator.UI_SHOW_VIEW, QCLoginPage.NAME);
 
                 break;
         }

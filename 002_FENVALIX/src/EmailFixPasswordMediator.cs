@@ -32,7 +32,7 @@ public class EmailFixPasswordMediator : Mediator
         , EmailFIXPASSWORD_ONCONFIRMPASSWORDBTN_CLICK
         , "net_successuser/login/v1/email/pwd/found"
         , "user/register/v1/email/code/get"
-        ,ViewServiceManager.VIEW_ENTER_EVENT};
+        ,UIViewBase.EVENT_VIEW_ENTER};
     }
 
     /// <summary>
@@ -60,7 +60,7 @@ public class EmailFixPasswordMediator : Mediator
                 break;
             // VIEW_ENTER_EVENT is handled without checking the type, so any view entering clears
             // this page's fields.
-            case ViewServiceManager.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 view.Init();
                 break;
         }

@@ -21,7 +21,7 @@ public class FindMainMediator : Mediator
     public override IList<string> ListNotificationInterests()
     {
         return new List<string> {
-            ViewServiceManager.VIEW_ENTER_EVENT,
+            UIViewBase.EVENT_VIEW_ENTER,
             "data_change_event",
             "notify_my_location",
             OPEN_SEARCH_PAGE_EVENT };
@@ -31,7 +31,7 @@ public class FindMainMediator : Mediator
     {
         switch (notification.Name)
         {
-            case ViewServiceManager.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 // Only the enter event for this page runs Init, because other pages send the same
                 // event.
                 if (notification.Type == NAME)
@@ -49,7 +49,7 @@ public class FindMainMediator : Mediator
                 }
             case OPEN_SEARCH_PAGE_EVENT:
                 {
-                    SendNotification(ViewServiceManager.UI_SHOW_VIEW, "CommunitySelectMap");
+                    SendNotification(UIMediator.UI_SHOW_VIEW, "CommunitySelectMap");
                     break;
                 }
             default:

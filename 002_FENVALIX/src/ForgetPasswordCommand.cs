@@ -31,13 +31,13 @@ public class ForgetPasswordCommand : SimpleCommand
         {
             case ForgetPasswordMediator.FORGETPASSWORD_ONBACKBTN_CLICK:
                 // Back returns to the last page shown.
-                SendNotification(ViewServiceManager.UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             case ForgetPasswordMediator.FORGETPASSWORD_ONEMAILBACKBTN_CLICK:
-                SendNotification(ViewServiceManager.UI_SHOW_VIEW, EmailFixPasswordPage.NAME);
+                SendNotification(UIMediator.UI_SHOW_VIEW, EmailFixPasswordPage.NAME);
                 break;
             case ForgetPasswordMediator.FORGETPASSWORD_ONTELBACKBTN_CLICK:
-                SendNotification(ViewServiceManager.UI_SHOW_VIEW, TelFixPasswordPage.NAME);
+                SendNotification(UIMediator.UI_SHOW_VIEW, TelFixPasswordPage.NAME);
                 break;
         }
     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QMFramework;
 
 /// <summary>
 /// Holds no data of its own; profile data is read from AppProxy.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QMFramework;
 
 /// <summary>
 /// 类名：GdLocationProxy.cs

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PureMVC.Patterns;
-using QMFramework;
 
 /// <summary>
 /// 类名：GlobalPromptProxy.cs

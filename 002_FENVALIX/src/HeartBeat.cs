@@ -1,8 +1,6 @@
 using UnityEngine;
 using RALNOZA.Manager.Net;
 using BestHTTP;
-using RALNOZA.Manager.Avata;
-using RALNOZA.VO;
 
 /// <summary>
 /// A lazily created singleton kept across scene loads by DontDestroyOnLoad.

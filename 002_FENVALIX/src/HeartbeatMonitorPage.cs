@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using RALNOZA.Core.Manager.EventManager;
 using Google.ProtocolBuffers;
-using RALNOZA.Core.Message;
 
 /// <summary>
 /// Live link page: holds static link state and turns socket messages into app events by role.

@@ -1,7 +1,6 @@
 using PureMVC.Interfaces;
 using UnityEngine;
 using UnityEngine.UI;
-using RALNOZA.Core.Extend;
 
 /// <summary>
 /// 首页

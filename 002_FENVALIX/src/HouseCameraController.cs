@@ -4,15 +4,9 @@ using FENVALIX;
 using FENVALIX.House;
 using DG.Tweening;
 using System;
-using ZXing.QrCode.Internal;
-using BestHTTP.Cookies;
 using RALNOZA.Core.Manager;
 using System.Collections.Generic;
-using ZXing.Common;
 using UnityEngine.SceneManagement;
-using RALNOZA.Core.Model;
-using UnityEngine.Rendering.PostProcessing;
-using RALNOZA.HouseSDK;
 
 public class HouseCameraController : MonoBehaviour
 {

@@ -3,9 +3,7 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using RALNOZA.Core.Manager;
 using Newtonsoft.Json;
-using RALNOZA.Core.Net;
 using FENVALIX.House;
-using QC.Data;
 
 /// <summary>
 /// 房源详情页Proxy

@@ -5,9 +5,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using DATA;
-using NET;
-using VROC;
 
 /// <summary>
 /// Relays page actions to HouseToolCommand. The notification name is always HouseToolCommand.NAME,
@@ -88,8 +85,8 @@ public class HouseToolMediator : Mediator
               HOUSETOOL_ReceiveDemonstration_CLICK, HOUSETOOL_Confirm_CLICK, HOUSETOOL_CancelPresenter_CLICK,
               HOUSETOOL_CancelRecipient_CLICK, HOUSETOOL_NetCameraData_CLICK,HouseTool_GetUrlOk_CLICK,
               HouseTool_SaveScreenshotSharingData_Click,HouseTool_screenshotSharingUI_CLICK,
-              HouseTool_screenshotUI_CLICK, GlobalMediator.VIEW_ENTER_EVENT,HOUSETOOL_DownForHouseId_CLICK,
-              SAVESUCCESS,GlobalMediator.HOUSE_LOAD_FAIL,GlobalMediator.HOUSE_LOAD_SUCCESSFUL,HouseTool_QiOrMy_CLICK,
+              HouseTool_screenshotUI_CLICK, UIViewBase.EVENT_VIEW_ENTER,HOUSETOOL_DownForHouseId_CLICK,
+              SAVESUCCESS,QCJsonLoader.HOUSELOAD_FAIL,QCJsonLoader.HOUSELOAD_SUCCESSFUL,HouseTool_QiOrMy_CLICK,
               HOUSETOOL_AddMyhome_CLICK,HOUSETOOL_Garrotix_CLICK,HOUSETOOL_OnOff_CLICK,HOUSETOOL_StartDome_CLICK,
               HOUSETOOL_DisconnectApplication_CLICK,HOUSETOOL_CancelPresenterApplication_CLICK,HOUSETOOL_View4DHouse_CLICK
         };
@@ -213,11 +210,11 @@ public class HouseToolMediator : Mediator
                 SendNotification(HouseToolCommand.NAME, notification.Body, HOUSETOOL_DownForHouseId_CLICK);
                 break;
             //请求户型数据
-            case GlobalMediator.HOUSE_LOAD_FAIL:
+            case QCJsonLoader.HOUSELOAD_FAIL:
                 // The failure body is dropped, and the command gets only the type.
-                SendNotification(HouseToolCommand.NAME, null, GlobalMediator.HOUSE_LOAD_FAIL);
+                SendNotification(HouseToolCommand.NAME, null, QCJsonLoader.HOUSELOAD_FAIL);
                 break;
-            case GlobalMediator.HOUSE_LOAD_SUCCESSFUL:
+            case QCJsonLoader.HOUSELOAD_SUCCESSFUL:
                 // The success prompt is sent before the layout is loaded, so it shows even if
                 // loading throws.
                 SendNotification(GlobalPromptMediator.NAME, "户型下载成功");
@@ -241,7 +238,7 @@ public class HouseToolMediator : Mediator
         switch (notification.Name)
         {
             //接入全局指令
-            case GlobalMediator.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 // VIEW_ENTER_EVENT reaches every mediator that listens for it, and the type
                 // selects this page. Init runs before SetData so the data lands on an initialised
                 // view.

@@ -1,18 +1,12 @@
 using System;
-using QCFramework;
 using RALNOZA.Core.Manager;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using UnityEngine;
 using UnityEngine.UI.Extensions;
 using UnityEngine.UI;
-using SimpleJSON;
 using DG.Tweening;
-using BestHTTP.Cookies;
 
-using QCFramework;
-using DebugConsoleName;
-using SimpleJSON;
 
 
 /// <summary>
@@ -61,13 +55,13 @@ public class HouseTypeCollectionCommand : SimpleCommand
         {
             case HouseTypeCollectionMediator.HOUSETYPECOLLECTION_BACKBTN_CLICK:
                 {
-                    SendNotification(NotificationList.UI_BACK_LAST_PAGE, NotificationList.LAYERUI);
+                    SendNotification(UIMediator.UI_BACK_LAST_PAGE, UIType.LAYER_UI);
                 }
                 break;
 
             case HouseTypeCollectionMediator.HOUSETYPECOLLECTION_FINDHOTELBTN_CLICK:
                 {
-                    SendNotification(NotificationList.UI_SHOW_VIEW, "CommunitySelectMap");
+                    SendNotification(UIMediator.UI_SHOW_VIEW, "CommunitySelectMap");
                 }
                 break;
 
@@ -84,7 +78,7 @@ public class HouseTypeCollectionCommand : SimpleCommand
                 }
                 break;
 
-            case NotificationList.NOTIFACATION_VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 {
                     // Resetting the labels to the placeholder texts makes both filters map to 0 in
                     // RequestMessage, so entering the page always lists everything.
@@ -107,7 +101,7 @@ public class HouseTypeCollectionCommand : SimpleCommand
                     // separate "DELETEHOTEL" event that carries no body.
                     mediator.view.CurrentHotel = (Hotel)notification.Body;
 
-                    SendNotification(NotificationList.UI_SHOW_VIEW, "IsDeletePop", NotificationList.LAYERPOPUP);
+                    SendNotification(UIMediator.UI_SHOW_VIEW, "IsDeletePop", UIType.LAYER_POPUP);
 
 
                     break;
@@ -139,7 +133,7 @@ public class HouseTypeCollectionCommand : SimpleCommand
                     if (hotel.longitude >= 0 || hotel.latitude >= 0)
                     {
                         DebugConsole.Log("有经纬度 可定位");
-                        SendNotification(NotificationList.UI_SHOW_VIEW_DATA, new UIViewVO("NavMap", "LayerUI", "" + hotel.longitude + "," + hotel.latitude));
+                        SendNotification(UIMediator.UI_SHOW_VIEW_DATA, new UIViewVO("NavMap", "LayerUI", "" + hotel.longitude + "," + hotel.latitude));
                     }
 
 
@@ -159,11 +153,11 @@ public class HouseTypeCollectionCommand : SimpleCommand
                     if (hotel.isMyHome != 1)
                     {
                         UIViewVO vo = new UIViewVO("IsSettingMyHomePop", "LayerPopup", "是否确认设定为我家户型?");
-                        SendNotification(NotificationList.UI_SHOW_VIEW_DATA, vo);
+                        SendNotification(UIMediator.UI_SHOW_VIEW_DATA, vo);
                     }
                     else
                     {
-                        SendNotification(NotificationList.UI_SHOW_VIEW, "QCHomeUI", "LayerUI");
+                        SendNotification(UIMediator.UI_SHOW_VIEW, "QCHomeUI", "LayerUI");
                         // When the plan already is my home, the home view opens directly with no
                         // confirmation, passing homeHouseId as Look4D.
                         var simplidId = HouseModelController.instance.pageName;
@@ -185,13 +179,13 @@ public class HouseTypeCollectionCommand : SimpleCommand
                 {
                     Hotel hotel = (Hotel)notification.Body;
                     UIViewVO vo = new UIViewVO("HouseDetails", "LayerUI", hotel);
-                    SendNotification(NotificationList.UI_SHOW_VIEW_DATA, vo);
+                    SendNotification(UIMediator.UI_SHOW_VIEW_DATA, vo);
                     break;
                 }
             #endregion
 
             #region 收藏户型列表查询结果
-            case NotificationList.NET_API_SUCCEED_BUILD_USER_V1_STORE_HOUSE_LIST:
+            case "net_api_succeedbuild/user/v1/store/house/list":
                 {
                     // A null body ends Execute; the data itself is read from the list proxy, not
                     // from the body.
@@ -242,7 +236,7 @@ public class HouseTypeCollectionCommand : SimpleCommand
                 break;
 
             #region 收藏户型删除请求更新结果
-            case NotificationList.NET_API_SUCCEED_BUILD_USER_V1_STORE_HOUSE_UPDATE:
+            case "net_api_succeedbuild/user/v1/store/house/update":
                 {
                     // After a removal the list is requested again from page 1 and replaced, so the
                     // removed plan leaves the view.
@@ -253,7 +247,7 @@ public class HouseTypeCollectionCommand : SimpleCommand
             #endregion
 
             #region 设置我家户型更新结果
-            case NotificationList.NET_API_SUCCEED_BUILD_USER_V1_HOME_UPDATE:
+            case "net_api_succeedbuild/user/v1/home/update":
                 {
                     flag = true;
                     // The local copy is updated before the reload so the app proxy sees the new
@@ -280,12 +274,12 @@ public class HouseTypeCollectionCommand : SimpleCommand
                             else
                             {
                                 UIViewVO vo = new UIViewVO("HouseCollectionPOP", "LayerPopup", mediator.view.CurrentHotel);
-                                SendNotification(NotificationList.UI_SHOW_VIEW_DATA, vo);
+                                SendNotification(UIMediator.UI_SHOW_VIEW_DATA, vo);
                             }
                         }
                         else
                         {
-                            SendNotification(NotificationList.UI_SHOW_VIEW_DATA, new UIViewVO("QCHomeUI", NotificationList.LAYERUI, mediator.view.CurrentHotel.homeHouseId));
+                            SendNotification(UIMediator.UI_SHOW_VIEW_DATA, new UIViewVO("QCHomeUI", UIType.LAYER_UI, mediator.view.CurrentHotel.homeHouseId));
                         }
                     }
                     break;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using QCFramework;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using UnityEngine;
-using QCStoreDll;
 using DG.Tweening;
 
 
@@ -79,11 +77,11 @@ public class HouseTypeCollectionMediator : Mediator
 
             HOUSETYPECOLLECTION_HOUSEDETAILSBTN_CLICK,         //户型详情按钮
 
-            NotificationList.NET_API_SUCCEED_BUILD_USER_V1_STORE_HOUSE_UPDATE,       //删除收藏户型请求结果
-            NotificationList.NET_API_SUCCEED_BUILD_USER_V1_STORE_HOUSE_LIST,         //收藏户型列表查询结果
-            NotificationList.NET_API_SUCCEED_BUILD_USER_V1_HOME_UPDATE,              //设置我家户型更新结果
+            "net_api_succeedbuild/user/v1/store/house/update",       //删除收藏户型请求结果
+            "net_api_succeedbuild/user/v1/store/house/list",         //收藏户型列表查询结果
+            "net_api_succeedbuild/user/v1/home/update",              //设置我家户型更新结果
 
-            NotificationList.NOTIFACATION_VIEW_ENTER_EVENT,
+            UIViewBase.EVENT_VIEW_ENTER,
 
             "OKSETTINGMYHOME",
 
@@ -130,7 +128,7 @@ public class HouseTypeCollectionMediator : Mediator
                 SendNotification(HouseTypeCollectionCommand.NAME, null, HOUSETYPECOLLECTION_SELECTROOMBTN_CLICK);
                 break;
 
-            case NotificationList.NOTIFACATION_VIEW_ENTER_EVENT:  //页面进入处理事件
+            case UIViewBase.EVENT_VIEW_ENTER:  //页面进入处理事件
 
                 // The view-enter event is shared by all pages; only the one whose type equals this
                 // mediator's NAME is handled here.
@@ -143,7 +141,7 @@ public class HouseTypeCollectionMediator : Mediator
                 // opens them.
                 view.JushiPop.gameObject.SetActive(false);
 
-                SendNotification(HouseTypeCollectionCommand.NAME, null, NotificationList.NOTIFACATION_VIEW_ENTER_EVENT);
+                SendNotification(HouseTypeCollectionCommand.NAME, null, UIViewBase.EVENT_VIEW_ENTER);
                 break;
 
             case HOUSETYPECOLLECTION_DELETEHOUSEBTN_CLICK:            //收藏户型删除按钮
@@ -162,8 +160,8 @@ public class HouseTypeCollectionMediator : Mediator
                 SendNotification(HouseTypeCollectionCommand.NAME, notification.Body, HOUSETYPECOLLECTION_HOUSEDETAILSBTN_CLICK);
                 break;
 
-            case NotificationList.NET_API_SUCCEED_BUILD_USER_V1_STORE_HOUSE_LIST:            //收藏户型列表查询结果
-                SendNotification(HouseTypeCollectionCommand.NAME, notification.Body, NotificationList.NET_API_SUCCEED_BUILD_USER_V1_STORE_HOUSE_LIST);
+            case "net_api_succeedbuild/user/v1/store/house/list":            //收藏户型列表查询结果
+                SendNotification(HouseTypeCollectionCommand.NAME, notification.Body, "net_api_succeedbuild/user/v1/store/house/list");
                 break;
 
             case HOUSETYPECOLLECTION_GETMORE_EVENT:            //滑动加载更多
@@ -171,14 +169,14 @@ public class HouseTypeCollectionMediator : Mediator
                 break;
 
             #region 接口消息
-            case NotificationList.NET_API_SUCCEED_BUILD_USER_V1_STORE_HOUSE_UPDATE: //收藏户型删除结果
+            case "net_api_succeedbuild/user/v1/store/house/update": //收藏户型删除结果
                 // The body is dropped here; the command reloads page 1 and does not look at the
                 // result.
-                SendNotification(HouseTypeCollectionCommand.NAME, null, NotificationList.NET_API_SUCCEED_BUILD_USER_V1_STORE_HOUSE_UPDATE);
+                SendNotification(HouseTypeCollectionCommand.NAME, null, "net_api_succeedbuild/user/v1/store/house/update");
                 break;
 
-            case NotificationList.NET_API_SUCCEED_BUILD_USER_V1_HOME_UPDATE: //设置我家户型更新结果
-                SendNotification(HouseTypeCollectionCommand.NAME, null, NotificationList.NET_API_SUCCEED_BUILD_USER_V1_HOME_UPDATE);
+            case "net_api_succeedbuild/user/v1/home/update": //设置我家户型更新结果
+                SendNotification(HouseTypeCollectionCommand.NAME, null, "net_api_succeedbuild/user/v1/home/update");
                 break;
             #endregion
 

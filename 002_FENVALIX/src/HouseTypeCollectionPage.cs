@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RALNOZA.Core.Manager.Resource;
 using SuperScrollView;
-using RALNOZA.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using RALNOZA.Core.Manager;

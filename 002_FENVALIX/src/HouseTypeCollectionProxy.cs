@@ -1,11 +1,8 @@
 using System;
-using QCFramework;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using UnityEngine;
-using ProtoBuf;
 using UnityEngine.UI.Extensions;
-using SimpleJSON;
 
 /// <summary>
 /// 收藏户型消息

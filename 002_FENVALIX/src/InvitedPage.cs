@@ -1,7 +1,6 @@
 using PureMVC.Interfaces;
 using UnityEngine;
 using UnityEngine.UI;
-using RALNOZA.Core.UI;
 /// <summary>
 /// MVC
 /// </summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using System.Collections.Generic;
 using PureMVC.Patterns;
-using RALNOZA.Core.UI;
 using UnityEngine.UI;
 
 /// <summary>

@@ -2,7 +2,6 @@ using PureMVC.Interfaces;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using RALNOZA.Core.UI;
 using RALNOZA.Core.Manager;
 
 /// <summary>

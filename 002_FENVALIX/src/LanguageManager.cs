@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using RALNOZA.Core.Manager.EventCenter;
 using RALNOZA.Core.Manager.Resource;
 
 public static class LanguageManager

@@ -1,8 +1,6 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.Util;
-using RALNOZA.Core.Manager.Network;
 using System;
 public class LoginCommand : SimpleCommand
 {

@@ -2,7 +2,6 @@ using PureMVC.Patterns;
 using System;
 using System.Collections.Generic;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.Util;
 public class LoginMediator : Mediator
 {
     public new const string NAME = "LoginMediator";

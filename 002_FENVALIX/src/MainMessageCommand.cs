@@ -3,7 +3,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using RALNOZA.Core.Manager;
 using MainMessage;
-using RALNOZA.Core.Util;
 public class MainMessageCommand : SimpleCommand
 {
     public new const string NAME = "MainMessageCommand";

@@ -5,7 +5,6 @@ using PureMVC.Interfaces;
 using RALNOZA.Core.Manager;
 using RALNOZA.Core.Manager.Resource;
 
-using DebugPanel;
 
 
 /// <summary>

@@ -1,4 +1,3 @@
-using AssetBundles;
 using DG.Tweening;
 using RALNOZA.Core.Manager;
 using RALNOZA.Core.Manager.Resource;

@@ -3,6 +3,7 @@ using EnhancedUI.EnhancedScroller;
 using PureMVC.Interfaces;
 using RALNOZA;
 using RALNOZA.Core.Main;
+using RALNOZA.Core.Manager.Resource;
 using System.Collections.Generic;
 
 /// <summary>

@@ -8,10 +8,6 @@ using UnityEngine.UI;
 using System;
 using EnhancedUI.EnhancedScroller;
 using RALNOZA.Core;
-using RALNOZA.Net;
-using Evrolio.BPMPLogic;
-using QC_IM;
-using Com.Zenvibex.Syrazo.Common.Proto;
 
 /// <summary>
 /// Mediator for the plan-order page: turns view clicks and download events into "MyPlanCommand"

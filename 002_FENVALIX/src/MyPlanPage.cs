@@ -3,13 +3,9 @@ using RALNOZA.Core.Manager.Resource;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using RALNOZA.Core.StateMachine;
 using EnhancedUI;
 using EnhancedUI.EnhancedScroller;
 using RALNOZA.Core;
-using RALNOZA.Net;
-using QC_IM.HXProto;
-using Evrolio.BPMPLogic;
 using System;
 
 /// <summary>

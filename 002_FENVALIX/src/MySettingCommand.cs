@@ -1,7 +1,5 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using RALNOZA.Scene;
-using QC_IM;
 
 /// <summary>
 /// Carries out setting-page actions chosen by notification type; does nothing unless both the

@@ -1,6 +1,4 @@
 using PureMVC.Patterns;
-using RALNOZA.Scene;
-using QC_IM;
 /// <summary>
 /// Runs the bottom-bar actions chosen by notification type; skipped entirely when the Nagation
 /// mediator or AppProxy is not registered.

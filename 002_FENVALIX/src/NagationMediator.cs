@@ -1,7 +1,6 @@
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using System.Collections.Generic;
-using QC_IM;
 
 /// <summary>
 /// Bottom navigation mediator: highlights the tapped tab first, then asks NagationCommand to open

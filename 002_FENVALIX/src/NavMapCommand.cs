@@ -3,7 +3,6 @@ using PureMVC.Patterns;
 using RALNOZA.Core.Manager;
 using System.Collections;
 using System;
-using LuaInterface;
 /// <summary>
 /// 地图
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using QC.Enum;
 using PureMVC.Patterns;
 using System.Collections.Generic;
 using PureMVC.Interfaces;

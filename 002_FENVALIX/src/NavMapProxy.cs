@@ -1,8 +1,4 @@
 using PureMVC.Patterns;
-using QC.ConstData;
-using QC.Enum;
-using QC.SQLite;
-using QC.Utility;
 using RALNOZA.Core.Manager.Resource;
 
 public class NavMapProxy : Proxy

@@ -4,7 +4,6 @@ using PureMVC.Patterns;
 using RALNOZA.Core.Main;
 using RALNOZA.Manager.Net;
 using RALNOZA.Manager.Server;
-using RALNOZA.Utility.Log;
 
 /// <summary>
 /// 网络配置

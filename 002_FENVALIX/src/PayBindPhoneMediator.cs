@@ -28,9 +28,9 @@ public class PayBindPhoneMediator : Mediator
             PAYBINDPHONE_BACKBTN_CLICK,
             PAYBINDPHONE_CONFIRMBTN_CLICK,
             PAYBINDPHONE_GETVERIFICATIONCODEBTN_CLICK,
-            NOTICE_USER_REGISTER_V1_MOBILE_CODE_GET,
-            NOTICE_VIEW_ENTER_EVENT,
-            NOTICE_NET_API_SUCCEEDUSER_INFO_V1_MOBILE_BIND,
+            "user/register/v1/mobile/code/get",
+            UIViewBase.EVENT_VIEW_ENTER,
+            "net_api_succeeduser/info/v1/mobile/bind",
         };
     }
 
@@ -47,14 +47,14 @@ public class PayBindPhoneMediator : Mediator
             case PAYBINDPHONE_GETVERIFICATIONCODEBTN_CLICK:
                 SendNotification(PayBindPhoneCommand.NAME, null, PAYBINDPHONE_GETVERIFICATIONCODEBTN_CLICK);
                 break;
-            case NOTICE_NET_API_SUCCEEDUSER_INFO_V1_MOBILE_BIND:
-                SendNotification(PayBindPhoneCommand.NAME, null, NOTICE_NET_API_SUCCEEDUSER_INFO_V1_MOBILE_BIND);
+            case "net_api_succeeduser/info/v1/mobile/bind":
+                SendNotification(PayBindPhoneCommand.NAME, null, "net_api_succeeduser/info/v1/mobile/bind");
                 break;
-            case NOTICE_USER_REGISTER_V1_MOBILE_CODE_GET:
-                SendNotification(PayBindPhoneCommand.NAME, null, NOTICE_USER_REGISTER_V1_MOBILE_CODE_GET);
+            case "user/register/v1/mobile/code/get":
+                SendNotification(PayBindPhoneCommand.NAME, null, "user/register/v1/mobile/code/get");
                 break;
             // Entering the view only clears its inputs here; no command is sent for this event.
-            case NOTICE_VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 view.Init();
                 break;
         }

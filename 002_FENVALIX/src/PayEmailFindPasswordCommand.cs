@@ -53,7 +53,7 @@ public class PayEmailFindPasswordCommand : SimpleCommand
         switch (notification.Type)
         {
             case PayEmailFindPasswordMediator.PAYEMAILFINDPASSWORD_BACKBTN_CLICK:
-                SendNotification(NOTICE_UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             case PayEmailFindPasswordMediator.PAYEMAILFINDPASSWORD_NEXTSTEPBTN_CLICK:
                 var changepasswordwordCodevo = new SendPayChangePasswordCodeVO();
@@ -66,7 +66,7 @@ public class PayEmailFindPasswordCommand : SimpleCommand
                 // The countdown starts right after the request, without waiting for a reply.
                 mediator.view.StartCountDown();
                 break;
-            case NOTICE_VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 // Fills the shown address from the cached user info each time the page is entered.
                 mediator.view.EmailAdress.text = AppProxy.instance.getalluserinfoVO.email;
                 break;

@@ -25,8 +25,8 @@ public class PayEmailFindPasswordMediator : Mediator
             PAYEMAILFINDPASSWORD_BACKBTN_CLICK,
             PAYEMAILFINDPASSWORD_NEXTSTEPBTN_CLICK,
             PAYEMAILFINDPASSWORD_GETVERIFICATIONCODEBTN_CLICK,
-            NOTICE_NET_API_SUCCEEDEmailValidateasset_account_v1_pwd_reset,
-            NOTICE_VIEW_ENTER_EVENT,
+            "net_api_succeedEmailValidateasset/account/v1/pwd/reset",
+            UIViewBase.EVENT_VIEW_ENTER,
         };
     }
 
@@ -43,15 +43,15 @@ public class PayEmailFindPasswordMediator : Mediator
             case PAYEMAILFINDPASSWORD_GETVERIFICATIONCODEBTN_CLICK:
                 SendNotification(PayEmailFindPasswordCommand.NAME, null, PAYEMAILFINDPASSWORD_GETVERIFICATIONCODEBTN_CLICK);
                 break;
-            case NOTICE_NET_API_SUCCEEDEmailValidateasset_account_v1_pwd_reset:
+            case "net_api_succeedEmailValidateasset/account/v1/pwd/reset":
                 // Reads the code from the input now, before Init can clear it when the page is
                 // entered again.
-                var uiVo = new UIViewVO(PayFindPasswordPage.NAME, UICanvasSortLayer.LayerUI, view.VerificationCode.text);
-                SendNotification(GamePager.NOTICE_UI_SHOW_VIEW_DATA, uiVo);
+                var uiVo = new UIViewVO(PayFindPasswordPage.NAME, UIType.LAYER_UI, view.VerificationCode.text);
+                SendNotification(UIMediator.UI_SHOW_VIEW_DATA, uiVo);
                 break;
             // The command fills the email first, then Init clears the code field.
-            case NOTICE_VIEW_ENTER_EVENT:
-                SendNotification(PayEmailFindPasswordCommand.NAME, null, NOTICE_VIEW_ENTER_EVENT);
+            case UIViewBase.EVENT_VIEW_ENTER:
+                SendNotification(PayEmailFindPasswordCommand.NAME, null, UIViewBase.EVENT_VIEW_ENTER);
                 view.Init();
                 break;
         }

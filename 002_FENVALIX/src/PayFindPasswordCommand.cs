@@ -52,7 +52,7 @@ public class PayFindPasswordCommand : SimpleCommand
         switch (notification.Type)
         {
             case PayFindPasswordMediator.PAYFINDPASSWORD_ONBACKBTN_CLICK:
-                SendNotification(NOTICE_UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             case PayFindPasswordMediator.PAYFINDPASSWORD_ONCONFIRMBTN_CLICK:
                 // The format check runs first, so a wrongly formatted password shows the format

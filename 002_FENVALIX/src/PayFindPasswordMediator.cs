@@ -25,8 +25,8 @@ public class PayFindPasswordMediator : Mediator
         {
             PAYFINDPASSWORD_ONBACKBTN_CLICK,
             PAYFINDPASSWORD_ONCONFIRMBTN_CLICK,
-            NOTICE_VIEW_ENTER_EVENT,
-            NOTICE_NET_API_SUCCEEDValidateAndPwdasset_account_v1_pwd_reset,
+            UIViewBase.EVENT_VIEW_ENTER,
+            "net_api_succeedValidateAndPwdasset/account/v1/pwd/reset",
         };
     }
 
@@ -40,7 +40,7 @@ public class PayFindPasswordMediator : Mediator
             case PAYFINDPASSWORD_ONBACKBTN_CLICK:
                 SendNotification(PayFindPasswordCommand.NAME, null, PAYFINDPASSWORD_ONBACKBTN_CLICK);
                 break;
-            case NOTICE_VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 // Only acts when the enter event targets this mediator and comes with the code, so
                 // an entry without data keeps the earlier code and inputs.
                 if (notification.Type == NAME)
@@ -52,9 +52,9 @@ public class PayFindPasswordMediator : Mediator
                     }
                 }
                 break;
-            case NOTICE_NET_API_SUCCEEDValidateAndPwdasset_account_v1_pwd_reset:
+            case "net_api_succeedValidateAndPwdasset/account/v1/pwd/reset":
                 // The popup is named by a literal string, not a page constant.
-                SendNotification(GamePager.NOTICE_UI_SHOW_VIEW, "PayPOPSetPasswordSucces", UICanvasSortLayer.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, "PayPOPSetPasswordSucces", UIType.LAYER_POPUP);
                 break;
 
         }

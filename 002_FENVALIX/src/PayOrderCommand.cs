@@ -55,12 +55,12 @@ public class PayOrderCommand : SimpleCommand
         switch (notification.Type)
         {
             case PayOrderMediator.PAYORDER_ONBACKBTN_CLICK:
-                SendNotification(GamePager.NOTICE_UI_REMOVE_VIEW, PayOrderPage.NAME, UICanvasSortLayer.LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayOrderPage.NAME, UIType.LAYER_POPUP);
                 break;
             case PayOrderMediator.PAYORDER_ONRECHRAGEBTN_CLICK:
                 // The recharge page is opened before this popup is removed.
-                SendNotification(GamePager.NOTICE_UI_SHOW_VIEW, PayRechragePage.NAME);
-                SendNotification(GamePager.NOTICE_UI_REMOVE_VIEW, PayOrderPage.NAME, UICanvasSortLayer.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, PayRechragePage.NAME);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayOrderPage.NAME, UIType.LAYER_POPUP);
                 break;
             // Triggered on every change to the password field; the request is sent only once six
             // characters are entered.
@@ -76,7 +76,7 @@ public class PayOrderCommand : SimpleCommand
                         proxy.Send_PayOK(pay);
                         // The loading popup stays until a result event (success, wrong password,
                         // no phone, no password) removes it.
-                        SendNotification(GamePager.NOTICE_UI_SHOW_VIEW, LoadingPage.NAME, UICanvasSortLayer.LayerPopup);
+                        SendNotification(UIMediator.UI_SHOW_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
                     }
                 }
                 else
@@ -87,19 +87,19 @@ public class PayOrderCommand : SimpleCommand
                         pay.payId = mediator.view.Payid;
                         pay.payPwd = mediator.view.PayPassword.text;
                         proxy.Send_PayOKDownload(pay);
-                        SendNotification(GamePager.NOTICE_UI_SHOW_VIEW, LoadingPage.NAME, UICanvasSortLayer.LayerPopup);
+                        SendNotification(UIMediator.UI_SHOW_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
                     }
                 }
                 break;
             case "PaySuccess":
-                SendNotification(GamePager.NOTICE_UI_SHOW_VIEW,CommunityCreatCommunityAndHousePage.NAME);
-                SendNotification(GamePager.NOTICE_UI_REMOVE_VIEW, LoadingPage.NAME, UICanvasSortLayer.LayerPopup);
-                SendNotification(GamePager.NOTICE_UI_REMOVE_VIEW, PayOrderPage.NAME, UICanvasSortLayer.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW,CommunityCreatCommunityAndHousePage.NAME);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayOrderPage.NAME, UIType.LAYER_POPUP);
                 break;
             case "PaySuccessdownload":
-                SendNotification(GamePager.NOTICE_UI_REMOVE_VIEW, PayOrderPage.NAME, UICanvasSortLayer.LayerPopup);
-                SendNotification(GamePager.NOTICE_UI_REMOVE_VIEW, LoadingPage.NAME, UICanvasSortLayer.LayerPopup);
-                SendNotification(GamePager.NOTICE_UI_SHOW_VIEW_DATA, new UIViewVO(MyPlanPage.NAME, UICanvasSortLayer.LayerUI, "false"));
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayOrderPage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_SHOW_VIEW_DATA, new UIViewVO(MyPlanPage.NAME, UIType.LAYER_UI, "false"));
                 break;
             // The order and its kind are kept on AppProxy so BackInit can start the same order
             // again after this page is gone.
@@ -117,28 +117,28 @@ public class PayOrderCommand : SimpleCommand
                 AppProxy.instance.payfordistinguish.forDistinguish = mediator.view.payfor;
                 proxy.Send_GetPayID(mediator.view.orderId);
                 break;
-            case NOTICE_VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 mediator.view.PayPassword.text = string.Empty;
                 break;
             // Chain: the pay ID reply asks for the prepayment, and the order reply fills the page
             // through SetData.
-            case NOTICE_NET_API_SUCCEEDbuild_user_v1_order_pay_pre_info_get:
+            case "net_api_succeedbuild/user/v1/order/pay/pre/info/get":
                 proxy.Send_PayPREPAYMENT(notification.Body.ToString());
                 break;
-            case NOTICE_NET_API_SUCCEEDasset_exchange_v1_order_generate:
+            case "net_api_succeedasset/exchange/v1/order/generate":
                 mediator.view.SetData(notification.Body);
                 break;
             case "PayPasswordError":
-                SendNotification(GamePager.NOTICE_UI_SHOW_VIEW, PayPOPPasswordErrorPage.NAME, UICanvasSortLayer.LayerPopup);
-                SendNotification(GamePager.NOTICE_UI_REMOVE_VIEW, LoadingPage.NAME, UICanvasSortLayer.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, PayPOPPasswordErrorPage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
                 break;
             case "NoBindPhone":
-                SendNotification(GamePager.NOTICE_UI_SHOW_VIEW,PayPOPBindPhonePage.NAME, UICanvasSortLayer.LayerPopup);
-                SendNotification(GamePager.NOTICE_UI_REMOVE_VIEW, LoadingPage.NAME, UICanvasSortLayer.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW,PayPOPBindPhonePage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
                 break;
             case "NoSetPayPassword":
-                SendNotification(GamePager.NOTICE_UI_SHOW_VIEW, PayPOPSetPasswordPage.NAME, UICanvasSortLayer.LayerPopup);
-                SendNotification(GamePager.NOTICE_UI_REMOVE_VIEW, LoadingPage.NAME, UICanvasSortLayer.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, PayPOPSetPasswordPage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
                 break;
             // Starts the stored order again; any kind other than "upload" is taken as download.
             case "BackInit":

@@ -23,9 +23,9 @@ public class PayOrderMediator : Mediator
         {
             PAYORDER_ONBACKBTN_CLICK,
             PAYORDER_ONRECHRAGEBTN_CLICK,
-            NOTICE_VIEW_ENTER_EVENT,
-            NOTICE_DATA_CHANGE_EVENT,
-            HouseOtherPowerDetailsContentMediator.HOUSELOAD_SUCCESSFUL,
+            UIViewBase.EVENT_VIEW_ENTER,
+            RALNOZA.Core.Main.QCNotificationID.DATA_CHANGE_EVENT,
+            QCJsonLoader.HOUSELOAD_SUCCESSFUL,
         };
     }
 
@@ -39,8 +39,8 @@ public class PayOrderMediator : Mediator
             case PAYORDER_ONRECHRAGEBTN_CLICK:
                 SendNotification(PayOrderCommand.NAME, null, PAYORDER_ONRECHRAGEBTN_CLICK);
                 break;
-            case NOTICE_VIEW_ENTER_EVENT:
-                SendNotification(PayOrderCommand.NAME, null, NOTICE_VIEW_ENTER_EVENT);
+            case UIViewBase.EVENT_VIEW_ENTER:
+                SendNotification(PayOrderCommand.NAME, null, UIViewBase.EVENT_VIEW_ENTER);
                 break;
         
         }

@@ -56,13 +56,13 @@ public class PayPOPBindPhoneCommand : SimpleCommand
             // The bind page is shown before the pop-ups are removed, so some view is always on
             // screen.
             case PayPOPBindPhoneMediator.PAYPOPBINDPHONE_GOBINDPHONEBTN_CLICK:
-                SendNotification(AppFacade.UI_SHOW_VIEW, UIViewConst.PayBindPhone, LayerConst.LayerUI);
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayPOPBindPhone,LayerConst.LayerPopup);
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayOrder, LayerConst.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, PayBindPhonePage.NAME, UIType.LAYER_UI);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayPOPBindPhonePage.NAME,UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayOrderPage.NAME, UIType.LAYER_POPUP);
                 break;
             case PayPOPBindPhoneMediator.PAYPOPBINDPHONE_ONCANCELBTN_CLICK:
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayPOPBindPhone, LayerConst.LayerPopup);
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayOrder, LayerConst.LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayPOPBindPhonePage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayOrderPage.NAME, UIType.LAYER_POPUP);
                 break;
         }
     }

@@ -2,7 +2,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using PureMVC.Core;
 using RALNOZA.Core.Manager;
-using QCMsg;
 
 /// <summary>
 /// This proxy holds no data.

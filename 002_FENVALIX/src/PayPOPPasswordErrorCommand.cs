@@ -55,13 +55,13 @@ public class PayPOPPasswordErrorCommand : SimpleCommand
         {
             // Opens the recovery chooser and then removes both this pop-up and PayOrder.
             case PayPOPPasswordErrorMediator.PAYPOPPASSWORDERROR_ONREINPUTBTN_CLICK:
-                SendNotification(AppFacade.UI_SHOW_VIEW, UIViewConst.PayPhoneOrEmailFindPassword, LayerConst.LayerUI);
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayPOPPasswordError, LayerConst.LayerPopup);
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayOrder, LayerConst.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, PayPhoneOrEmailFindPasswordPage.NAME, UIType.LAYER_UI);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayPOPPasswordErrorPage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayOrderPage.NAME, UIType.LAYER_POPUP);
                 break;
             // Removes only this pop-up and leaves PayOrder open.
             case PayPOPPasswordErrorMediator.PAYPOPPASSWORDERROR_ONRETRIEVEPASSWORDBTN_CLICK:
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayPOPPasswordError, LayerConst.LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayPOPPasswordErrorPage.NAME, UIType.LAYER_POPUP);
                 break;
         }
     }

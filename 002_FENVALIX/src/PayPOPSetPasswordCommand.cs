@@ -56,18 +56,18 @@ public class PayPOPSetPasswordCommand : SimpleCommand
             
             // The set-password page is shown first, and then the prompt and PayOrder are removed.
             case PayPOPSetPasswordMediator.PAYPOPSETPASSWORD_ONSETPASSWORDBTN_CLICK:
-                SendNotification(AppFacade.UI_SHOW_VIEW,UIViewConst.PaySetPassword,LayerConst.LayerUI);
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayPOPSetPassword, LayerConst.LayerPopup);
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayOrder, LayerConst.LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW,PaySetPasswordPage.NAME,UIType.LAYER_UI);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayPOPSetPasswordPage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayOrderPage.NAME, UIType.LAYER_POPUP);
                 break;
             // The mediator sends entry here with its body, but no action is taken.
-            case AppFacade.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 
                 break;
             // Closes the whole pay flow by removing both PayOrder and the prompt.
             case PayPOPSetPasswordMediator.PAYPOPSETPASSWORD_ONCANCELBTN_CLICK:
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayOrder, LayerConst.LayerPopup);
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayPOPSetPassword, LayerConst.LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayOrderPage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayPOPSetPasswordPage.NAME, UIType.LAYER_POPUP);
                 break;
         }
     }

@@ -20,7 +20,7 @@ public class PayPOPSetPasswordMediator : Mediator
     public override IList<string> ListNotificationInterests()
     {
         return new List<string> {PAYPOPSETPASSWORD_ONSETPASSWORDBTN_CLICK,
-                                    AppFacade.VIEW_ENTER_EVENT,
+                                    UIViewBase.EVENT_VIEW_ENTER,
                                     PAYPOPSETPASSWORD_ONCANCELBTN_CLICK,
                                     };
     }
@@ -35,8 +35,8 @@ public class PayPOPSetPasswordMediator : Mediator
             case PAYPOPSETPASSWORD_ONSETPASSWORDBTN_CLICK:
                 SendNotification(PayPOPSetPasswordCommand.NAME, null, PAYPOPSETPASSWORD_ONSETPASSWORDBTN_CLICK);
                 break;
-            case AppFacade.VIEW_ENTER_EVENT:
-                SendNotification(PayPOPSetPasswordCommand.NAME, notification.Body, AppFacade.VIEW_ENTER_EVENT);
+            case UIViewBase.EVENT_VIEW_ENTER:
+                SendNotification(PayPOPSetPasswordCommand.NAME, notification.Body, UIViewBase.EVENT_VIEW_ENTER);
                 break;
             case PAYPOPSETPASSWORD_ONCANCELBTN_CLICK:
                 SendNotification(PayPOPSetPasswordCommand.NAME, null, PAYPOPSETPASSWORD_ONCANCELBTN_CLICK);

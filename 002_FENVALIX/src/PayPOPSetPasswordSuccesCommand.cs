@@ -56,8 +56,8 @@ public class PayPOPSetPasswordSuccesCommand : SimpleCommand
             case PayPOPSetPasswordSuccesMediator.PAYPOPSETPASSWORDSUCCES_CONFIRM_CLICK:
                 // The order pop-up is shown again first and then told, through BACKINIT, to
                 // reinitialise for the return.
-                SendNotification(AppFacade.UI_REMOVE_VIEW, UIViewConst.PayPOPSetPasswordSucces, LayerConst.LayerPopup);
-                SendNotification(AppFacade.UI_SHOW_VIEW, UIViewConst.PayOrder,LayerConst.LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, PayPOPSetPasswordSuccesPage.NAME, UIType.LAYER_POPUP);
+                SendNotification(UIMediator.UI_SHOW_VIEW, PayOrderPage.NAME,UIType.LAYER_POPUP);
                 SendNotification(PayOrderCommand.NAME, null, PayOrderCommand.BACKINIT);
                 break;
         }

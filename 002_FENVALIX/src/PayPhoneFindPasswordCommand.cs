@@ -64,7 +64,7 @@ public class PayPhoneFindPasswordCommand : SimpleCommand
         switch (notification.Type)
         {
             case PayPhoneFindPasswordMediator.PAYPHONEFINDPASSWORD_BACKBTN_CLICK:
-                SendNotification(AppFacade.UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             // The only check made here is for an empty field, before the code goes to the server.
             // Whether the code is correct is left to the server's reply.

@@ -27,8 +27,8 @@ public class PayPhoneFindPasswordMediator : Mediator
         return new List<string> { PAYPHONEFINDPASSWORD_BACKBTN_CLICK,
                                   PAYPHONEFINDPASSWORD_NEXTSTEPBTN_CLICK,
                                   PAYPHONEFINDPASSWORD_GETVERIFICATIONCODEBTN_CLICK,
-                                  AppFacade.NET_API_SUCCEE + ResKey.SHOUJIYANZHENG, //发送修改手机验证码获得通知
-                                  AppFacade.VIEW_ENTER_EVENT,
+                                  "net_api_succeedPhoneValidateasset/account/v1/pwd/reset", //发送修改手机验证码获得通知
+                                  UIViewBase.EVENT_VIEW_ENTER,
                                 };
     }
 
@@ -51,13 +51,13 @@ public class PayPhoneFindPasswordMediator : Mediator
                 break;
             // On success, the next view is opened with the entered code as its data. The code has
             // to be read before anything clears the input field.
-            case AppFacade.NET_API_SUCCEE + ResKey.SHOUJIYANZHENG:
-                UIViewVO vo = new UIViewVO(UIViewConst.PayFindPassword, LayerConst.LayerUI, view.VerificationCode.text);
-                SendNotification(AppFacade.UI_SHOW_VIEW + "_data", vo);
+            case "net_api_succeedPhoneValidateasset/account/v1/pwd/reset":
+                UIViewVO vo = new UIViewVO(PayFindPasswordPage.NAME, UIType.LAYER_UI, view.VerificationCode.text);
+                SendNotification(UIMediator.UI_SHOW_VIEW + "_data", vo);
                 DebugConsole.Log("发送验证码完毕");
                 break;
             // Each time the page is entered, it refills the phone number and clears the old code.
-            case AppFacade.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 view.Init();
                 break;
         }

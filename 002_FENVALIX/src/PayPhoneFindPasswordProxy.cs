@@ -2,7 +2,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using PureMVC.Core;
 using RALNOZA.Core.Manager;
-using QCMsg;
 
 /// <summary>
 /// Holds no data of its own. The page's network calls go through AppProxy instead.

@@ -4,7 +4,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using RALNOZA.Core.Manager;
 using UnityEngine;
-using QCMsg;
 
 
 /// <summary>
@@ -65,7 +64,7 @@ public class PayPhoneOrEmailFindPasswordCommand : SimpleCommand
                 }
                 else
                 {
-                    SendNotification(AppFacade.UI_SHOW_VIEW, UIViewConst.PayPhoneFindPassword);
+                    SendNotification(UIMediator.UI_SHOW_VIEW, PayPhoneFindPasswordPage.NAME);
                 }
 
                 break;
@@ -79,11 +78,11 @@ public class PayPhoneOrEmailFindPasswordCommand : SimpleCommand
                 }
                 else
                 {
-                    SendNotification(AppFacade.UI_SHOW_VIEW, UIViewConst.PayEmailFindPassword);
+                    SendNotification(UIMediator.UI_SHOW_VIEW, PayEmailFindPasswordPage.NAME);
                 }
                 break;
             case PayPhoneOrEmailFindPasswordMediator.PHONEOREMAILFINDPASSWORD_ONBACKBTN_CLICK:
-                SendNotification(AppFacade.UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
         }
     }

@@ -58,7 +58,7 @@ public class PayRechrageCommand:PureMVC.Patterns.SimpleCommand
         switch (notification.Type)
         {
             case PayRechrageMediator.PAYRECHRAGE_ONBACKBTN_CLICK:
-                SendNotification(UICommand.UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             case PayRechrageMediator.PAYRECHRAGE_TOGGLESELECT_CLICK:
                 OnToggleClick(mediator.view.tg);

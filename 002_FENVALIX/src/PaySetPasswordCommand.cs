@@ -48,7 +48,7 @@ public class PaySetPasswordCommand:PureMVC.Patterns.SimpleCommand
         switch (notification.Type)
         {
             case PaySetPasswordMediator.PAYSETPASSWORD_BACKBTN_CLICK:
-                SendNotification(UICommand.UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             case PaySetPasswordMediator.PAYSETPASSWORD_OKBTN_CLICK:
                 // Format is checked first, so a badly formed password gets the six-digit prompt
@@ -79,7 +79,7 @@ public class PaySetPasswordCommand:PureMVC.Patterns.SimpleCommand
             // reinitialise.
             case "SetSuccess":
                 SendNotification(GlobalPromptMediator.NAME, "设置支付密码成功");
-                SendNotification(UICommand.UI_SHOW_VIEW, PayOrderPage.NAME, "LayerPopup");
+                SendNotification(UIMediator.UI_SHOW_VIEW, PayOrderPage.NAME, "LayerPopup");
                 SendNotification(PayOrderCommand.NAME, null, "BackInit");
                 break;
             case "view_enter_event":

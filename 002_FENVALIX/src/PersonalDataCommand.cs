@@ -55,13 +55,13 @@ public class PersonalDataCommand:PureMVC.Patterns.SimpleCommand
         switch (notification.Type)
         {
             case PersonalDataMediator.PERSONALDATA_BACKBTN_CLICK:          //返回按钮
-                SendNotification(UICommand.UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             case PersonalDataMediator.PERSONALDATA_MOREBTN_CLICK:
                 SendNotification(GlobalPromptMediator.NAME,"此功能暂未开放");
                 break;
             case PersonalDataMediator.PERSONALDATA_MYNICKNAME_CLICK:
-                SendNotification(UICommand.UI_SHOW_VIEW, "SettingName");
+                SendNotification(UIMediator.UI_SHOW_VIEW, "SettingName");
                 break;
             case PersonalDataMediator.PERSONALDATA_PERSONPHOTOBTN_CLICK:        //点击图片
                 // The SDK reports the chosen image back under PERSONALDATA_AVATAR_UPLOAD.

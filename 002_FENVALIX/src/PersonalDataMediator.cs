@@ -30,15 +30,15 @@ public class PersonalDataMediator : PureMVC.Patterns.Mediator
         return new List<string>
         {
             PERSONALDATA_BACKBTN_CLICK,
-            PERSONALDATA_ONENTER_EVENT,
+            UIViewBase.EVENT_VIEW_ENTER,
             PERSONALDATA_MOREBTN_CLICK,
             PERSONALDATA_MYNICKNAME_CLICK,
             PERSONALDATA_PERSONPHOTOBTN_CLICK,//点击图片
             PERSONALDATA_QCIDTEST_CLICK,
             PERSONALDATA_IMAGEBTN_CLICK,
             PERSONALDATA_AVATAR_UPLOAD,
-            UPLOAD_FINISHED_EVENT,
-            NET_CHANGEAVATAR_SUCCESSED
+            "upload_finished_event",
+            "net_api_succeeduser/info/v1/avatar/update"
         };
     }
 
@@ -61,8 +61,8 @@ public class PersonalDataMediator : PureMVC.Patterns.Mediator
             case PERSONALDATA_QCIDTEST_CLICK:
                 SendNotification(PersonalDataCommand.NAME, null, PERSONALDATA_QCIDTEST_CLICK);
                 break;
-            case PERSONALDATA_ONENTER_EVENT:
-                SendNotification(PersonalDataCommand.NAME, notification.Body, PERSONALDATA_ONENTER_EVENT);
+            case UIViewBase.EVENT_VIEW_ENTER:
+                SendNotification(PersonalDataCommand.NAME, notification.Body, UIViewBase.EVENT_VIEW_ENTER);
                 break;
             case PERSONALDATA_IMAGEBTN_CLICK:
                 SendNotification(PersonalDataCommand.NAME, null, PERSONALDATA_IMAGEBTN_CLICK);
@@ -70,13 +70,11 @@ public class PersonalDataMediator : PureMVC.Patterns.Mediator
             case PERSONALDATA_AVATAR_UPLOAD:
                 SendNotification(PersonalDataCommand.NAME, notification.Body, PERSONALDATA_AVATAR_UPLOAD);
                 break;
-            case UPLOAD_FINISHED_EVENT:
-                // The type here is NAME plus the event, so it is not equal to
-                // "upload_finished_event", the string the command matches.
-                SendNotification(PersonalDataCommand.NAME, notification.Body, NAME + UPLOAD_FINISHED_EVENT);
+            case "upload_finished_event":
+                SendNotification(PersonalDataCommand.NAME, notification.Body, "upload_finished_event");
                 break;
-            case NET_CHANGEAVATAR_SUCCESSED:
-                SendNotification(PersonalDataCommand.NAME, notification.Body, NET_CHANGEAVATAR_SUCCESSED);
+            case "net_api_succeeduser/info/v1/avatar/update":
+                SendNotification(PersonalDataCommand.NAME, notification.Body, "net_api_succeeduser/info/v1/avatar/update");
                 break;
         }
     }

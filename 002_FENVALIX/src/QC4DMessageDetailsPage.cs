@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using RALNOZA.Core.Manager;
 using RALNOZA.Core.Manager.Resource;
-using RALNOZA.Core.Manager.UIElements;
 
 /// <summary>
 /// Details page for a shared 4D collection item; it holds both the item it was opened with and the

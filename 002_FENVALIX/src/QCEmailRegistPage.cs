@@ -1,6 +1,5 @@
 using System;
 using RALNOZA.Core.Manager;
-using QC.Framework;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using PureMVC.Patterns;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.vo;
 using FENVALIX.House;
 using System.Collections.Generic;
 using UnityEngine;

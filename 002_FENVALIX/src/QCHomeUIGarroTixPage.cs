@@ -1,6 +1,5 @@
 using RALNOZA.Core.Manager;
 using RALNOZA.Core.Manager.Resource;
-using RALNOZA.Core.Widget;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.Widget;
 using UnityEngine;
 using UnityEngine.UI;
 

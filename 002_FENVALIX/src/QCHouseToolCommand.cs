@@ -3,13 +3,9 @@ using PureMVC.Patterns;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using RALNOZA.UI;
-using RALNOZA.VO;
 using RALNOZA;
 using RALNOZA.Core.Manager;
-using RALNOZA.Manager.Avata;
 using RALNOZA.Manager.Net;
-using RALNOZA.Extend;
 using DG.Tweening;
 /// <summary>
 /// Handles every QCHouseTool message by notification.Type, not by Name. It covers view and camera

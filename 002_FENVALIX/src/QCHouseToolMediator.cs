@@ -44,13 +44,13 @@ public class QCHouseToolMediator : Mediator
         // in "CMD_TYPE_-2".
         return new List<string>()
         {
-            view_enter_event,
+            UIViewBase.EVENT_VIEW_ENTER,
             
             QCHouseTool_2DAnd3D,
             QCHouseTool_ChangeState,
             QCHouseTool_SetCurrentState,
             
-            net_api_succeedmessage_living_v1_wait_get,
+            "net_api_succeedmessage/living/v1/wait/get",
             QCHouseTool_GetFriendData,
             QCHouseTool_CallTimeout,
             
@@ -88,7 +88,7 @@ public class QCHouseToolMediator : Mediator
         switch (type)
 	    {	
             // 页面进入
-            case view_enter_event:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 // 从其它界面跳转过来时，进入这个界面需要执行某些操作
                 if (notification.Type == QCHouseToolMediator.NAME)
                 {
@@ -153,7 +153,7 @@ public class QCHouseToolMediator : Mediator
                 SendNotification(QCHouseToolCommand.NAME, notification.Body, QCHouseTool_UploadPosData);
 				break;
             // 服务器返回数据
-    		case net_api_succeedmessage_living_v1_wait_get:
+    		case "net_api_succeedmessage/living/v1/wait/get":
                 break;
             case QCHouseTool_GetFriendData:
                 SendNotification(QCHouseToolCommand.NAME, notification.Body, QCHouseTool_GetFriendData);

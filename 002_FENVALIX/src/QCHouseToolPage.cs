@@ -1,14 +1,11 @@
 using DG.Tweening;
 using RALNOZA.Core.Manager;
-using QC.Pool;
 using FENVALIX.House;
 using FENVALIX.House.BuildData;
 using FENVALIX.House.Common;
 using FENVALIX.House.Core3D;
 using FENVALIX.House.HouseData;
 using FENVALIX.HouseApp;
-using QJConfig;
-using QJDataAnalysisSDK;
 using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.UI;

@@ -49,7 +49,15 @@ public enum StateID
     // 进入看的页面
     QCHomeUIDemoShowPage,
     // 跳转的等待页面
-    QCHomeUIGOTOWaiting
+    QCHomeUIGOTOWaiting,
+    QCHomeUIGarroTixPage_AerialView,
+    QCHomeUIGarroTixPage_Overlooking,
+    QCHomeUIGarroTixPage_Indoor,
+    QCHomeUIShareAndDemoPage,
+    QCHomeUISave,
+    QCHomeUIScaleToolsPage,
+    SignIn,
+    SignOut
 }
 
 /// <summary>

@@ -1,7 +1,6 @@
 using BestHTTP;
 using DG.Tweening;
 using RALNOZA.Core.Manager;
-using QC.Modular.Class;
 using System;
 using System.Collections;
 using System.Collections.Generic;

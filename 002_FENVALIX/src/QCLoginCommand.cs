@@ -1,5 +1,6 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
+using RALNOZA.Core.Manager;
 using UnityEngine;
 
 /// <summary>
@@ -25,7 +26,7 @@ public class QCLoginCommand : SimpleCommand
         switch (notification.Type)
         {
             case QCLoginMediator.QCLOGIN_ONFORGETPASSWORDBTN_CLICK:
-                SendNotification(QCUIManager.ui_show_view, QCForgetPasswordPanel.NAME);
+                SendNotification(UIMediator.UI_SHOW_VIEW, ForgetPasswordPage.NAME);
                 break;
 
             case QCLoginMediator.QCLOGIN_ONLOGINBTN_CLICK:
@@ -83,7 +84,7 @@ public class QCLoginCommand : SimpleCommand
                 break;
 
             case QCLoginMediator.QCLOGIN_ONREGISTBTN_CLICK:
-                SendNotification(QCUIManager.ui_show_view, QCTelRegistPanel.NAME);
+                SendNotification(UIMediator.UI_SHOW_VIEW, QCTelRegistPage.NAME);
                 break;
 
             // The Sina button is wired in the page but does nothing here.
@@ -91,7 +92,7 @@ public class QCLoginCommand : SimpleCommand
                 break;
 
             case QCLoginMediator.QCLOGIN_ONVERIFICATIONCODELOGINBTN_CLICK:
-                SendNotification(QCUIManager.ui_show_view, QCVerificationCodeLoginPanel.NAME);
+                SendNotification(UIMediator.UI_SHOW_VIEW, QCVerificationCodeLoginPage.NAME);
                 break;
 
             case QCLoginMediator.QCLOGIN_ONWECHATBTN_CLICK:
@@ -100,18 +101,18 @@ public class QCLoginCommand : SimpleCommand
 
             // After login, the full profile is requested and a loading popup covers the screen
             // until net_api_succeedGetAllUserInfo removes it.
-            case ApplicationNotificationConstant.net_api_succeedLogin:
+            case "net_api_succeeduser/login/v1/account/pwd/login":
                 proxy.Send_GetAllUserInfo();
-                SendNotification(QCUIManager.ui_show_view, LoadingPanel.NAME, QCViewRootLayer.NAME_LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
                 break;
-            case QCLoginMediator.view_enter_event:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 // Auto-login sends the saved token for checking only when the flag is set and the
                 // token is not empty; phone_number is read but not used.
-                if (PlayerPrefsManager.GetBoolean(GlobalStaticConfig.qc_automatic_login))
+                if (PlayerPrefsManager.GetBoolean("qc_automatic_login"))
                 {
-                    DebugConsole.Log(PlayerPrefsManager.GetBoolean(GlobalStaticConfig.qc_automatic_login));
-                    string phone_number = PlayerPrefsManager.GetString(GlobalStaticConfig.phone_number);
-                    string authEncode = PlayerPrefsManager.GetString(GlobalStaticConfig.qc_auth_code);
+                    DebugConsole.Log(PlayerPrefsManager.GetBoolean("qc_automatic_login"));
+                    string phone_number = PlayerPrefsManager.GetString("phone_number");
+                    string authEncode = PlayerPrefsManager.GetString("qc_auth_code");
                     if (!string.IsNullOrEmpty(authEncode))
                     {
                         proxy.authorization = authEncode;
@@ -121,17 +122,17 @@ public class QCLoginCommand : SimpleCommand
 
                 break;
 
-            case ApplicationNotificationConstant.net_api_succeedRegist:
+            case "net_api_succeeduser/register/v1/third/register":
                 proxy.Send_GetAllUserInfo();
                 break;
             // The loading popup is removed before the navigation bar is set to the home tab and
             // the house tool page opens on the background layer.
-            case ApplicationNotificationConstant.net_api_succeedGetAllUserInfo:
+            case "net_api_succeedbuild/user/v1/info/get":
                 DebugConsole.Log("获取用户全部信息接口调用成功");
-                SendNotification(QCUIManager.ui_remove_view, LoadingPanel.NAME, QCViewRootLayer.NAME_LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
 				ShowNagationVO data1 = new ShowNagationVO(false,NagationTab.MyHomeTab);
-                QCMessageManager.instance.Dispatch(QCNagation.NagationCommand, data1, QCNagation.NagationMediatorchange_data);
-                SendNotification(QCUIManager.ui_show_view, QCHouseToolPage.NAME, QCViewRootLayer.NAME_LayerBackground);
+                QCMessageManager.instance.Dispatch(NagationCommand.NAME, data1, NagationMediator.CHANGE_DATA);
+                SendNotification(UIMediator.UI_SHOW_VIEW, QCHouseToolPage.NAME, UIType.LAYER_BACKGROUND);
                 break;
 
             case QCLoginMediator.CHANGETEL_DROPDOWN_TIPS:

@@ -50,10 +50,10 @@ public class QCLoginMediator : Mediator
             QCLOGIN_ONSINALOGINBTN_CLICK,
             QCLOGIN_PAY_CLICK,
             CHANGETEL_DROPDOWN_TIPS,
-            view_enter_event,
-            net_api_succeedLogin,
-            net_api_succeedRegist,
-            net_api_succeedGetAllUserInfo
+            UIViewBase.EVENT_VIEW_ENTER,
+            "net_api_succeeduser/login/v1/account/pwd/login",
+            "net_api_succeeduser/register/v1/third/register",
+            "net_api_succeedbuild/user/v1/info/get"
         };
     }
     
@@ -84,11 +84,11 @@ public class QCLoginMediator : Mediator
             case QCLOGIN_ONSINALOGINBTN_CLICK:
                 SendNotification(QCLoginCommand.NAME, null, QCLOGIN_ONSINALOGINBTN_CLICK);
                 break;
-            case view_enter_event:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 // The inputs are cleared before the command checks auto-login, so the saved token
                 // path starts from empty fields.
                 view.RefreshUI();
-                SendNotification(QCLoginCommand.NAME, null, view_enter_event);
+                SendNotification(QCLoginCommand.NAME, null, UIViewBase.EVENT_VIEW_ENTER);
                 break;
             // QCLoginCommand has no case for this type, so the pay click currently has no effect.
             case QCLOGIN_PAY_CLICK:
@@ -98,14 +98,14 @@ public class QCLoginMediator : Mediator
                 // Only this case forwards a body, the prompt text built in QCLoginPage.
                 SendNotification(QCLoginCommand.NAME, notification.Body, CHANGETEL_DROPDOWN_TIPS);
                 break;
-            case net_api_succeedLogin:
-                SendNotification(QCLoginCommand.NAME, null, net_api_succeedLogin);
+            case "net_api_succeeduser/login/v1/account/pwd/login":
+                SendNotification(QCLoginCommand.NAME, null, "net_api_succeeduser/login/v1/account/pwd/login");
                 break;
-            case net_api_succeedRegist:
-                SendNotification(QCLoginCommand.NAME, null, net_api_succeedRegist);
+            case "net_api_succeeduser/register/v1/third/register":
+                SendNotification(QCLoginCommand.NAME, null, "net_api_succeeduser/register/v1/third/register");
                 break;
-            case net_api_succeedGetAllUserInfo:
-                SendNotification(QCLoginCommand.NAME, null, net_api_succeedGetAllUserInfo);
+            case "net_api_succeedbuild/user/v1/info/get":
+                SendNotification(QCLoginCommand.NAME, null, "net_api_succeedbuild/user/v1/info/get");
                 break;
             default:
                 break;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using RALNOZA.Core.Manager;
 /// <summary>
 /// The login screen; controls are found by fixed hierarchy paths, so renaming a child in the prefab
 /// breaks Awake.

@@ -1,5 +1,6 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
+using RALNOZA.Core.Manager;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -25,10 +26,10 @@ public class QCTelRegistCommand : SimpleCommand
         switch (notification.Type)
         {
             case QCTelRegistMediator.QCTELREGIST_ONBACKBTN_CLICK:
-                SendNotification(QCUIManager.ui_back_last_page);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             case QCTelRegistMediator.QCTELREGIST_ONEMAILREGISTBTN_CLICK:
-                SendNotification(QCUIManager.ui_show_view, QCEmailRegistPanel.NAME);
+                SendNotification(UIMediator.UI_SHOW_VIEW, QCEmailRegistPage.NAME);
                 break;
             case QCTelRegistMediator.QCTELREGIST_ONGETCODEBTN_CLICK:
                 // CurrentCountData is dereferenced without a check, so this screen needs a country
@@ -103,25 +104,25 @@ public class QCTelRegistCommand : SimpleCommand
             case QCTelRegistMediator.QCTELREGIST_ONWECHATLOGINBTN_CLICK:
                 break;
             case QCTelRegistMediator.QCTELREGIST_USERAGREEMENTBTN_CLICK:
-                SendNotification(QCUIManager.ui_show_view, QCUserAgreementPanel.NAME, QCViewRootLayer.NAME_LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, UserAgreementPage.NAME, UIType.LAYER_POPUP);
                 break;
             // Note that this is net_successRegist, not the net_api_succeedRegist that
             // QCLoginCommand handles.
-            case ApplicationNotificationConstant.net_successRegist:
+            case "net_successuser/register/v1/mobile/register":
                 proxy.Send_GetAllUserInfo();
-                SendNotification(QCUIManager.ui_show_view, LoadingPanel.NAME, QCViewRootLayer.NAME_LayerPopup);
+                SendNotification(UIMediator.UI_SHOW_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
                 break;
             case QCTelRegistMediator.changetel_dropdown_tips:
                 SendNotification(GlobalPromptMediator.NAME, notification.Body, mediator.MediatorName);
                 break;
-            case ApplicationNotificationConstant.net_api_succeedGetAllUserInfo:
+            case "net_api_succeedbuild/user/v1/info/get":
 
                 DebugConsole.Log("获取用户全部信息接口调用成功");
 
-                SendNotification(QCUIManager.ui_remove_view, LoadingPanel.NAME, QCViewRootLayer.NAME_LayerPopup);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
                 ShowNagationVO data1 = new ShowNagationVO(false, NagationTab.MyHomeTab);
-                QCMessageManager.instance.Dispatch(QCNagation.NagationCommand, data1, QCNagation.NagationMediatorchange_data);
-                SendNotification(QCUIManager.ui_show_view, QCHouseToolPage.NAME, QCViewRootLayer.NAME_LayerBackground);
+                QCMessageManager.instance.Dispatch(NagationCommand.NAME, data1, NagationMediator.CHANGE_DATA);
+                SendNotification(UIMediator.UI_SHOW_VIEW, QCHouseToolPage.NAME, UIType.LAYER_BACKGROUND);
                 break;
         }
 

@@ -1,7 +1,5 @@
 using BestHTTP;
-using ProtoBuf;
 using PureMVC.Patterns;
-using QJNet;
 
 /// <summary>
 /// Registered under NAME but empty; registration requests go through AppProxy.

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using RALNOZA.Core.NOTIFICATIONS;
-using RALNOZA.Core.Net;
 using RALNOZA.Core.Manager;
 
 /// <summary>

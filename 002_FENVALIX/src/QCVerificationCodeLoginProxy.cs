@@ -1,6 +1,5 @@
 using UnityEngine.Networking;
 using UnityEngine;
-using Proto;
 using PureMVC.Patterns;
 
 /// <summary>

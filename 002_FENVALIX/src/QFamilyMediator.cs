@@ -4,8 +4,6 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using UnityEngine;
 using UnityEngine.UI;
-using RALNOZA.Core.Utilities;
-using RALNOZA.Core.NOTIFICATIONS;
 
 /// <summary>
 /// Turns QFamily UI messages into QFamilyCommand notifications, carrying the action key as Type. It

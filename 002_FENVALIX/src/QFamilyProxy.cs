@@ -1,5 +1,4 @@
 using PureMVC.Patterns;
-using RALNOZA.Core.Utilities;
 
 /// <summary>
 /// Holds QFamily tab state (vo) and the paging request (familyvo).

@@ -1,6 +1,5 @@
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using RALNOZA.Core.Utilities;
 using QFourD;
 
 /// <summary>

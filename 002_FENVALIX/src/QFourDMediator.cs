@@ -52,7 +52,7 @@ public class QFourDMediator : Mediator
         LONG_PRESS,
         MASK_CLCIK,
         DELETE_DATASUCCEES,
-        Common.VIEW_ENTER_EVENT,
+        UIViewBase.EVENT_VIEW_ENTER,
         ENABLE_INIT,
         DATA_CHANGE,
         };
@@ -108,7 +108,7 @@ public class QFourDMediator : Mediator
                 break;
             // VIEW_ENTER_EVENT is broadcast for every page. Only the one whose type names this
             // mediator triggers Init.
-            case Common.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 DebugConsole.Log(notification.Type);
                 if (notification.Type == QFourDMediator.NAME)
                 {

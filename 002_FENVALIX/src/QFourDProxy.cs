@@ -1,6 +1,4 @@
-using QC;
 using RALNOZA.Core.Manager;
-using QC.Net;
 using UnityEngine;
 using PureMVC.Patterns;
 using QFourD;

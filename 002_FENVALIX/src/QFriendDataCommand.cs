@@ -59,12 +59,12 @@ public class QFriendDataCommand : SimpleCommand
         switch (notification.Type)
         {
             case QFriendDataMediator.BACK_CLICK:
-                SendNotification(Common.UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             // The settings page is shown before its data is sent, so its view already exists to
             // receive DATA_CHANGE.
             case QFriendDataMediator.QFRIENDSET_CLICK:
-                SendNotification(Common.UI_SHOW_VIEW, "QFriendSet");
+                SendNotification(UIMediator.UI_SHOW_VIEW, "QFriendSet");
                 SendNotification(QFriendSetCommand.NAME, proxy.backqfriend, QFriendSetMediator.DATA_CHANGE);
                 break;
             case QFriendDataMediator.SENDMESSAGE_CLICK:

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using RALNOZA.Core.Manager.UI;
 using RALNOZA.Core.Manager;
 using RALNOZA.Core.Manager.Resource;
 using EnhancedUI.EnhancedScroller;

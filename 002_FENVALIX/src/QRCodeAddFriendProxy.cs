@@ -1,8 +1,6 @@
 using UnityEngine;
 using Google.ProtocolBuffers;
 using PureMVC.Patterns;
-using Proto;
-using RALNOZA.Struct;
 
 /// <summary>
 /// 二维码添加好友界面的代理

@@ -1,6 +1,5 @@
 using PureMVC.Interfaces;
 using System;
-using WXB;
 
 /// <summary>
 /// 琦友界面的命令对象

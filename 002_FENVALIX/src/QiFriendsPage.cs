@@ -4,10 +4,8 @@ using UnityEngine.UI;
 using RALNOZA.Core.Manager.Resource;
 using EnhancedUI.EnhancedScroller;
 using EnhancedUI;
-using RALNOZA.Datas;
 using Excel;
 using RALNOZA.Core.Manager;
-using RALNOZA.Events;
 using System;
 using DG.Tweening;
 

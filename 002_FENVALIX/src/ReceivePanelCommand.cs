@@ -3,7 +3,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using FENVALIX;
 using Google.ProtocolBuffers;
-using EntangleRingNet;
 using RALNOZA.Core.Manager;
 using UnityEngine.UI;
 
@@ -78,7 +77,7 @@ public class ReceivePanelCommand : SimpleCommand
                 {
                     // notification.Body is the QiFriend that the mediator passed along from the
                     // confirm click.
-                    SendNotification(UINotificationConstant.UI_SHOW_VIEW_DATA, new UIViewVO(HouseToolPage.NAME, UILayerConstant.LAYER_UI, notification.Body));
+                    SendNotification(UIMediator.UI_SHOW_VIEW_DATA, new UIViewVO(HouseToolPage.NAME, UIType.LAYER_UI, notification.Body));
                     #region natation
                     ShowNagationVO vo3 = new ShowNagationVO(false, NagationTab.MyHomeTab);
                     QCMessageManager.instance.Dispatch("NagationCommand", vo3, NagationMediator.change_data);
@@ -95,7 +94,7 @@ public class ReceivePanelCommand : SimpleCommand
             // This runs after the decline slide-out finishes. It removes the popup and shows the
             // bottom navigation again, which Init had hidden.
             case ReceivePanelMediator.Receive_CencelOKUI_CLICK:
-                SendNotification(UINotificationConstant.UI_REMOVE_VIEW, ReceivePanelPage.NAME, UILayerConstant.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, ReceivePanelPage.NAME, UIType.LAYER_POPUP);
                 #region 显示下方NavationPanel
                 ShowNagationVO vo4 = new ShowNagationVO(true, NagationTab.MyHomeTab);
                 QCMessageManager.instance.Dispatch("NagationCommand", vo4, NagationMediator.change_data);
@@ -107,7 +106,7 @@ public class ReceivePanelCommand : SimpleCommand
             // After an accept, only the popup is removed, and the navigation stays hidden for the
             // tour.
             case ReceivePanelMediator.Receive_ConfirmOkUI_CLICK:
-                SendNotification(UINotificationConstant.UI_REMOVE_VIEW, ReceivePanelPage.NAME, UILayerConstant.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, ReceivePanelPage.NAME, UIType.LAYER_POPUP);
                 break;
 
         }

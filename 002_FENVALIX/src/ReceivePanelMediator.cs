@@ -38,7 +38,7 @@ public class ReceivePanelMediator : Mediator
            Receive_CencelOKUI_CLICK,
            Receive_ConfirmOkUI_CLICK,
            Receive_CloseSocket_CLICK,
-           UINotificationConstant.VIEW_ENTER_EVENT,
+           UIViewBase.EVENT_VIEW_ENTER,
         };
     }
 
@@ -65,7 +65,7 @@ public class ReceivePanelMediator : Mediator
             case Receive_CloseSocket_CLICK:
                 SendNotification("ReceivePanelCommand", null, Receive_CloseSocket_CLICK);
                 break;
-            case UINotificationConstant.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 // The enter event reaches every interested mediator, so the type is checked to
                 // react only to this panel's entry.
                 if (notification.Type == NAME)

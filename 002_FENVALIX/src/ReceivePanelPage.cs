@@ -3,7 +3,6 @@ using RALNOZA;
 using RALNOZA.Core.Manager;
 using RALNOZA.Core.Manager.Resource;
 using UnityEngine.UI;
-using RALNOZA.UI.Webview;
 using DG;
 using DG.Tweening;
 using FENVALIX.House;

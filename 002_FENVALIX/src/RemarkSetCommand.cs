@@ -73,10 +73,10 @@ public class RemarkSetCommand : SimpleCommand
         switch (notification.Type)
         {
             case RemarkSetMediator.BACK_CLICK:
-                SendNotification(UINotificationConstant.UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             case RemarkSetMediator.ENTER_CLICK:
-                SendNotification(UINotificationConstant.UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             // The remark text is re-sent as a DATA_CHANGE notification with the mediator's name as
             // its type. The mediator then pushes it into the view.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using EntangleRingNet;
 using FENVALIX;
 using RALNOZA;
 using RALNOZA.Core.Manager;
@@ -106,7 +105,7 @@ public class SavePanelCommand : SimpleCommand
 				// The input is cleared before the popup is removed, so a reused instance starts
 				// empty.
 				mediator.view.saveText.text = null;
-				SendNotification(UINotificationConstant.UI_REMOVE_VIEW, SavePanelPage.NAME, UILayerConstant.LAYER_POPUP);
+				SendNotification(UIMediator.UI_REMOVE_VIEW, SavePanelPage.NAME, UIType.LAYER_POPUP);
 				break;
 			case SavePanelMediator.SavePanel_SAVESUCCESS:
 				break;

@@ -27,7 +27,7 @@ public class SavePanelMediator : Mediator
             return new List<string>()
             {
 			SavePanel_SaveHouseData_Click,
-            UINotificationConstant.VIEW_ENTER_EVENT,
+            UIViewBase.EVENT_VIEW_ENTER,
 			SavePanel_SAVESUCCESS
 
 			};
@@ -47,7 +47,7 @@ public class SavePanelMediator : Mediator
 				case SavePanelMediator.SavePanel_SAVESUCCESS:
 					SendNotification("SavePanelCommand", notification.Body, SavePanel_SAVESUCCESS);
 					break;
-				case UINotificationConstant.VIEW_ENTER_EVENT:
+				case UIViewBase.EVENT_VIEW_ENTER:
 						// This only reacts to this panel's own enter event.
 						if (notification.Type == NAME)
 						{

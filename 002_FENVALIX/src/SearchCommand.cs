@@ -76,7 +76,7 @@ public class SearchCommand : SimpleCommand
         switch (notification.Type)
         {
             case SearchMediator.SearchMediatorCancle_CLICK:
-                SendNotification(UINotificationConstant.UI_REMOVE_VIEW, SearchPage.NAME, UILayerConstant.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, SearchPage.NAME, UIType.LAYER_POPUP);
                 break;
             case SearchMediator.SearchMediatorSearch_INPUT:
                 // An empty result still produces a DATA_CHANGE, so the list is cleared rather than
@@ -90,20 +90,20 @@ public class SearchCommand : SimpleCommand
 
                 // The search popup is removed before the target page opens, in both the profile
                 // and chat cases.
-                SendNotification(UINotificationConstant.UI_REMOVE_VIEW, SearchPage.NAME, UILayerConstant.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, SearchPage.NAME, UIType.LAYER_POPUP);
                 // The body's string form is what QFriendDataPage receives, so the view should
                 // dispatch the friend identifier.
-                SendNotification(UINotificationConstant.UI_SHOW_VIEW_DATA,
-                    new UIViewVO(QFriendDataPage.NAME, UILayerConstant.LAYER_UI, notification.Body.ToString()));
+                SendNotification(UIMediator.UI_SHOW_VIEW_DATA,
+                    new UIViewVO(QFriendDataPage.NAME, UIType.LAYER_UI, notification.Body.ToString()));
                 #endregion
                 break;
             case SearchMediator.SearchMediatorQiFriendMessage_CLICK:
                 #region 好友消息,打开聊天界面
 
-                SendNotification(UINotificationConstant.UI_REMOVE_VIEW, SearchPage.NAME, UILayerConstant.LAYER_POPUP);
+                SendNotification(UIMediator.UI_REMOVE_VIEW, SearchPage.NAME, UIType.LAYER_POPUP);
                 // The chat opens for whatever GetQiFriend returns, and no null check is done here.
                 var qiFriend = selfproxy.GetQiFriend(notification.Body.ToString());
-                SendNotification("WyImHandle", qiFriend, UINotificationConstant.IM_OpenChatRoom);
+                SendNotification("WyImHandle", qiFriend, IMNotificationType.IM_OPENCHATROOM);
                 #endregion
                 break;
             case SearchMediator.SearchMediatorRoundAny_CLICK:

@@ -2,7 +2,6 @@ using UnityEngine;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using global::Entangle.UFAAuthApi;
-using Local.Model;
 using FENVALIX.House;
 using FENVALIX;
 

@@ -46,7 +46,7 @@ public class SeleQFamilyMediator : Mediator
             UPDATEPAGE,
             ENABLE_INIT,
             BACK_CLICK,
-            PageEnum.VIEW_ENTER_EVENT,
+            UIViewBase.EVENT_VIEW_ENTER,
             DATA_CHANGE
         };
         return notificationList;
@@ -114,7 +114,7 @@ public class SeleQFamilyMediator : Mediator
                 break;
             // VIEW_ENTER_EVENT is broadcast for every page, so the type check keeps other pages
             // from re-initialising this one.
-            case PageEnum.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 {
                     if (notification.Type == NAME)
                     {

@@ -123,7 +123,7 @@ public class SelectMessagePage : UIViewBase, IEnhancedScrollerDelegate
                 vo.type = 1;
                 vo.pageNO = 1;
                 vo.pageSize = 12;
-                vo.Msgtype = (int)MessageType.SelectMessage;
+                vo.Msgtype = 71;
                 AppProxy.instance.Send_MainMessage(vo);
         }
         else

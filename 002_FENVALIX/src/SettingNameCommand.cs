@@ -55,7 +55,7 @@ public class SettingNameCommand : SimpleCommand
         {
             case SettingNameMediator.SETTINGNAME_BACKBTN_CLICK:
                 {
-                    SendNotification(UINotifications.UI_BACK_PAGE);
+                    SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                     break;
                 }
             case SettingNameMediator.SETTINGNAME_CLEARCONTENTBTN_CLICK:
@@ -79,11 +79,11 @@ public class SettingNameCommand : SimpleCommand
 
             // The saved nickname is read back from the input field after the server confirms, so
             // the field must not be cleared before this point.
-            case NetApiNames.NET_API_SUCCEED_USER_NICKNAME_UPDATE:
+            case "net_api_succeeduser/info/v1/nickname/update":
                 {
                     SendNotification(GlobalPromptMediator.NAME, "昵称修改成功");
                     proxy.ChangeNickname(mediator.view.NicknameInput.text);
-                    SendNotification(UINotifications.UI_BACK_PAGE);
+                    SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                     break;
                 }
         }

@@ -49,8 +49,8 @@ public class SettingNameMediator : Mediator
              SETTINGNAME_BACKBTN_CLICK,
              SETTINGNAME_CLEARCONTENTBTN_CLICK,
              SETTINGNAME_OKBTN_CLICK,
-             PageEnum.VIEW_ENTER_EVENT,
-             NetApiNames.NET_API_SUCCEED_USER_NICKNAME_UPDATE
+             UIViewBase.EVENT_VIEW_ENTER,
+             "net_api_succeeduser/info/v1/nickname/update"
         };
 
         return notificationList;
@@ -79,14 +79,14 @@ public class SettingNameMediator : Mediator
                     SendNotification(SettingNameCommand.NAME, null, SETTINGNAME_OKBTN_CLICK);
                     break;
                 }
-            case NetApiNames.NET_API_SUCCEED_USER_NICKNAME_UPDATE:
+            case "net_api_succeeduser/info/v1/nickname/update":
                 {
-                    SendNotification(SettingNameCommand.NAME, null, NetApiNames.NET_API_SUCCEED_USER_NICKNAME_UPDATE);
+                    SendNotification(SettingNameCommand.NAME, null, "net_api_succeeduser/info/v1/nickname/update");
                     break;
                 }
             // Each time the page opens, the input is cleared so an old value never shows. Unlike
             // the other mediators, there is no check on notification.Type.
-            case PageEnum.VIEW_ENTER_EVENT: // 页面的打开通知
+            case UIViewBase.EVENT_VIEW_ENTER: // 页面的打开通知
                 {
                     view.NicknameInput.text = string.Empty;
                     break;

@@ -68,14 +68,14 @@ public class Share4DMessageCommand : SimpleCommand
                 {
                     // Opens friend selection with the caller name as data, so that screen knows
                     // where to send the chosen friend.
-                    UIViewVO viewVO8 = new UIViewVO("DToSelectFriend", UILayers.LAYER_UI, "Share4DMessage");
-                    SendNotification(UINotifications.UI_SHOW_VIEW_DATA, viewVO8);
+                    UIViewVO viewVO8 = new UIViewVO("DToSelectFriend", UIType.LAYER_UI, "Share4DMessage");
+                    SendNotification(UIMediator.UI_SHOW_VIEW_DATA, viewVO8);
                     break;
                 }
             //点击返回，回到上个界面
             case Share4DMessageMediator.SHARE4DMESSAGE_BACKBTN_CLICK:
                 {
-                    SendNotification(UINotifications.UI_BACK_PAGE, UILayers.LAYER_UI);
+                    SendNotification(UIMediator.UI_BACK_LAST_PAGE, UIType.LAYER_UI);
                     break;
                 }
             //点击发送，发送消息
@@ -122,8 +122,8 @@ public class Share4DMessageCommand : SimpleCommand
                     // Passes the packages already chosen, so the selection screen can show them as
                     // selected.
                     messageData.messagelist = Message4DProxy.Four4DMessageVO.fourDCollectionData;
-                    UIViewVO viewVO9 = new UIViewVO("SelectMessage", UILayers.LAYER_UI, messageData);
-                    SendNotification(UINotifications.UI_SHOW_VIEW_DATA, viewVO9);
+                    UIViewVO viewVO9 = new UIViewVO("SelectMessage", UIType.LAYER_UI, messageData);
+                    SendNotification(UIMediator.UI_SHOW_VIEW_DATA, viewVO9);
                     break;
                 }
             //返回选好友界面，刷新数据信息
@@ -154,7 +154,7 @@ public class Share4DMessageCommand : SimpleCommand
                     mediator.view.RefreshManuscript(Message4DProxy.Four4DMessageVO);
                     break;
                 }
-            case PageEnum.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 {
                     // Entering the page starts a fresh share that holds only the package passed in
                     // as the body.
@@ -171,11 +171,11 @@ public class Share4DMessageCommand : SimpleCommand
                     break;
                 }
             //点击分享成功
-            case NetApiNames.NET_API_SUCCEED_RESOURCE_SHAREMESSAGE_ADD:
+            case "net_api_succeedresource/shareRecord/v1/msg/add":
                 {
                     // After a successful share the app goes to the MainMessage page.
                     SendNotification(GlobalPromptMediator.NAME, "消息分享成功");
-                    SendNotification(UINotifications.UI_SHOW_PAGE, "MainMessage");
+                    SendNotification(UIMediator.UI_SHOW_VIEW, "MainMessage");
                     break;
                 }
         }

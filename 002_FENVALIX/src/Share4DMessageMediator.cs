@@ -60,7 +60,7 @@ public class Share4DMessageMediator : Mediator
              SHARE4DMESSAGE_ADD4DMESSAGEBTN_CLICK,
              SHARE4DMESSAGE_BACKADDFRIENDBTN_CLICK,
              SHARE4DMESSAGE_BACK4DMESSAGEBTN_CLICK,
-             PageEnum.VIEW_ENTER_EVENT
+             UIViewBase.EVENT_VIEW_ENTER
         };
         return notificationList;
     }
@@ -91,7 +91,7 @@ public class Share4DMessageMediator : Mediator
                 }
             // The page resets only when the event is for this mediator and carries a package;
             // opening without a body keeps the current share.
-            case PageEnum.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 {
                     if (notification.Type == NAME)
                     {
@@ -103,7 +103,7 @@ public class Share4DMessageMediator : Mediator
                             view.ScrollView.RefreshAllShownItem();
                             view.FriendScroll.SetListItemCount(0, true);
                             view.FriendScroll.RefreshAllShownItem();
-                            SendNotification(Share4DMessageCommand.NAME, notification.Body, PageEnum.VIEW_ENTER_EVENT);
+                            SendNotification(Share4DMessageCommand.NAME, notification.Body, UIViewBase.EVENT_VIEW_ENTER);
                         }
 
                     }

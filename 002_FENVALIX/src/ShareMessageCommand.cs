@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using GameLib;
 using RALNOZA.Core;
 using LitJson;
 using DG.Tweening;

@@ -91,13 +91,13 @@ public class SharePopCommand : SimpleCommand
         switch (notification.Type)
         {
             case SharePopMediator.CANCLE_CLICK:
-                SendNotification("ui_remove_view",SharePopPage.NAME,UIViewManager.LayerPopup);
+                SendNotification("ui_remove_view",SharePopPage.NAME,UIType.LAYER_POPUP);
                 break;
             case SharePopMediator.SEND_CLICK:
                 // The share is sent with selfproxy's vo before the popup is removed, so vo has to
                 // be filled by VIEW_ENTER_EVENT first.
                 proxy.ShareDemoMessage(selfproxy.vo);
-                SendNotification("ui_remove_view",SharePopPage.NAME,UIViewManager.LayerPopup);
+                SendNotification("ui_remove_view",SharePopPage.NAME,UIType.LAYER_POPUP);
                 break;
             case SharePopMediator.VALIDITY_DROP:
             // The body is the dropdown index, and it is used as an index into the proxy's day
@@ -113,7 +113,7 @@ public class SharePopCommand : SimpleCommand
                 // The text is stored on the first receiver only.
                 selfproxy.SetTofriend(notification.Body.ToString());
                 break;
-            case AppFacade.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 selfproxy.InitData(notification.Body as HouseAndReciveData);
                 break;
             default:

@@ -59,7 +59,7 @@ public class SharePopMediator : Mediator
             VALIDITY_DROP,
             SATTOFRIEND,           
             DATA_CHANGE,
-            AppFacade.VIEW_ENTER_EVENT
+            UIViewBase.EVENT_VIEW_ENTER
         };
 }
 
@@ -90,10 +90,10 @@ public class SharePopMediator : Mediator
                 DebugConsole.Log(notification.Body.ToString());
                 SendNotification(SharePopCommand.NAME, notification.Body, SATTOFRIEND);
                 break;
-            case AppFacade.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 // Entering with no body is ignored, so InitData never runs with a null body.
                 if (notification.Body != null) {
-                   SendNotification(SharePopCommand.NAME, notification.Body, AppFacade.VIEW_ENTER_EVENT);
+                   SendNotification(SharePopCommand.NAME, notification.Body, UIViewBase.EVENT_VIEW_ENTER);
                 }
                 break;
         }

@@ -90,11 +90,11 @@ public class ShareToSelectFriendCommand : SimpleCommand
 
             case ShareToSelectFriendMediator.BACK_ADDQIFIRIEND:
                 // Going back shows the home view on the UI layer.
-                UIViewVO vov = new UIViewVO(UIViewManager.QCHomeUI, UIViewManager.LayerUI, "NONONO");
-                SendNotification(MyNotificationEvent.UI_SHOW_VIEW_DATA, vov);
+                UIViewVO vov = new UIViewVO(QCHomeUIPage.NAME, UIType.LAYER_UI, "NONONO");
+                SendNotification(UIMediator.UI_SHOW_VIEW_DATA, vov);
                 break;
             case ShareToSelectFriendMediator.SEARCH_CLICK:
-                SendNotification("ui_show_view", UIViewManager.SHARETOSELECTSEARCH, UIViewManager.LayerPopup);
+                SendNotification("ui_show_view", ShareToSelectSearchPage.NAME, UIType.LAYER_POPUP);
                 break;
             case ShareToSelectFriendMediator.ALL_CLICK:
                 // The four filter cases differ only in the key passed to ScreenQiFriend. Each
@@ -124,7 +124,7 @@ public class ShareToSelectFriendCommand : SimpleCommand
                 // The selected ID has to be stored before selfproxy.data is read, because that
                 // data is what opens the share popup.
                 selfproxy.SetID(notification.Body.ToString());
-                SendNotification("ui_show_view_data", new UIViewVO(SharePopPage.NAME, UIViewManager.LayerPopup, selfproxy.data));
+                SendNotification("ui_show_view_data", new UIViewVO(SharePopPage.NAME, UIType.LAYER_POPUP, selfproxy.data));
                 break;
             case ShareToSelectFriendMediator.DATA_CHANGE:
                 List<QiFriend> initdata = selfproxy.Init();

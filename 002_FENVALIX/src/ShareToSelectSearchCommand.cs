@@ -30,9 +30,9 @@ public class ShareToSelectSearchCommand : SimpleCommand
         switch (notification.Type)
         {
             case ShareToSelectSearchMediator.CANCLE_CLICK:
-                SendNotification(UIModule.VIEW_REMOVE,
-                        ShareToSelectSearch.NAME,
-                            UILayerManager1.ELayerName.LayerPopup.ToString());
+                SendNotification(UIMediator.UI_REMOVE_VIEW,
+                        ShareToSelectSearchPage.NAME,
+                            UIType.LAYER_POPUP.ToString());
                 break;
             case ShareToSelectSearchMediator.SEARCH_INPUT:
                 // The query is sent as the notification body; a body that is not a string becomes
@@ -49,12 +49,12 @@ public class ShareToSelectSearchCommand : SimpleCommand
                 // is given selfproxy.data as it stands at that moment.
                 selfproxy.SetID(notification.Body.ToString());
                 SendNotification(
-               UIModule.VIEW_REMOVE,
-                       ShareToSelectSearch.NAME,
-                           UILayerManager1.ELayerName.LayerPopup.ToString());
-                SendNotification(UIModule.OPEN_VIEW, new UIViewVO(
-                      SharePop.NAME,
-                      UILayerManager1.ELayerName.LayerPopup.ToString(),
+               UIMediator.UI_REMOVE_VIEW,
+                       ShareToSelectSearchPage.NAME,
+                           UIType.LAYER_POPUP.ToString());
+                SendNotification(UIMediator.UI_SHOW_VIEW_DATA, new UIViewVO(
+                      SharePopPage.NAME,
+                      UIType.LAYER_POPUP.ToString(),
                       selfproxy.data));
 
                 break;

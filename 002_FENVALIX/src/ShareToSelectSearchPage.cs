@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ShareToSelectFriend;
 using System;
-using RALNOZA.Core.Ctrl;
 using EnhancedUI;
 using RALNOZA.Manager.Server;
 

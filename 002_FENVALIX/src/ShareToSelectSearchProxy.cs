@@ -1,4 +1,3 @@
-using Google.ProtocolBuffers.Protocol;
 using Newtonsoft.Json;
 using PureMVC.Patterns;
 using RALNOZA.Core.Manager;

@@ -33,10 +33,10 @@ public class StartGuideCommand : SimpleCommand
         switch (notification.Type)
         {
             case StartGuideMediator.ENTER_CLICK:
-                SendNotification(UI.UI_SHOW_VIEW, "QCLogin");
+                SendNotification(UIMediator.UI_SHOW_VIEW, "QCLogin");
                 break;
             case StartGuideMediator.JUMP_CLICK:
-                SendNotification(UI.UI_SHOW_VIEW, "QCLogin");
+                SendNotification(UIMediator.UI_SHOW_VIEW, "QCLogin");
                 break;
         }
     }

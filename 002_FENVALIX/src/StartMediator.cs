@@ -4,12 +4,9 @@ using UnityEngine;
 
 using PureMVC.Interfaces;
 using RALNOZA.Core.Manager;
-using RALNOZA.Manager.Beta;
 using RALNOZA.Core.Main;
 using UnityEngine.SceneManagement;
-using RALNOZA.Utility.Time;
 using RALNOZA.Core.Manager.Resource;
-using RALNOZA.Manager.Http;
 
 /// <summary>
 /// Mediator for the splash page. Its interest list is empty, so HandleNotification is never called.

@@ -2,12 +2,8 @@ using RALNOZA.Core.Manager;
 using UnityEngine;
 using UnityEngine.UI;
 using RALNOZA.Core.Main;
-using RALNOZA.Manager.Sound;
-using RALNOZA.Utility.Time;
-using RALNOZA.Core.Manager.UI;
 using System;
 using Google.ProtocolBuffers;
-using RALNOZA.Utility.Log;
 using RALNOZA.Core.Manager.Resource;
 using UnityEngine.SceneManagement;
 

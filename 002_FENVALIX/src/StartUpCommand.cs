@@ -1,6 +1,5 @@
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using QC;
 
 /// <summary>
 /// Runs its sub-commands in the order they are added. Config must come first, then views, then

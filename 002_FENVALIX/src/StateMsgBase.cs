@@ -1,4 +1,3 @@
-using RALNOZA.Core.ModuleUtil;
 
 /// <summary>
 /// Base for state message views; Open and Close do nothing unless overridden.

@@ -3,7 +3,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections;
 using System.Collections.Generic;
-using QCProtocol;
 
 /// <summary>
 /// Forwards page clicks to SystemSettingCommand, with the original notification name passed as the

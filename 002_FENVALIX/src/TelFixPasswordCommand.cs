@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QCProtocol;
 using RALNOZA.Core.Manager;
 
 /// <summary>

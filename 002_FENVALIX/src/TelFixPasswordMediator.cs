@@ -3,7 +3,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections;
 using System.Collections.Generic;
-using QCProtocol;
 
 /// <summary>
 /// Relays page clicks and network results for the password reset page to TelFixPasswordCommand.

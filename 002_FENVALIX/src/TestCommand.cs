@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QCProtocol;
 using RALNOZA.Core.Manager;
 
 /// <summary>

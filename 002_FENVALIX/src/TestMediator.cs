@@ -1,11 +1,9 @@
 using System;
-using Config;
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections;
 using System.Collections.Generic;
-using QCProtocol;
 
 /// <summary>
 /// Debug page mediator: some buttons are handled here directly, others go through TestCommand.
@@ -27,7 +25,7 @@ public class TestMediator : Mediator
 	/// <summary>
 	/// Logs both coordinates separated by "///".
 	/// </summary>
-	public void Test(v2 location){
+	public void Test(Vector2 location){
 		DebugConsole.Log (location.x+"///"+location.y);
 	}
 

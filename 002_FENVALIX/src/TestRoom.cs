@@ -3,7 +3,7 @@ using FENVALIX.House;
 
     /// <summary>
     /// Left click with 1 makes a default 5 by 5 room at the ground hit point; with 0 it logs the
-    /// room id found at that point.
+    /// room found at that point.
     /// </summary>
     public class TestRoom : MonoBehaviour
     {
@@ -23,7 +23,7 @@ using FENVALIX.House;
                 else if (Input.GetKey(KeyCode.Alpha0))
                 {
                   // Only x and z are passed; the lookup is by ground position, ignoring height.
-                  Debug.Log(HouseHelper.GetRoomIdFromLocaltion(new Vector2(pos.x, pos.z)));
+                  Debug.Log(HouseHelper.GetRoomFromLocation(new Vector2(pos.x, pos.z)));
                 }
             }
         }

@@ -45,7 +45,7 @@ public class TestSaveAndLoad : MonoBehaviour {
         }
     }
 
-    private void OnLoadFinished () {
+    private void OnLoadFinished (HouseData houseData) {
         // A new delegate built from the same method compares equal, so this removes the handler
         // added in Load.
         HouseDataManager.instance.OnHouseLoad -= new HouseDataManager.HouseLoad (OnLoadFinished);

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
-using QCProtocol;
 
 /// <summary>
 /// Opens the download page when the update button is pressed.

@@ -3,7 +3,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System.Collections;
 using System.Collections.Generic;
-using QCProtocol;
 
 /// <summary>
 /// Forwards the agreement page's back click to UserAgreementCommand.

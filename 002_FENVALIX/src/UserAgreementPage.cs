@@ -1,6 +1,4 @@
 using PureMVC.Interfaces;
-using RALNOZA.Core.UIKit;
-using RALNOZA.Core.UI;
 using RALNOZA.Core.Manager;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using PureMVC.Patterns;
-using QCProtocol;
 
 /// <summary>
 /// Holds no data or behaviour of its own beyond the PureMVC base proxy.

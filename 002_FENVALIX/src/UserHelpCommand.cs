@@ -3,10 +3,7 @@ using PureMVC.Patterns;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using RALNOZA.Core.UIKit;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
-using DebugConsole = RALNOZA.Core.DebugConsole;
 /// <summary>
 /// Turns the user help page's button notifications into view actions. The mediator passes the
 /// button through the notification type.

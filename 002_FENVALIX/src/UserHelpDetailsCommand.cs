@@ -3,10 +3,7 @@ using PureMVC.Patterns;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using RALNOZA.Core.UIKit;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
-using DebugConsole = RALNOZA.Core.DebugConsole;
 /// <summary>
 /// Handles the back button of the help details page by going back to the previous page.
 /// </summary>

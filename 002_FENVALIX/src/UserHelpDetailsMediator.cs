@@ -1,8 +1,6 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
-using RALNOZA.Core.UIKit;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using PureMVC.Patterns;
-using RALNOZA.Core.UI;
-using RALNOZA.Core.UIKit;
 using RALNOZA.Core.Manager;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using RALNOZA.Core.Manager;
-using RALNOZA.Core.UI;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PureMVC.Patterns;
-using RALNOZA.Core.UI;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// An empty proxy. The constructor's parameter named NAME hides the constant, so the registered

@@ -1,5 +1,4 @@
 using UnityEngine;
-using RALNOZA.Core.UIKit;
 using UnityEngine.UI;
 using PureMVC.Interfaces;
 

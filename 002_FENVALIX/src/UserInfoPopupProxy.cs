@@ -1,6 +1,5 @@
 using UnityEngine;
 using PureMVC.Patterns;
-using RALNOZA.Core.UI;
 using RALNOZA.Core.Manager;
 /// <summary>
 /// An empty proxy. The constructor parameter NAME hides the constant, so the caller supplies the

@@ -3,8 +3,6 @@ using UnityEngine.Experimental.PlayerLoop;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using RALNOZA.Core.Manager.Resource;
-using QC.Utility;
-using GameFramework;
 
 namespace AddNewQiFriend
 {

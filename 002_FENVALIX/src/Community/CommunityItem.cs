@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using EnhancedUI.EnhancedScroller;
-using ProtoBuf;
-using HCIServer;
-using RALNOZA.Core.Tools;
 
 
 namespace Community

@@ -36,11 +36,11 @@ public class FourDCollectionCommand : SimpleCommand {
         switch (notification.Type)
         {
             case FourDCollectionMediator.FOURDCOLLECTION_BACK_CLICK:
-                SendNotification(ViewServiceManager.UI_BACK_LAST_PAGE);
+                SendNotification(UIMediator.UI_BACK_LAST_PAGE);
                 break;
             // On entering, the old data is cleared and the scroller reloaded before the request,
             // so stale rows never show while the list loads.
-            case ViewServiceManager.VIEW_ENTER_EVENT:
+            case UIViewBase.EVENT_VIEW_ENTER:
                 mediator.view.AllData.Clear();
                 mediator.view.TotalData.Clear();
                 mediator.view.Scroller.ReloadData();
@@ -52,8 +52,8 @@ public class FourDCollectionCommand : SimpleCommand {
                 break;
             case FourDCollectionMediator.FOURDCOLLECTION_SELECT_CLICK:
                 FourDCollection.FourDCollectionData fourd = notification.Body as FourDCollection.FourDCollectionData;
-                UIViewVO view_vo = new UIViewVO("QC4DMessageDetails", uiRoot.LayerUI, fourd);
-                SendNotification(ViewServiceManager.UI_SHOW_VIEW_DATA, view_vo);
+                UIViewVO view_vo = new UIViewVO("QC4DMessageDetails", UIType.LAYER_UI, fourd);
+                SendNotification(UIMediator.UI_SHOW_VIEW_DATA, view_vo);
                 break;
             // The id is saved in the proxy before the request so the success reply can report
             // which item to remove.

@@ -5,7 +5,6 @@ using SelectQFourD;
 using TMPro;
 using UnityEngine.UI;
 using RALNOZA.Core.Manager.Resource;
-using QC.Scene.Services.Resource;
 
 namespace SeleQFamily
 {

@@ -4,7 +4,6 @@ using EnhancedUI.EnhancedScroller;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using Kingsoft.Components;
 using RALNOZA;
 using RALNOZA.Core.Manager.Resource;
 //可重用单元格

@@ -108,7 +108,7 @@ namespace FENVALIX.Common
 		(
 			string path,
 			byte[] data, 
-			Action onDone, 
+			Action onDone = null, 
 			Action<Exception> onError = null,
 			Action<int> onProgress = null
 		)

@@ -8,7 +8,7 @@ namespace FENVALIX.Common {
 
 		public static BackgroundWorker StartTask(
 			DoWorkEventHandler doWorkEvent, object arguments,
-			Action<object> onDone, Action<Exception> onError = null, Action<int> onProgress = null
+			Action<object> onDone = null, Action<Exception> onError = null, Action<int> onProgress = null
 		) {
 			BackgroundWorker worker = new BackgroundWorker();
 			// Kept in the list so CancelAllWorkerTasks can reach it. It is removed again on

@@ -1,5 +1,4 @@
 using System;
-using JSTools;
 using UnityEngine;
 using Newtonsoft.Json;
 

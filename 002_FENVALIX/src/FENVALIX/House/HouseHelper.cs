@@ -96,7 +96,7 @@ namespace FENVALIX.House
             {
                 // Room outline from its point children, projected onto XZ. The first room that
                 // contains the point wins when rooms overlap.
-                Vector2[] pts = rooms[i].GetModel<RoomModel>().GetChildren<PointModel>().Select(point => point.vec.ToVectorXZ()).ToArray();
+                Vector2[] pts = rooms[i].GetModel<RoomModel>().GetChildren<PointModel>().Select(point => HouseMath.ToVectorXZ(point.vec)).ToArray();
                 if (HouseMath.ContainsPoint(position, pts))
                 {
                     return rooms[i];

@@ -6,6 +6,8 @@ namespace FENVALIX.House
 {
     public static class Utility
     {
+        public const float MM_TO_METER = 0.001f;
+
         /// <summary>
         /// Extract size from prefab's name, like AA150100200A
         /// </summary>

@@ -129,9 +129,9 @@ namespace FENVALIX.House
             // Face
             float[] zPositions = points.Select(p => p.z).ToArray();
             float maxZ = Mathf.Max(zPositions);
-            // Any point with z above 1 mm puts the filler on the left face; otherwise it counts as
-            // the right face.
-            side = maxZ > 0.001f ? WallSurface.ESide.Left : WallSurface.ESide.Right;
+            // Any point with z above 1 mm puts the filler on the front face; otherwise it counts as
+            // the back face.
+            side = maxZ > 0.001f ? WallSurface.ESide.Front : WallSurface.ESide.Back;
         }
 
         private void RepaintWallUp(MeshFilter meshFilter, Vector3[] edgePoints)

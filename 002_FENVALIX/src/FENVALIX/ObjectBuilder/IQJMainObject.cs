@@ -29,7 +29,7 @@ namespace FENVALIX.ObjectBuilder
         /// <summary>
         /// The second argument carries extra data for the add and is typed loosely as object.
         /// </summary>
-        void AddComponent(IQJObject c, object obj);
+        void AddComponent(IQJObject c, object obj = null);
         void RemoveComponent(IQJObject c);
         /// <summary>
         /// Returns a bool, so a rename can be refused and callers must check the result.

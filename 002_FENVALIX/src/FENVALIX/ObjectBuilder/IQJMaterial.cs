@@ -255,6 +255,16 @@ namespace FENVALIX.ObjectBuilder
             matNames = new List<string>();
         }
 
+        /// <summary>
+        /// True when at least one sub-component of that key meets the condition (any, with no
+        /// condition).
+        /// </summary>
+        public virtual bool Contains(string componentKey, Predicate<IQJObject> condition)
+        {
+            List<IQJObject> components = GetSubComponents(componentKey, condition);
+            return components != null && components.Count > 0;
+        }
+
         public virtual List<IQJObject> GetSubComponents(string componentKey)
         {
             switch (componentKey)

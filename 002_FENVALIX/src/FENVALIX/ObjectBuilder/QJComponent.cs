@@ -12,7 +12,7 @@ namespace FENVALIX.ObjectBuilder
     /// Root of an object's data model: every slot, material part and group built under it is kept
     /// in the flat components map, keyed by component type string, and serialised with it.
     /// </summary>
-    public class QJObject : BaseQJOComponent, IQJMainObject
+    public class QJObject : BaseQJOComponent, IQJMainObject, IQJPart
     {
         // Custom Defines
         private const int _latestVersion = 4;

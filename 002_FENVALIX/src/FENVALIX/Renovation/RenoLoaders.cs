@@ -28,7 +28,7 @@ namespace FENVALIX.Renovation
                 var matName = status.renoObj.products[0].DisplayName;
                 // The lowercased name builds the URL, while the original casing is the asset name
                 // inside the bundle.
-                var url = string.Format(RenoConstants.downloadUrl, platformFolder, RenoConstants.materialFolder, matName.ToLower());
+                var url = string.Format(RenoConstants.QJO_URL_FORMAT, platformFolder, RenoConstants.materialFolder, matName.ToLower());
 
                 QJResourceManager.LoadAsset<AssetBundle>(this, url, 0, (AssetBundle bundle) => {
                     var request = bundle.LoadAssetAsync<Material>(matName);
@@ -72,7 +72,7 @@ namespace FENVALIX.Renovation
             {
                 var platformFolder = RenoConstants.GetPlatformFolder();
                 var matName = status.renoObj.products[0].DisplayName;
-                var url = string.Format(RenoConstants.downloadUrl, platformFolder, RenoConstants.materialFolder, matName.ToLower());
+                var url = string.Format(RenoConstants.QJO_URL_FORMAT, platformFolder, RenoConstants.materialFolder, matName.ToLower());
 
                 QJResourceManager.LoadAsset<AssetBundle>(this, url, 0, (AssetBundle bundle) => {
                     var request = bundle.LoadAssetAsync<Material>(matName);
@@ -186,7 +186,7 @@ namespace FENVALIX.Renovation
             {
                 var platformFolder = RenoConstants.GetPlatformFolder();
                 var matName = status.renoObj.products[0].DisplayName;
-                var url = string.Format(RenoConstants.downloadUrl, platformFolder, RenoConstants.materialFolder, matName.ToLower());
+                var url = string.Format(RenoConstants.QJO_URL_FORMAT, platformFolder, RenoConstants.materialFolder, matName.ToLower());
 
                 QJResourceManager.LoadAsset<AssetBundle>(this, url, 0, (AssetBundle bundle) => {
                     var request = bundle.LoadAssetAsync<Material>(matName);

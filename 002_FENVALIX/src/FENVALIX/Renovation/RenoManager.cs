@@ -5,7 +5,6 @@ using UnityEngine;
 using FENVALIX.House;
 using FENVALIX.Renovation.Models;
 using FENVALIX.Renovation.Utility;
-using FENVALIX.Renovation.Serialise;
 using FENVALIX.Renovation.Temporary;
 
 namespace FENVALIX.Renovation

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.IO;
-using ETCInput;
 using System.Collections.Generic;
 using DG.Tweening;
-using QJ.AssetBundle;
 using FENVALIX.House.VersionConverter;
 
 namespace _Testing.ElroLix

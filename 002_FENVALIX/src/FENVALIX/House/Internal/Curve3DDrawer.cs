@@ -1,4 +1,3 @@
-using FENVALIX.QuickAB;
 using System.Collections.Generic;
 using UnityEngine;
 namespace FENVALIX.House.Internal

@@ -77,7 +77,7 @@ namespace FENVALIX.QJO.Utility
         /// <summary>
         ///     allows to retrieve all the components of the given types
         /// </summary>
-        public List<IQJObject> GetComponentsOfTypes(string[] componentTypes)
+        public List<IQJObject> GetComponentsOfTypes(params string[] componentTypes)
         {
             List<IQJObject> combined = new List<IQJObject>();
             // componentTypes must not be null. A type listed twice adds its components twice.

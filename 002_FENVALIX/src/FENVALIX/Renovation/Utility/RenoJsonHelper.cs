@@ -6,7 +6,6 @@ using Newtonsoft.Json.Linq;
 
 using HouseTools = FENVALIX.House.Utility;
 using FENVALIX.Renovation.Models;
-using FENVALIX.Renovation.Serialise;
 
 namespace FENVALIX.Renovation.Utility
 {

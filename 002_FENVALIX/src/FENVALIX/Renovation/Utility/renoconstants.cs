@@ -16,6 +16,9 @@ namespace FENVALIX.Renovation.Utility
         // {2} --> QJO file name on the server 
         public const string QJO_URL_FORMAT = "https://cdn.example/assetbundles/{0}/{1}/{2}";
 
+        // Folder on the server ({1} of QJO_URL_FORMAT) holding the material bundles
+        public const string materialFolder = "materials";
+
         /// <summary>
         /// Always returns the Android folder name, whatever platform is running. It fills {0} of
         /// QJO_URL_FORMAT.

@@ -26,6 +26,11 @@ namespace RALNOZA.Core.Main
             return _instance;
         }
 
+        public static QCFacade instance
+        {
+            get { return Instance(); }
+        }
+
         /// <summary>
         /// 初始化
         /// </summary>

@@ -1,0 +1,8 @@
+/// <summary>
+/// 看房摄像机的状态
+/// </summary>
+public enum CameraStatus
+{
+    worldAerialView,
+    Indoor,
+}

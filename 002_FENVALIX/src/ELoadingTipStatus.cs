@@ -1,0 +1,9 @@
+/// <summary>
+/// 列表上拉加载提示的状态
+/// </summary>
+public enum ELoadingTipStatus
+{
+    None,
+    WaitLoad,
+    WaitRelease,
+}

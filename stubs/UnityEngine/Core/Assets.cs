@@ -1,0 +1,61 @@
+// Stand-in for Unity's TextAsset and ScriptableObject (see README).
+using System;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] data;
+
+        public TextAsset() : this("") { }
+
+        public TextAsset(string text)
+        {
+            data = Encoding.UTF8.GetBytes(text ?? "");
+        }
+
+        internal TextAsset(byte[] bytes, string name)
+        {
+            data = bytes;
+            this.name = name;
+        }
+
+        public byte[] bytes { get { return (byte[])data.Clone(); } }
+
+        public string text
+        {
+            get
+            {
+                int skip = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(data, skip, data.Length - skip);
+            }
+        }
+
+        public long dataSize { get { return data.Length; } }
+
+        public override string ToString() { return text; }
+    }
+
+    public class ScriptableObject : Object
+    {
+        public static ScriptableObject CreateInstance(string className)
+        {
+            Type t = TypeResolver.Find(className);
+            return t == null ? null : CreateInstance(t);
+        }
+
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+            Messages.Call(so, "Awake");
+            Messages.Call(so, "OnEnable");
+            return so;
+        }
+
+        public static T CreateInstance<T>() where T : ScriptableObject
+        {
+            return (T)CreateInstance(typeof(T));
+        }
+    }
+}

@@ -1,0 +1,293 @@
+// Stand-in for Unity's UnityEngine.GameObject: component list, activation, scene-wide Find, messages (see README).
+using System;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal Transform tf;
+        internal bool selfActive = true;
+        internal bool isAsset;          // root of a Resources template: never active in the scene
+        internal bool dontDestroyOnLoad;
+        string objectTag = "Untagged";
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name) : this(name, new Type[0]) { }
+
+        public GameObject(string name, params Type[] components)
+        {
+            this.name = name;
+            isAsset = SceneGraph.BuildingAsset;
+            tf = new Transform();
+            tf.owner = this;
+            this.components.Add(tf);
+            SceneGraph.AddRoot(this);
+            foreach (Type t in components) AddComponent(t);
+        }
+
+        public Transform transform { get { return tf; } }
+        public GameObject gameObject { get { return this; } }
+
+        public int layer { get; set; }
+        public bool isStatic { get; set; }
+
+        public string tag
+        {
+            get { return objectTag; }
+            set { objectTag = value ?? "Untagged"; }
+        }
+
+        public bool CompareTag(string tag) { return objectTag == tag; }
+
+        public Scene scene { get { return SceneManager.GetActiveScene(); } }
+
+        public bool activeSelf { get { return selfActive; } }
+
+        [Obsolete("use activeSelf")]
+        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (!selfActive || destroyed) return false;
+                Transform p = tf.parentTransform;
+                if (p == null) return !isAsset;
+                return p.owner.activeInHierarchy;
+            }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (selfActive == value) return;
+            bool before = activeInHierarchy;
+            selfActive = value;
+            bool after = activeInHierarchy;
+            if (before != after) Lifecycle.ActiveChanged(this, after);
+        }
+
+        // ---- components ----
+
+        public T GetComponent<T>()
+        {
+            foreach (Component c in components)
+                if (c is T && !c.destroyed) return (T)(object)c;
+            return default(T);
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in components)
+                if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+            return null;
+        }
+
+        public Component GetComponent(string type)
+        {
+            foreach (Component c in components)
+                if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
+            return null;
+        }
+
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = GetComponent<T>();
+            return component != null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> list = new List<T>();
+            GetComponents(list);
+            return list.ToArray();
+        }
+
+        public void GetComponents<T>(List<T> results)
+        {
+            results.Clear();
+            foreach (Component c in components)
+                if (c is T && !c.destroyed) results.Add((T)(object)c);
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            List<Component> list = new List<Component>();
+            foreach (Component c in components)
+                if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
+            return list.ToArray();
+        }
+
+        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            Component c = GetComponentInChildren(typeof(T), includeInactive);
+            return c == null ? default(T) : (T)(object)c;
+        }
+
+        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) return null;
+            Component c = GetComponent(type);
+            if (c != null) return c;
+            foreach (Transform child in tf.children)
+            {
+                c = child.owner.GetComponentInChildren(type, includeInactive);
+                if (c != null) return c;
+            }
+            return null;
+        }
+
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            List<T> list = new List<T>();
+            GetComponentsInChildren(includeInactive, list);
+            return list.ToArray();
+        }
+
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
+        {
+            results.Clear();
+            foreach (Component c in GetComponentsInChildren(typeof(T), includeInactive)) results.Add((T)(object)c);
+        }
+
+        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            List<Component> list = new List<Component>();
+            CollectInChildren(type, includeInactive, list);
+            return list.ToArray();
+        }
+
+        void CollectInChildren(Type type, bool includeInactive, List<Component> list)
+        {
+            if (!includeInactive && !activeInHierarchy) return;
+            foreach (Component c in components)
+                if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
+            foreach (Transform child in tf.children) child.owner.CollectInChildren(type, includeInactive, list);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            Component c = GetComponentInParent(typeof(T));
+            return c == null ? default(T) : (T)(object)c;
+        }
+
+        public Component GetComponentInParent(Type type)
+        {
+            for (Transform t = tf; t != null; t = t.parentTransform)
+            {
+                Component c = t.owner.GetComponent(type);
+                if (c != null) return c;
+            }
+            return null;
+        }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        {
+            List<T> list = new List<T>();
+            for (Transform t = tf; t != null; t = t.parentTransform)
+                if (includeInactive || t.owner.activeInHierarchy)
+                    foreach (Component c in t.owner.components)
+                        if (c is T && !c.destroyed) list.Add((T)(object)c);
+            return list.ToArray();
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type componentType)
+        {
+            return SceneGraph.AddComponent(this, componentType, true);
+        }
+
+        // ---- messages ----
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool received = Messages.Send(this, methodName, value);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            bool received = false;
+            for (Transform t = tf; t != null; t = t.parentTransform)
+                received |= Messages.Send(t.owner, methodName, value);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            bool received = Broadcast(methodName, parameter);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+        }
+
+        bool Broadcast(string methodName, object parameter)
+        {
+            bool received = Messages.Send(this, methodName, parameter);
+            foreach (Transform child in tf.children.ToArray())
+                if (child.owner.activeInHierarchy) received |= child.owner.Broadcast(methodName, parameter);
+            return received;
+        }
+
+        // ---- static lookups ----
+
+        public static GameObject Find(string name) { return SceneGraph.FindActive(name); }
+
+        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            GameObject[] all = FindGameObjectsWithTag(tag);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            List<GameObject> list = new List<GameObject>();
+            foreach (GameObject go in SceneGraph.AllSceneObjects(false))
+                if (go.objectTag == tag) list.Add(go);
+            return list.ToArray();
+        }
+
+        public static GameObject CreatePrimitive(PrimitiveType type)
+        {
+            GameObject go = new GameObject(type.ToString());
+            go.AddComponent<MeshFilter>();
+            go.AddComponent<MeshRenderer>();
+            if (type == PrimitiveType.Cube) go.AddComponent<BoxCollider>();
+            else if (type != PrimitiveType.Quad && type != PrimitiveType.Plane) go.AddComponent<MeshCollider>();
+            else go.AddComponent<MeshCollider>();
+            return go;
+        }
+    }
+
+    public enum PrimitiveType
+    {
+        Sphere = 0,
+        Capsule = 1,
+        Cylinder = 2,
+        Cube = 3,
+        Plane = 4,
+        Quad = 5
+    }
+}

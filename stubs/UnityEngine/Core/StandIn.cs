@@ -1,0 +1,120 @@
+// Stand-in for the Unity player loop: the frame loop entry the Player and the tests call (see README).
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class StandIn
+    {
+        static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
+        static string resourcesRoot;
+
+        public const float DefaultDeltaTime = 1f / 30f;
+
+        // Folder that Resources reads (.view prefabs and text assets); default <dataPath>/Resources.
+        public static string ResourcesRoot
+        {
+            get { return resourcesRoot ?? Path.Combine(Application.dataPath, "Resources"); }
+            set { resourcesRoot = value; Resources.ClearCache(); }
+        }
+
+        // The real folder behind Application.streamingAssetsPath (jar:file://<dataPath>!/assets).
+        public static string StreamingAssetsFolder
+        {
+            get { return Path.Combine(Application.dataPath, "StreamingAssets"); }
+        }
+
+        // Every URL the app asked the phone to open (Application.OpenURL).
+        public static readonly List<string> OpenedUrls = new List<string>();
+
+        // True once Application.Quit was called; the Player stops its loop.
+        public static bool QuitRequested { get; internal set; }
+
+        // Queues an action for the main loop (thread-safe); it runs at the start of the next frame.
+        public static void Post(Action action)
+        {
+            if (action != null) posted.Enqueue(action);
+        }
+
+        // Runs one frame: posted actions, Start, FixedUpdate, Update, Invoke timers, coroutines, LateUpdate,
+        // end-of-frame coroutines and deferred destroys.
+        public static void Tick(float dt = DefaultDeltaTime)
+        {
+            Time.Advance(dt);
+            RunPosted();
+            Lifecycle.RunStarts();
+            Lifecycle.RunEach("FixedUpdate");
+            Lifecycle.RunEach("Update");
+            Invokes.RunFrame();
+            Coroutines.RunFrame();
+            Lifecycle.RunEach("LateUpdate");
+            Coroutines.RunEndOfFrame();
+            SceneGraph.FlushDestroys();
+            Input.EndFrame();
+        }
+
+        static void RunPosted()
+        {
+            Action a;
+            int n = posted.Count;
+            while (n-- > 0 && posted.TryDequeue(out a))
+            {
+                try { a(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
+        }
+
+        public static void RunFrames(int n)
+        {
+            for (int i = 0; i < n; i++) Tick();
+        }
+
+        public static void RunFor(float seconds)
+        {
+            float end = Time.unscaledTime + seconds;
+            while (Time.unscaledTime < end - 1e-5f) Tick(Math.Min(DefaultDeltaTime, end - Time.unscaledTime));
+        }
+
+        // Ticks until the condition holds (checked before each frame); false if maxFrames ran out first.
+        public static bool RunUntil(Func<bool> cond, int maxFrames = 3000)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                if (cond()) return true;
+                Tick();
+            }
+            return cond();
+        }
+
+        // ---- input (what the phone's screen and keys report; "down"/"up" last one frame) ----
+
+        public static void SetKey(KeyCode key, bool pressed) { Input.SetKey(key, pressed); }
+
+        public static void SetMouseButton(int button, bool pressed) { Input.SetKey(KeyCode.Mouse0 + button, pressed); }
+
+        public static void SetMousePosition(Vector3 position) { Input.mousePosition = position; }
+
+        public static void SetAxis(string axisName, float value) { Input.SetAxis(axisName, value); }
+
+        public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
+
+        // Destroys the whole scene and forgets loop state, Resources caches and PlayerPrefs in memory; Time is 0.
+        public static void Reset()
+        {
+            Action a;
+            while (posted.TryDequeue(out a)) { }
+            SceneGraph.Reset();
+            Lifecycle.Reset();
+            Coroutines.Reset();
+            Invokes.Reset();
+            Resources.ClearCache();
+            PlayerPrefs.Forget();
+            Input.Reset();
+            Time.Reset();
+            QuitRequested = false;
+            OpenedUrls.Clear();
+        }
+    }
+}

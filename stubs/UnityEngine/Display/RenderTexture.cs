@@ -1,0 +1,55 @@
+// Stand-in for Unity's UnityEngine.RenderTexture (see README): a size and a blank pixel store, nothing is drawn into it.
+namespace UnityEngine
+{
+    public class RenderTexture : Texture
+    {
+        private int m_Width;
+        private int m_Height;
+        private bool m_Created;
+
+        private RenderTexture()
+        {
+        }
+
+        public RenderTexture(int width, int height, int depth)
+        {
+            m_Width = width;
+            m_Height = height;
+            this.depth = depth;
+            name = string.Empty;
+        }
+
+        public static RenderTexture active { get; set; }
+
+        public override int width { get { return m_Width; } set { m_Width = value; } }
+        public override int height { get { return m_Height; } set { m_Height = value; } }
+        public int depth { get; set; }
+        public int antiAliasing { get; set; } = 1;
+
+        public bool Create()
+        {
+            m_Created = true;
+            return true;
+        }
+
+        public void Release() { m_Created = false; }
+
+        public bool IsCreated() { return m_Created; }
+
+        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
+
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
+
+        public static void ReleaseTemporary(RenderTexture temp)
+        {
+            if (temp != null) temp.Release();
+        }
+
+        // Nothing renders, so every pixel inside is opaque black and outside is clear.
+        internal Color32 GetPixel32(int x, int y)
+        {
+            if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return new Color32(0, 0, 0, 0);
+            return new Color32(0, 0, 0, 255);
+        }
+    }
+}

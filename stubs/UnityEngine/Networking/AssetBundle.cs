@@ -1,0 +1,123 @@
+// Stand-in for Unity's UnityEngine.AssetBundle and AssetBundleRequest (see README).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    // There are no real bundles here. A bundle is a placeholder named after its file or URL; its
+    // assets are the Resources assets of the same name (tried under a folder named after the bundle
+    // first), and it holds nothing else.
+    public class AssetBundle : Object
+    {
+        string folder;
+        bool unloaded;
+
+        internal static AssetBundle Open(string source, byte[] data)
+        {
+            string file = source;
+            int q = file.IndexOfAny(new[] { '?', '#' });
+            if (q >= 0) file = file.Substring(0, q);
+            var bundle = new AssetBundle();
+            bundle.folder = Path.GetFileNameWithoutExtension(file.TrimEnd('/', '\\'));
+            bundle.name = bundle.folder;
+            return bundle;
+        }
+
+        // null, as in Unity, when there is nothing to open.
+        public static AssetBundle LoadFromFile(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !(File.Exists(path) || Directory.Exists(path)))
+            {
+                Debug.LogError("Unable to open archive file: " + path);
+                return null;
+            }
+            return Open(path, null);
+        }
+
+        public static AssetBundle LoadFromMemory(byte[] binary)
+        {
+            if (binary == null || binary.Length == 0) return null;
+            var bundle = new AssetBundle();
+            bundle.name = "memory";
+            return bundle;
+        }
+
+        static string AssetName(string name)
+        {
+            string n = name.Replace('\\', '/');
+            string ext = Path.GetExtension(n);
+            return ext.Length > 0 ? n.Substring(0, n.Length - ext.Length) : n;
+        }
+
+        public Object LoadAsset(string name, Type type)
+        {
+            if (unloaded || string.IsNullOrEmpty(name)) return null;
+            string n = AssetName(name);
+            Object asset = null;
+            if (!string.IsNullOrEmpty(folder)) asset = Resources.Load(folder + "/" + n, type);
+            if (asset == null) asset = Resources.Load(n, type);
+            return asset;
+        }
+
+        public Object LoadAsset(string name)
+        {
+            return LoadAsset(name, typeof(Object));
+        }
+
+        public T LoadAsset<T>(string name) where T : Object
+        {
+            return (T)LoadAsset(name, typeof(T));
+        }
+
+        public bool Contains(string name)
+        {
+            return LoadAsset(name) != null;
+        }
+
+        public T[] LoadAllAssets<T>() where T : Object
+        {
+            if (unloaded || string.IsNullOrEmpty(folder)) return new T[0];
+            return Resources.LoadAll<T>(folder);
+        }
+
+        // Finished on the next frame of the main loop.
+        public AssetBundleRequest LoadAssetAsync(string name, Type type)
+        {
+            var request = new AssetBundleRequest(LoadAsset(name, type));
+            StandIn.Post(request.Complete);
+            return request;
+        }
+
+        public AssetBundleRequest LoadAssetAsync(string name)
+        {
+            return LoadAssetAsync(name, typeof(Object));
+        }
+
+        public AssetBundleRequest LoadAssetAsync<T>(string name)
+        {
+            return LoadAssetAsync(name, typeof(T));
+        }
+
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            unloaded = true;
+        }
+    }
+
+    public class AssetBundleRequest : AsyncOperation
+    {
+        readonly Object loaded;
+
+        internal AssetBundleRequest(Object asset)
+        {
+            loaded = asset;
+        }
+
+        public Object asset { get { return isDone ? loaded : null; } }
+
+        internal void Complete()
+        {
+            SetDone();
+        }
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for Unity's UnityEngine.UI.Graphic and MaskableGraphic (see README).
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    // Keeps the values a UI graphic is given; nothing is drawn.
+    public abstract class Graphic : UIBehaviour
+    {
+        [SerializeField] protected Color m_Color = Color.white;
+        [SerializeField] protected Material m_Material;
+        [SerializeField] bool m_RaycastTarget = true;
+
+        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+        public virtual Material material { get { return m_Material; } set { m_Material = value; } }
+        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+
+        public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
+    }
+
+    public abstract class MaskableGraphic : Graphic
+    {
+        [SerializeField] bool m_Maskable = true;
+
+        public bool maskable { get { return m_Maskable; } set { m_Maskable = value; } }
+    }
+}

@@ -1,0 +1,102 @@
+// Stand-in for Unity's UnityEngine.UI.ScrollRect (see README).
+using System;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    // Keeps its scroll position (0..1 per axis, 1 = top/right as in Unity) and fires onValueChanged
+    // when it changes; a drag moves the content by the pointer delta and keeps the last delta as velocity.
+    public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
+    {
+        [Serializable]
+        public class ScrollRectEvent : UnityEvent<Vector2> { }
+
+        [SerializeField] RectTransform m_Content;
+        [SerializeField] RectTransform m_Viewport;
+        [SerializeField] bool m_Horizontal = true;
+        [SerializeField] bool m_Vertical = true;
+        [SerializeField] float m_ScrollSensitivity = 1f;
+        [SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
+
+        Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
+        Vector2 m_Velocity;
+        bool m_Dragging;
+
+        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
+        public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
+        public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
+        public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
+        public float scrollSensitivity { get { return m_ScrollSensitivity; } set { m_ScrollSensitivity = value; } }
+        public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
+
+        public Vector2 normalizedPosition
+        {
+            get { return m_NormalizedPosition; }
+            set
+            {
+                if (m_NormalizedPosition == value) return;
+                m_NormalizedPosition = value;
+                m_OnValueChanged.Invoke(m_NormalizedPosition);
+            }
+        }
+
+        public float horizontalNormalizedPosition
+        {
+            get { return m_NormalizedPosition.x; }
+            set { normalizedPosition = new Vector2(value, m_NormalizedPosition.y); }
+        }
+
+        public float verticalNormalizedPosition
+        {
+            get { return m_NormalizedPosition.y; }
+            set { normalizedPosition = new Vector2(m_NormalizedPosition.x, value); }
+        }
+
+        public void StopMovement()
+        {
+            m_Velocity = Vector2.zero;
+        }
+
+        public virtual void OnInitializePotentialDrag(PointerEventData eventData)
+        {
+            m_Velocity = Vector2.zero;
+        }
+
+        public virtual void OnBeginDrag(PointerEventData eventData)
+        {
+            if (!IsActive()) return;
+            m_Dragging = true;
+        }
+
+        public virtual void OnDrag(PointerEventData eventData)
+        {
+            if (!m_Dragging || !IsActive()) return;
+            Move(eventData.delta);
+            m_Velocity = eventData.delta;
+        }
+
+        public virtual void OnEndDrag(PointerEventData eventData)
+        {
+            m_Dragging = false;
+        }
+
+        public virtual void OnScroll(PointerEventData data)
+        {
+            if (!IsActive()) return;
+            Vector2 delta = data.scrollDelta;
+            delta.y *= -1;
+            Move(delta * m_ScrollSensitivity);
+        }
+
+        void Move(Vector2 delta)
+        {
+            if (!m_Horizontal) delta.x = 0;
+            if (!m_Vertical) delta.y = 0;
+            if (delta == Vector2.zero) return;
+            if (m_Content != null) m_Content.anchoredPosition += delta;
+            m_OnValueChanged.Invoke(m_NormalizedPosition);
+        }
+    }
+}
