@@ -3,7 +3,6 @@ using RALNOZA.Core.Manager;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using UnityEngine;
-using UnityEngine.UI.Extensions;
 using UnityEngine.UI;
 using DG.Tweening;
 

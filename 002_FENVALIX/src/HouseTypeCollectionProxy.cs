@@ -2,7 +2,6 @@ using System;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using UnityEngine;
-using UnityEngine.UI.Extensions;
 
 /// <summary>
 /// 收藏户型消息

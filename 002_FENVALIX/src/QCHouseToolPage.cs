@@ -1,11 +1,6 @@
 using DG.Tweening;
 using RALNOZA.Core.Manager;
 using FENVALIX.House;
-using FENVALIX.House.BuildData;
-using FENVALIX.House.Common;
-using FENVALIX.House.Core3D;
-using FENVALIX.House.HouseData;
-using FENVALIX.HouseApp;
 using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.UI;

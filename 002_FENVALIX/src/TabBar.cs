@@ -1,11 +1,5 @@
-using FENVALIX.Core;
 using RALNOZA.Core.Manager;
 using RALNOZA.Core.Manager.Resource;
-using FENVALIX.Model;
-using FENVALIX.Model.ConfigModel;
-using FENVALIX.View;
-using FENVALIX.View.Login;
-using FENVALIX.View.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

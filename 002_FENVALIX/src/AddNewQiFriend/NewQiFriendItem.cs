@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Experimental.PlayerLoop;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using RALNOZA.Core.Manager.Resource;

@@ -1,7 +1,6 @@
 using RALNOZA.Core.Manager.Resource;
 using System;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 
 namespace QiFriends

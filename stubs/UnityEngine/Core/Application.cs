@@ -136,7 +136,10 @@ namespace UnityEngine
             if (stackTrace == null) stackTrace = Environment.StackTrace;
             if (threaded != null) threaded(condition, stackTrace, type);
             LogCallback handler = logMessageReceived;
-            if (handler != null) handler(condition, stackTrace, type);
+            if (handler == null) return;
+            // Unity raises logMessageReceived on the main thread only.
+            if (StandIn.OnMainThread) handler(condition, stackTrace, type);
+            else StandIn.Post(() => handler(condition, stackTrace, type));
         }
     }
 }

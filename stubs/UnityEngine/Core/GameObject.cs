@@ -269,13 +269,24 @@ namespace UnityEngine
             return list.ToArray();
         }
 
+        // Only the cube carries mesh data (a unit cube); the others get an empty mesh.
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
             GameObject go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
+            Mesh mesh = new Mesh();
+            mesh.name = type.ToString();
+            if (type == PrimitiveType.Cube)
+            {
+                mesh.vertices = new[]
+                {
+                    new Vector3(-0.5f, -0.5f, -0.5f), new Vector3(0.5f, -0.5f, -0.5f), new Vector3(0.5f, 0.5f, -0.5f), new Vector3(-0.5f, 0.5f, -0.5f),
+                    new Vector3(-0.5f, -0.5f, 0.5f), new Vector3(0.5f, -0.5f, 0.5f), new Vector3(0.5f, 0.5f, 0.5f), new Vector3(-0.5f, 0.5f, 0.5f)
+                };
+                mesh.triangles = new[] { 0, 2, 1, 0, 3, 2, 4, 5, 6, 4, 6, 7, 0, 1, 5, 0, 5, 4, 3, 6, 2, 3, 7, 6, 0, 4, 7, 0, 7, 3, 1, 2, 6, 1, 6, 5 };
+            }
+            go.AddComponent<MeshFilter>().sharedMesh = mesh;
             go.AddComponent<MeshRenderer>();
             if (type == PrimitiveType.Cube) go.AddComponent<BoxCollider>();
-            else if (type != PrimitiveType.Quad && type != PrimitiveType.Plane) go.AddComponent<MeshCollider>();
             else go.AddComponent<MeshCollider>();
             return go;
         }

@@ -11,7 +11,15 @@ namespace UnityEngine
         static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
         static string resourcesRoot;
 
+        static int mainThreadId;
+
         public const float DefaultDeltaTime = 1f / 30f;
+
+        // The thread that runs the loop (the first to call Tick); before that, any thread counts.
+        internal static bool OnMainThread
+        {
+            get { return mainThreadId == 0 || mainThreadId == Environment.CurrentManagedThreadId; }
+        }
 
         // Folder that Resources reads (.view prefabs and text assets); default <dataPath>/Resources.
         public static string ResourcesRoot
@@ -42,6 +50,7 @@ namespace UnityEngine
         // end-of-frame coroutines and deferred destroys.
         public static void Tick(float dt = DefaultDeltaTime)
         {
+            if (mainThreadId == 0) mainThreadId = Environment.CurrentManagedThreadId;
             Time.Advance(dt);
             RunPosted();
             Lifecycle.RunStarts();
@@ -103,9 +112,9 @@ namespace UnityEngine
         // Destroys the whole scene and forgets loop state, Resources caches and PlayerPrefs in memory; Time is 0.
         public static void Reset()
         {
+            SceneGraph.Reset();
             Action a;
             while (posted.TryDequeue(out a)) { }
-            SceneGraph.Reset();
             Lifecycle.Reset();
             Coroutines.Reset();
             Invokes.Reset();
@@ -114,6 +123,7 @@ namespace UnityEngine
             Input.Reset();
             Time.Reset();
             QuitRequested = false;
+            mainThreadId = 0;
             OpenedUrls.Clear();
         }
     }

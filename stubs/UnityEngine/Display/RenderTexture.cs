@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.RenderTexture (see README): a size and a blank pixel store, nothing is drawn into it.
+// Stand-in for Unity's UnityEngine.RenderTexture (see README): a size only; nothing is drawn into it, so it reads as opaque black.
 namespace UnityEngine
 {
     public class RenderTexture : Texture

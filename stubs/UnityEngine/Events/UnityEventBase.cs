@@ -26,8 +26,6 @@ namespace UnityEngine.Events
             return listeners.ToArray();
         }
 
-        public int ListenerCount { get { return listeners.Count; } }
-
         public void RemoveAllListeners()
         {
             listeners.Clear();

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Net.Http.Headers;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -19,11 +18,7 @@ namespace UnityEngine.Networking
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
         public const string kHttpVerbGET = "GET";
-        public const string kHttpVerbHEAD = "HEAD";
         public const string kHttpVerbPOST = "POST";
-        public const string kHttpVerbPUT = "PUT";
-        public const string kHttpVerbCREATE = "CREATE";
-        public const string kHttpVerbDELETE = "DELETE";
 
         static readonly HttpClient Client = new HttpClient { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
 
@@ -165,11 +160,6 @@ namespace UnityEngine.Networking
             return operation;
         }
 
-        public void Abort()
-        {
-            if (cancel != null && !done) cancel.Cancel();
-        }
-
         // Blocks until the answer is in (WWW uses it for local files, as Unity's WWW does).
         internal void WaitUntilDone()
         {
@@ -186,7 +176,7 @@ namespace UnityEngine.Networking
             }
             catch (OperationCanceledException)
             {
-                Fail(cancel.IsCancellationRequested && timeout > 0 ? "Request timeout" : "Request aborted");
+                Fail("Request timeout");
             }
             catch (HttpRequestException e)
             {

@@ -47,10 +47,6 @@ namespace UnityEngine
 
         public float progress { get { return request.downloadProgress; } }
 
-        public float uploadProgress { get { return request.uploadProgress; } }
-
-        public int bytesDownloaded { get { return (int)request.downloadedBytes; } }
-
         bool WaitUntilDoneIfPossible()
         {
             if (request.isDone) return true;

@@ -44,9 +44,14 @@ namespace FENVALIX.House
 
         public event HouseLoad OnHouseLoad;
 
+        /// <summary>
+        /// Type names where the runtime type differs from the declared one, as Version2To3 writes
+        /// them. Reading replaces members instead of filling the existing ones, so getters computed
+        /// from the not yet linked points (midPoint...) are never read.
+        /// </summary>
         private static JsonSerializerSettings SerializerSettings
         {
-            get { return new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto }; }
+            get { return new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto, ObjectCreationHandling = ObjectCreationHandling.Replace }; }
         }
 
         /// <summary>

@@ -84,7 +84,7 @@ namespace FENVALIX.House
             {
                 // The behaviour type needs a constructor that takes a Transform. On failure the
                 // error is logged and the old behaviour is returned.
-                _dragBehavior = Activator.CreateInstance(typeof(TDragBehavior), transform) as IDragBehavior;
+                _dragBehavior = Activator.CreateInstance(typeof(TDragBehavior), new object[] { transform }) as IDragBehavior;
                 OnSetDragBehavior();
             }
             catch (Exception e)
