@@ -74,8 +74,8 @@ public class CommunityCreatCommunityAndHouseCommand:SimpleCommand
             case CommunityCreatCommunityAndHouseMediator.COMMUNITYCREATCOMMUNITYANDHOUSE_MAPADRESS_CLICK:
                 // Uses the coordinates copied into AppProxy when the upload finished, not
                 // coordinates from this page.
-                SendNotification("ui_show_view_data", new UIViewVO { viewName = "NavMap",layer = "LayerUI", data = AppProxy.instance.uploadhousepicvo.longitude+","+
-                    AppProxy.instance.uploadhousepicvo.latitude});
+                SendNotification("ui_show_view_data", new UIViewVO("NavMap", "LayerUI", AppProxy.instance.uploadhousepicvo.longitude+","+
+                    AppProxy.instance.uploadhousepicvo.latitude));
                 break;
             case "view_enter_event":
                 // Init runs on every enter, so the labels always show the latest AppProxy data.

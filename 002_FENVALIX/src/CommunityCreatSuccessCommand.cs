@@ -72,7 +72,7 @@ public class CommunityCreatSuccessCommand:SimpleCommand
             case CommunityCreatSuccessMediator.COMMUNITYCREATSUCCESS_MAPADRESS_CLICK:
                 // NavMap receives "longitude,latitude" as one string, in the same order the
                 // geocoder returned.
-                SendNotification("ui_show_view_data", new UIViewVO { viewName = "NavMap",layer = "LayerUI", data = mediator.view.creatSuccesVO.longitude + "," + mediator.view.creatSuccesVO.latitude }); ;
+                SendNotification("ui_show_view_data", new UIViewVO("NavMap", "LayerUI", mediator.view.creatSuccesVO.longitude + "," + mediator.view.creatSuccesVO.latitude)); ;
                 break;
 
             case CommunityCreatSuccessMediator.COMMUNITYCREATSUCCESS_UPLOAD_CLICK:

@@ -60,7 +60,7 @@ public class DToSelectFriendCommand : SimpleCommand
         if (proxy == null) { return; }
         switch (notification.Type)
         {
-            case DToSelectFriendMediator.BACKADDQIFRIEND:
+            case DToSelectFriendMediator.BACK:
                 SendNotification("ui_back_last_page");
                 break;
             case DToSelectFriendMediator.SEARCH_CLICK:

@@ -399,7 +399,7 @@ public class DToSelectFriendPage : UIViewBase, IEnhancedScrollerDelegate
     //返回 回到添加朋友界面
     private void Back_Click()
     {
-        QCMessageManager.instance.Dispatch(DToSelectFriendMediator.BACKADDQIFRIEND, null, "DToSelectFriendMediator");
+        QCMessageManager.instance.Dispatch(DToSelectFriendMediator.BACK, null, "DToSelectFriendMediator");
     }
 
     #endregion

@@ -52,13 +52,13 @@ public class DToSelectSearchCommand : PureMVC.Patterns.SimpleCommand
                     SendNotification(UIMediator.UI_SHOW_VIEW, ShareMessagePage.NAME);
                     // The share page is shown before the user is sent, so its command can work on
                     // a view that already exists.
-                    SendNotification(ShareMessageCommand.NAME, user, ShareMessageMediator.BACKADDFRIEND_BTNCLICK);
+                    SendNotification(ShareMessageCommand.NAME, user, ShareMessageMediator.SHAREMESSAGE_BACKADDFRIENDBTN_CLICK);
                 }
                 else if (selfproxy.Messagepage.Equals(Share4DMessagePage.NAME))
                 {
                     SendNotification(UIMediator.UI_REMOVE_VIEW, DToSelectSearchPage.NAME, UIType.LAYER_POPUP);
                     SendNotification(UIMediator.UI_SHOW_VIEW, Share4DMessagePage.NAME);
-                    SendNotification(Share4DMessageCommand.NAME, user, Share4DMessageMediator.BACKADDFRIEND_BTNCLICK);
+                    SendNotification(Share4DMessageCommand.NAME, user, Share4DMessageMediator.SHARE4DMESSAGE_BACKADDFRIENDBTN_CLICK);
                 }
                 break;
 

@@ -39,7 +39,7 @@ public class DemoShareCommand : SimpleCommand
                 // StartDome arrives. The popup is removed last.
                 SendNotification(UIMediator.UI_SHOW_VIEW, QCHomeUIPage.NAME);
 
-                SendNotification(QCHomeUICommand.NAME, selfproxy.ferind, QCHomeUIMediator.StartDome);
+                SendNotification(QCHomeUICommand.NAME, selfproxy.ferind, QCHomeUIMediator.QCHomeUI_StartDome);
                 SendNotification(UIMediator.UI_REMOVE_VIEW, DemoSharePage.NAME, UIType.LAYER_POPUP);
 
 

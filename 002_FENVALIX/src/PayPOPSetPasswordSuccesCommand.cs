@@ -58,7 +58,7 @@ public class PayPOPSetPasswordSuccesCommand : SimpleCommand
                 // reinitialise for the return.
                 SendNotification(UIMediator.UI_REMOVE_VIEW, PayPOPSetPasswordSuccesPage.NAME, UIType.LAYER_POPUP);
                 SendNotification(UIMediator.UI_SHOW_VIEW, PayOrderPage.NAME,UIType.LAYER_POPUP);
-                SendNotification(PayOrderCommand.NAME, null, PayOrderCommand.BACKINIT);
+                SendNotification(PayOrderCommand.NAME, null, "BackInit");
                 break;
         }
     }

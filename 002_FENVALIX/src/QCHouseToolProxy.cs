@@ -175,7 +175,7 @@ public class QCHouseToolProxy : Proxy
 
             case StateID.QCHomeUIGoToIndoor:
                 {
-                    HouseCameraManager.instance.cameraManager["Player"].OnGoToIndoor();
+                    HouseCameraManager.instance.cameraManager["Player"].OnGoToIndoor(false);
                     break;
                 }
 
@@ -205,7 +205,7 @@ public class QCHouseToolProxy : Proxy
 
             case StateID.QCHomeUIGoToAerialView:
                 {
-                    HouseCameraManager.instance.cameraManager["Player"].OnGoToAerialView();
+                    HouseCameraManager.instance.cameraManager["Player"].OnGoToAerialView(false);
                     break;
                 }
 

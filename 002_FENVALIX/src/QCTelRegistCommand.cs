@@ -52,7 +52,7 @@ public class QCTelRegistCommand : SimpleCommand
             case "user/register/v1/mobile/code/get":
                 mediator.view.StartCountDown();
                 break;
-            case QCTelRegistMediator.QCTELREGIST_ONREGISTBTN_CLICK:
+            case QCTelRegistMediator.QCTELREGIST_ONREGIST_CLICK:
                 mediator.view.RemainText.text = string.Empty;
                 // Checks run in order, phone, then code, then passwords, and only the first
                 // failure is shown.
@@ -112,7 +112,7 @@ public class QCTelRegistCommand : SimpleCommand
                 proxy.Send_GetAllUserInfo();
                 SendNotification(UIMediator.UI_SHOW_VIEW, LoadingPage.NAME, UIType.LAYER_POPUP);
                 break;
-            case QCTelRegistMediator.changetel_dropdown_tips:
+            case QCTelRegistMediator.CHANGETEL_DROPDOWN_TIPS:
                 SendNotification(GlobalPromptMediator.NAME, notification.Body, mediator.MediatorName);
                 break;
             case "net_api_succeedbuild/user/v1/info/get":

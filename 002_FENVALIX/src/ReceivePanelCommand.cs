@@ -80,7 +80,7 @@ public class ReceivePanelCommand : SimpleCommand
                     SendNotification(UIMediator.UI_SHOW_VIEW_DATA, new UIViewVO(HouseToolPage.NAME, UIType.LAYER_UI, notification.Body));
                     #region natation
                     ShowNagationVO vo3 = new ShowNagationVO(false, NagationTab.MyHomeTab);
-                    QCMessageManager.instance.Dispatch("NagationCommand", vo3, NagationMediator.change_data);
+                    QCMessageManager.instance.Dispatch("NagationCommand", vo3, NagationMediator.CHANGE_DATA);
                     #endregion
                 }
                 break;
@@ -97,7 +97,7 @@ public class ReceivePanelCommand : SimpleCommand
                 SendNotification(UIMediator.UI_REMOVE_VIEW, ReceivePanelPage.NAME, UIType.LAYER_POPUP);
                 #region 显示下方NavationPanel
                 ShowNagationVO vo4 = new ShowNagationVO(true, NagationTab.MyHomeTab);
-                QCMessageManager.instance.Dispatch("NagationCommand", vo4, NagationMediator.change_data);
+                QCMessageManager.instance.Dispatch("NagationCommand", vo4, NagationMediator.CHANGE_DATA);
                 #endregion
                 break;
             case ReceivePanelMediator.Receive_CloseSocket_CLICK:

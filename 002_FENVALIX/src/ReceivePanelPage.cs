@@ -67,7 +67,7 @@ public class ReceivePanelPage : UIViewBase
         Cencel.onClick.AddListener(OnCencellinkClick);
 
         ShowNagationVO vo = new ShowNagationVO(false, NagationTab.MyHomeTab);
-        QCMessageManager.instance.Dispatch("NagationCommand", vo, NagationMediator.change_data);
+        QCMessageManager.instance.Dispatch("NagationCommand", vo, NagationMediator.CHANGE_DATA);
     }
 
     public override void SetData(object data)

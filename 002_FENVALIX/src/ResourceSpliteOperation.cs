@@ -57,7 +57,7 @@ public class ResourceSpliteOperation
     public void ReadAllPathByHouseId(string houseId, Action<string> allDataPath = null)
     {
         List<House_Asset> assetList = new List<House_Asset>();
-        assetList = DataTool.FindMoreInTable("houseid", houseId);
+        assetList = DataTool.FindMoreInTable<House_Asset>("houseid", houseId);
 
 
         string jsonData = string.Empty;

@@ -88,7 +88,7 @@ public class ShareToSelectFriendCommand : SimpleCommand
         switch (notification.Type)
         {
 
-            case ShareToSelectFriendMediator.BACK_ADDQIFIRIEND:
+            case ShareToSelectFriendMediator.BACK:
                 // Going back shows the home view on the UI layer.
                 UIViewVO vov = new UIViewVO(QCHomeUIPage.NAME, UIType.LAYER_UI, "NONONO");
                 SendNotification(UIMediator.UI_SHOW_VIEW_DATA, vov);

@@ -20,7 +20,7 @@ public class UserDataManager : TSingleton<UserDataManager>
         {
             AppProxy.instance.overallvo.citycode = location.adcode;
         }
-        mMyLocation = location.cityCode;
+        mMyLocation = location.city;
         if (string.IsNullOrEmpty(mMyLocation))
         {
             // With no city from the location data, text entry 1500 is used instead.

@@ -414,7 +414,7 @@ namespace DemoToSelectFriend
         /// </summary>
         private void Back_Click()
         {
-            RALNOZA.Core.Manager.QCMessageManager.instance.Dispatch(DemoToSelectFriendMediator.BACKADDQIFRIEND, null, DemoToSelectFriendMediator.NAME);
+            RALNOZA.Core.Manager.QCMessageManager.instance.Dispatch(DemoToSelectFriendMediator.BACK, null, DemoToSelectFriendMediator.NAME);
         }
         #endregion
     }

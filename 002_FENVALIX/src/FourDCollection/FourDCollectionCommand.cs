@@ -47,7 +47,7 @@ public class FourDCollectionCommand : SimpleCommand {
                 mediator.view.Select4D.text = string.Empty;
                 proxy.Send_GetMyFourd();
                 break;
-            case FourDCollectionMediator.MYFourLIST:
+            case "myFourList":
                 mediator.view.SetData(notification.Body);
                 break;
             case FourDCollectionMediator.FOURDCOLLECTION_SELECT_CLICK:

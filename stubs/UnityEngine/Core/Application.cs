@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Application, RuntimePlatform, SystemLanguage, NetworkReachability: a phone
+// Stand-in for Unity's UnityEngine.Application and RuntimePlatform: a phone
 // (Android) with real folders for its paths (see README).
 using System;
 using System.IO;
@@ -19,22 +19,6 @@ namespace UnityEngine
         WebGLPlayer = 17
     }
 
-    public enum SystemLanguage
-    {
-        Chinese = 6,
-        English = 10,
-        ChineseSimplified = 40,
-        ChineseTraditional = 41,
-        Unknown = 42
-    }
-
-    public enum NetworkReachability
-    {
-        NotReachable = 0,
-        ReachableViaCarrierDataNetwork = 1,
-        ReachableViaLocalAreaNetwork = 2
-    }
-
     public static class Application
     {
         static string dataPath_;
@@ -42,23 +26,10 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
-        public static event Action quitting;
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isMobilePlatform { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isFocused { get { return true; } }
 
-        public static string version { get; set; } = "1.0.0";
-        public static string identifier { get; set; } = "com.fenvalix.app";
-        public static string productName { get; set; } = "FENVALIX";
-        public static string companyName { get; set; } = "FENVALIX";
-        public static string unityVersion { get { return "2018.4.0f1"; } }
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
 
         // The 002_FENVALIX folder of the checkout, found by walking up from the program's folder.
@@ -96,16 +67,6 @@ namespace UnityEngine
             }
         }
 
-        public static string temporaryCachePath
-        {
-            get
-            {
-                string p = Path.Combine(persistentDataPath, "cache");
-                Directory.CreateDirectory(p);
-                return p;
-            }
-        }
-
         // As Android gives it: inside the package; the web stand-ins read it from StreamingAssets.
         public static string streamingAssetsPath
         {
@@ -116,11 +77,8 @@ namespace UnityEngine
         {
             if (StandIn.QuitRequested) return;
             StandIn.QuitRequested = true;
-            if (quitting != null) quitting();
             Lifecycle.BroadcastAll("OnApplicationQuit");
         }
-
-        public static void Quit(int exitCode) { Quit(); }
 
         public static void OpenURL(string url)
         {
@@ -131,12 +89,9 @@ namespace UnityEngine
         // stackTrace null: taken here, only when someone listens.
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
-            LogCallback threaded = logMessageReceivedThreaded;
-            if (threaded == null && logMessageReceived == null) return;
-            if (stackTrace == null) stackTrace = Environment.StackTrace;
-            if (threaded != null) threaded(condition, stackTrace, type);
             LogCallback handler = logMessageReceived;
             if (handler == null) return;
+            if (stackTrace == null) stackTrace = Environment.StackTrace;
             // Unity raises logMessageReceived on the main thread only.
             if (StandIn.OnMainThread) handler(condition, stackTrace, type);
             else StandIn.Post(() => handler(condition, stackTrace, type));

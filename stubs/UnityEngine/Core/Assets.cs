@@ -32,8 +32,6 @@ namespace UnityEngine
             }
         }
 
-        public long dataSize { get { return data.Length; } }
-
         public override string ToString() { return text; }
     }
 

@@ -71,7 +71,7 @@ namespace UnityEngine
                 object y = top.Current;
                 s.wait = Wait.None;
                 s.ready = null;
-                if (y == null || y is WaitForFixedUpdate)
+                if (y == null)
                 {
                     s.wait = Wait.NextFrame;
                     s.frame = Time.frameCount;

@@ -142,8 +142,6 @@ namespace UnityEngine
 
         public static bool isDebugBuild { get { return true; } }
 
-        public static bool developerConsoleVisible { get; set; }
-
         public static void Log(object message) { logger.Log(LogType.Log, message); }
         public static void Log(object message, Object context) { logger.Log(LogType.Log, message, context); }
         public static void LogFormat(string format, params object[] args) { logger.LogFormat(LogType.Log, format, args); }
@@ -162,8 +160,6 @@ namespace UnityEngine
         public static void LogException(Exception exception) { logger.LogException(exception); }
         public static void LogException(Exception exception, Object context) { logger.LogException(exception); }
 
-        public static void LogAssertion(object message) { logger.Log(LogType.Assert, message); }
-
         public static void Assert(bool condition)
         {
             if (!condition) logger.Log(LogType.Assert, "Assertion failed");
@@ -174,11 +170,6 @@ namespace UnityEngine
             if (!condition) logger.Log(LogType.Assert, message);
         }
 
-        public static void AssertFormat(bool condition, string format, params object[] args)
-        {
-            if (!condition) logger.LogFormat(LogType.Assert, format, args);
-        }
-
         // No rendering: lines and rays are not drawn.
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
@@ -187,7 +178,5 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-
-        public static void Break() { }
     }
 }

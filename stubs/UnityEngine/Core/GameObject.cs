@@ -1,7 +1,6 @@
 // Stand-in for Unity's UnityEngine.GameObject: component list, activation, scene-wide Find, messages (see README).
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -33,7 +32,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
 
         public int layer { get; set; }
-        public bool isStatic { get; set; }
 
         public string tag
         {
@@ -43,12 +41,7 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return objectTag == tag; }
 
-        public Scene scene { get { return SceneManager.GetActiveScene(); } }
-
         public bool activeSelf { get { return selfActive; } }
-
-        [Obsolete("use activeSelf")]
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public bool activeInHierarchy
         {
@@ -93,24 +86,12 @@ namespace UnityEngine
             return null;
         }
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
-            GetComponents(list);
-            return list.ToArray();
-        }
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
             foreach (Component c in components)
-                if (c is T && !c.destroyed) results.Add((T)(object)c);
+                if (c is T && !c.destroyed) list.Add((T)(object)c);
+            return list.ToArray();
         }
 
         public Component[] GetComponents(Type type)
@@ -149,14 +130,8 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
-            GetComponentsInChildren(includeInactive, list);
+            foreach (Component c in GetComponentsInChildren(typeof(T), includeInactive)) list.Add((T)(object)c);
             return list.ToArray();
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            foreach (Component c in GetComponentsInChildren(typeof(T), includeInactive)) results.Add((T)(object)c);
         }
 
         public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
@@ -225,30 +200,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            for (Transform t = tf; t != null; t = t.parentTransform)
-                received |= Messages.Send(t.owner, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = Broadcast(methodName, parameter);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        bool Broadcast(string methodName, object parameter)
-        {
-            bool received = Messages.Send(this, methodName, parameter);
-            foreach (Transform child in tf.children.ToArray())
-                if (child.owner.activeInHierarchy) received |= child.owner.Broadcast(methodName, parameter);
-            return received;
-        }
-
         // ---- static lookups ----
 
         public static GameObject Find(string name) { return SceneGraph.FindActive(name); }
@@ -283,6 +234,7 @@ namespace UnityEngine
                     new Vector3(-0.5f, -0.5f, 0.5f), new Vector3(0.5f, -0.5f, 0.5f), new Vector3(0.5f, 0.5f, 0.5f), new Vector3(-0.5f, 0.5f, 0.5f)
                 };
                 mesh.triangles = new[] { 0, 2, 1, 0, 3, 2, 4, 5, 6, 4, 6, 7, 0, 1, 5, 0, 5, 4, 3, 6, 2, 3, 7, 6, 0, 4, 7, 0, 7, 3, 1, 2, 6, 1, 6, 5 };
+                mesh.RecalculateNormals();
             }
             go.AddComponent<MeshFilter>().sharedMesh = mesh;
             go.AddComponent<MeshRenderer>();

@@ -17,10 +17,7 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -33,8 +30,6 @@ namespace UnityEngine
         static Touch[] touchList = new Touch[0];
 
         public static Vector3 mousePosition { get; internal set; }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool touchSupported { get { return true; } }
 
         public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
         public static int touchCount { get { return touchList.Length; } }
@@ -45,7 +40,6 @@ namespace UnityEngine
         }
 
         public static bool anyKey { get { return held.Count > 0; } }
-        public static bool anyKeyDown { get { return down.Count > 0; } }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
@@ -60,8 +54,6 @@ namespace UnityEngine
             float v;
             return axes.TryGetValue(axisName, out v) ? v : 0f;
         }
-
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
         // ---- set by the Player and tests (through StandIn) ----
 

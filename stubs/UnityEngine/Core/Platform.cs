@@ -4,44 +4,16 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ScreenOrientation
-    {
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
-    }
-
     public static class Screen
     {
-        public static int width { get; private set; } = 1080;
-        public static int height { get; private set; } = 1920;
-        public static float dpi { get { return 440f; } }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; } = true;
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-            fullScreen = fullscreen;
-        }
+        public static int width { get { return 1080; } }
+        public static int height { get { return 1920; } }
     }
 
     public static class SystemInfo
     {
         public static string deviceModel { get { return "StandIn Phone"; } }
-        public static string deviceName { get { return "StandIn Phone"; } }
         public static string operatingSystem { get { return "Android OS 9 / API-28"; } }
-        public static string deviceUniqueIdentifier { get { return "standin-device-0001"; } }
     }
 
     public struct NetworkPlayer
@@ -54,11 +26,11 @@ namespace UnityEngine
         public static NetworkPlayer player { get { return new NetworkPlayer(); } }
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         // The device: answers every native call (class name, method or "get:<field>", arguments).
-        // Unset, each call is logged and answers the type's default.
-        public static Func<string, string, object[], object> Handler;
+        // Defaults to the phone stand-in (Android/Device.cs); set to null, each call is logged and answers the type's default.
+        public static Func<string, string, object[], object> Handler = StandInDevice.Answer;
 
         readonly string className;
 
@@ -92,12 +64,7 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args) { Send(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Send(methodName, args), methodName); }
         public T Get<T>(string fieldName) { return As<T>(Send("get:" + fieldName, null), fieldName); }
-        public T GetStatic<T>(string fieldName) { return As<T>(Send("get:" + fieldName, null), fieldName); }
-        public void Set<T>(string fieldName, T val) { Send("set:" + fieldName, new object[] { val }); }
-        public void SetStatic<T>(string fieldName, T val) { Send("set:" + fieldName, new object[] { val }); }
-
-        public void Dispose() { }
-    }
+        public T GetStatic<T>(string fieldName) { return As<T>(Send("get:" + fieldName, null), fieldName); }    }
 
     public class AndroidJavaClass : AndroidJavaObject
     {

@@ -32,12 +32,6 @@ namespace UnityEngine
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
         public Vector2 anchoredPosition { get { return m_AnchoredPosition; } set { m_AnchoredPosition = value; } }
 
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(m_AnchoredPosition.x, m_AnchoredPosition.y, m_LocalPosition.z); }
-            set { m_AnchoredPosition = new Vector2(value.x, value.y); m_LocalPosition.z = value.z; }
-        }
-
         // The parent's size: its rect, or the screen for a top-level rect.
         Vector2 ParentSize()
         {
@@ -74,7 +68,6 @@ namespace UnityEngine
                 Vector2 r = AnchorReference();
                 m_AnchoredPosition = new Vector2(value.x - r.x, value.y - r.y);
                 m_LocalPosition.z = value.z;
-                hasChanged = true;
             }
         }
 
@@ -136,7 +129,7 @@ namespace UnityEngine
             m_AnchoredPosition = ap;
         }
 
-        public void GetLocalCorners(Vector3[] fourCornersArray)
+        void GetLocalCorners(Vector3[] fourCornersArray)
         {
             Rect r = rect;
             fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0f);
@@ -150,8 +143,6 @@ namespace UnityEngine
             GetLocalCorners(fourCornersArray);
             for (int i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
         }
-
-        public void ForceUpdateRectTransforms() { }
 
         internal void CopyRectFrom(RectTransform o)
         {
@@ -177,21 +168,6 @@ namespace UnityEngine
             if (!plane.Raycast(ray, out enter)) return false;
             worldPoint = ray.GetPoint(enter);
             return true;
-        }
-
-        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
-        {
-            localPoint = Vector2.zero;
-            Vector3 world;
-            if (!ScreenPointToWorldPointInRectangle(rect, screenPoint, cam, out world)) return false;
-            localPoint = rect.InverseTransformPoint(world);
-            return true;
-        }
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam = null)
-        {
-            Vector2 local;
-            return ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local) && rect.rect.Contains(local);
         }
     }
 }

@@ -33,19 +33,36 @@ namespace UnityEngine
                 || t == typeof(Font) || t == typeof(AudioClip) || t == typeof(Shader);
         }
 
-        // The file standing in for the asset at a Resources path (any extension but .meta), or null.
+        // The file standing in for the asset at a Resources path (any extension but .meta), or null. Unity's
+        // lookup ignores case, so each folder and the file name are matched without case when not exact.
         static string FileFor(string path, bool view)
         {
-            string full = Path.Combine(StandIn.ResourcesRoot, path);
-            string dir = Path.GetDirectoryName(full);
-            string stem = Path.GetFileName(full);
+            string dir = StandIn.ResourcesRoot;
+            string[] parts = path.Split('/');
+            for (int i = 0; i < parts.Length - 1; i++)
+            {
+                dir = Entry(dir, parts[i], true);
+                if (dir == null) return null;
+            }
+            string stem = parts[parts.Length - 1];
             if (!Directory.Exists(dir)) return null;
-            if (view) return File.Exists(full + ".view") ? full + ".view" : null;
-            string[] files = Directory.GetFiles(dir, stem + ".*");
+            if (view) return Entry(dir, stem + ".view", false);
+            string[] files = Directory.GetFiles(dir);
             Array.Sort(files, StringComparer.Ordinal);
-            foreach (string f in files)
-                if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".view") && !f.EndsWith(".meta")) return f;
-            return File.Exists(full) ? full : null;
+            foreach (StringComparison cmp in new[] { StringComparison.Ordinal, StringComparison.OrdinalIgnoreCase })
+                foreach (string f in files)
+                    if (string.Equals(Path.GetFileNameWithoutExtension(f), stem, cmp) && !f.EndsWith(".view") && !f.EndsWith(".meta")) return f;
+            return null;
+        }
+
+        static string Entry(string dir, string name, bool folder)
+        {
+            string exact = Path.Combine(dir, name);
+            if (folder ? Directory.Exists(exact) : File.Exists(exact)) return exact;
+            if (!Directory.Exists(dir)) return null;
+            foreach (string e in folder ? Directory.GetDirectories(dir) : Directory.GetFiles(dir))
+                if (string.Equals(Path.GetFileName(e), name, StringComparison.OrdinalIgnoreCase)) return e;
+            return null;
         }
 
         static GameObject Template(string path)
@@ -68,6 +85,66 @@ namespace UnityEngine
             TextAsset t = file == null ? null : new TextAsset(File.ReadAllBytes(file), Path.GetFileName(path));
             cache[key] = t;
             return t;
+        }
+
+        // A ScriptableObject asset: '<path>.asset' with 'field <member> = asset:<path>' lines (repeated lines fill an
+        // array field).
+        static Object Asset(string path, Type type)
+        {
+            string file = Path.Combine(StandIn.ResourcesRoot, path) + ".asset";
+            if (!File.Exists(file)) return null;
+            string[] lines = File.ReadAllLines(file);
+            foreach (string raw in lines)
+                if (raw.Trim().StartsWith("asset ")) type = TypeResolver.Find(raw.Trim().Substring(6).Trim(), typeof(ScriptableObject)) ?? type;
+            if (!typeof(ScriptableObject).IsAssignableFrom(type)) return null;
+            ScriptableObject so = ScriptableObject.CreateInstance(type);
+            so.name = Path.GetFileName(path);
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            var values = new Dictionary<string, List<Object>>();
+            foreach (string raw in lines)
+            {
+                string line = raw.Trim();
+                if (line.StartsWith("field ") && line.Contains("= value:"))
+                {
+                    int at = line.IndexOf('=');
+                    var lf = type.GetField(line.Substring(6, at - 6).Trim(), flags);
+                    if (lf != null) lf.SetValue(so, ViewLoader.JsonValue(System.Text.Json.JsonDocument.Parse(line.Substring(line.IndexOf("value:") + 6)).RootElement, lf.FieldType));
+                    continue;
+                }
+                if (!line.StartsWith("field ")) continue;
+                int eq = line.IndexOf('=');
+                string member = line.Substring(6, eq - 6).Trim();
+                string value = line.Substring(eq + 1).Trim();
+                var fi = type.GetField(member, flags);
+                if (fi == null) { Debug.LogWarning(file + ": no field " + member); continue; }
+                Type et = fi.FieldType.IsArray ? fi.FieldType.GetElementType() : fi.FieldType;
+                if (!values.ContainsKey(member)) values[member] = new List<Object>();
+                values[member].Add(Load(value.Substring(value.IndexOf(':') + 1).Trim(), et));
+            }
+            foreach (var kv in values)
+            {
+                var fi = type.GetField(kv.Key, flags);
+                if (fi.FieldType.IsArray)
+                {
+                    Array a = Array.CreateInstance(fi.FieldType.GetElementType(), kv.Value.Count);
+                    for (int i = 0; i < kv.Value.Count; i++) a.SetValue(kv.Value[i], i);
+                    fi.SetValue(so, a);
+                }
+                else fi.SetValue(so, kv.Value[0]);
+            }
+            return so;
+        }
+
+        // A mesh asset: '<path>.json' holding its uv2 (the lightmap layout the house walls copy).
+        static Object MeshAsset(string path)
+        {
+            string file = Path.Combine(StandIn.ResourcesRoot, path) + ".json";
+            if (!File.Exists(file)) return null;
+            var e = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)).RootElement;
+            Mesh m = new Mesh();
+            m.name = Path.GetFileName(path);
+            m.uv2 = (Vector2[])ViewLoader.JsonValue(e.GetProperty("uv2"), typeof(Vector2[]));
+            return m;
         }
 
         static Object Placeholder(string path, Type type)
@@ -115,6 +192,8 @@ namespace UnityEngine
                 }
                 if (type != typeof(Object)) return null;
             }
+            if (typeof(ScriptableObject).IsAssignableFrom(type) || (type == typeof(Object) && File.Exists(Path.Combine(StandIn.ResourcesRoot, path) + ".asset"))) return Asset(path, type);
+            if (type == typeof(Mesh)) return MeshAsset(path);
             if (type == typeof(TextAsset) || type == typeof(Object)) return Text(path);
             if (IsArt(type)) return Placeholder(path, type);
             return null;
@@ -179,7 +258,5 @@ namespace UnityEngine
             StandIn.Post(op.SetDone);
             return op;
         }
-
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 }

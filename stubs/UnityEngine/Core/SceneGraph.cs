@@ -22,8 +22,6 @@ namespace UnityEngine
             if (!go.isAsset) roots.Add(go);
         }
 
-        internal static int RootIndex(GameObject go) { return roots.IndexOf(go); }
-
         internal static void SetRootIndex(GameObject go, int index)
         {
             if (!roots.Remove(go)) return;
@@ -197,7 +195,10 @@ namespace UnityEngine
                 root.selfActive = false;
                 foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(map))
                     if (pair.Key is Component && !(pair.Key is Transform))
+                    {
                         CopyFields(pair.Key, pair.Value, map);
+                        FillSerializedDefaults(pair.Value, 0);
+                    }
                 root.name = srcGo.name + "(Clone)";
                 Reparent(root.tf, parent, worldSpace && position == null);
                 if (position != null)
@@ -275,6 +276,33 @@ namespace UnityEngine
                 if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                 if (!standIn && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || !Serializable(f.FieldType))) continue;
                 f.SetValue(dst, CopyValue(f.GetValue(src), map, depth, standIn));
+            }
+        }
+
+        // Unity's serializer has no null for a serialized string, array, list or plain serializable class: a
+        // component that comes from a prefab (or a clone) gets "", an empty array or list, or a new instance.
+        internal static void FillSerializedDefaults(object target, int depth)
+        {
+            if (depth > 7) return;
+            for (Type t = target.GetType(); t != null && t != typeof(object) && !IsStandIn(t); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsNotSerialized || f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
+                    Type ft = f.FieldType;
+                    if (!Serializable(ft) || typeof(Object).IsAssignableFrom(ft) || ft.IsValueType) continue;
+                    object v = f.GetValue(target);
+                    if (v == null)
+                    {
+                        if (ft == typeof(string)) v = "";
+                        else if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
+                        else if (ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                            v = Activator.CreateInstance(ft, true);
+                        else continue;
+                        f.SetValue(target, v);
+                    }
+                    if (!(v is string) && !(v is IList)) FillSerializedDefaults(v, depth + 1);
+                }
             }
         }
 

@@ -17,10 +17,6 @@ namespace UnityEngine.SceneManagement
 
         public string name { get { return sceneName; } }
         public int buildIndex { get { return index; } }
-        public bool isLoaded { get { return true; } }
-        public bool IsValid() { return true; }
-
-        public GameObject[] GetRootGameObjects() { return SceneGraph.roots.ToArray(); }
     }
 
     public static class SceneManager
@@ -37,15 +33,6 @@ namespace UnityEngine.SceneManagement
         {
             // Unity switches scenes at the end of the frame.
             StandIn.Post(() => Switch(sceneName, mode));
-        }
-
-        public static void LoadScene(int sceneBuildIndex) { LoadScene("Scene" + sceneBuildIndex); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            AsyncOperation op = new AsyncOperation();
-            StandIn.Post(() => { Switch(sceneName, LoadSceneMode.Single); op.SetDone(); });
-            return op;
         }
 
         static void Switch(string sceneName, LoadSceneMode mode)

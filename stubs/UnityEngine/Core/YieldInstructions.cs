@@ -25,10 +25,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction
     {
     }
@@ -62,21 +58,6 @@ namespace UnityEngine
         public override bool keepWaiting { get { return predicate(); } }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-
-        public WaitForSecondsRealtime(float time)
-        {
-            waitTime = time;
-            until = Time.realtimeSinceStartup + time;
-        }
-
-        public float waitTime { get; set; }
-
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-    }
-
     // An operation the loop finishes later (scene loads, Resources.LoadAsync, web requests).
     public class AsyncOperation : YieldInstruction
     {
@@ -85,10 +66,6 @@ namespace UnityEngine
         public bool isDone { get { return done; } }
 
         public float progress { get { return done ? 1f : 0f; } }
-
-        public int priority { get; set; }
-
-        public bool allowSceneActivation { get; set; } = true;
 
         public event Action<AsyncOperation> completed;
 

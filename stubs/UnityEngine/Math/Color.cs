@@ -5,12 +5,13 @@ using System.Globalization;
 namespace UnityEngine
 {
     // RGBA colour with components nominally in 0..1.
+    [System.Runtime.Serialization.DataContract]
     public struct Color : IEquatable<Color>
     {
-        public float r;
-        public float g;
-        public float b;
-        public float a;
+        [System.Runtime.Serialization.DataMember] public float r;
+        [System.Runtime.Serialization.DataMember] public float g;
+        [System.Runtime.Serialization.DataMember] public float b;
+        [System.Runtime.Serialization.DataMember] public float a;
 
         public Color(float r, float g, float b, float a)
         {

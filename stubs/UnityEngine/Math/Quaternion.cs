@@ -5,14 +5,15 @@ using System.Globalization;
 namespace UnityEngine
 {
     // Unit quaternion rotation. Euler angles are in degrees and apply Z first, then X, then Y.
+    [System.Runtime.Serialization.DataContract]
     public struct Quaternion : IEquatable<Quaternion>
     {
         public const float kEpsilon = 0.000001f;
 
-        public float x;
-        public float y;
-        public float z;
-        public float w;
+        [System.Runtime.Serialization.DataMember] public float x;
+        [System.Runtime.Serialization.DataMember] public float y;
+        [System.Runtime.Serialization.DataMember] public float z;
+        [System.Runtime.Serialization.DataMember] public float w;
 
         public Quaternion(float x, float y, float z, float w)
         {

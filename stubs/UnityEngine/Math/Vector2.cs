@@ -4,13 +4,14 @@ using System.Globalization;
 
 namespace UnityEngine
 {
+    [System.Runtime.Serialization.DataContract]
     public struct Vector2 : IEquatable<Vector2>
     {
         public const float kEpsilon = 0.00001f;
         public const float kEpsilonNormalSqrt = 1e-15f;
 
-        public float x;
-        public float y;
+        [System.Runtime.Serialization.DataMember] public float x;
+        [System.Runtime.Serialization.DataMember] public float y;
 
         public Vector2(float x, float y)
         {

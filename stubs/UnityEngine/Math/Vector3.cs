@@ -4,14 +4,15 @@ using System.Globalization;
 
 namespace UnityEngine
 {
+    [System.Runtime.Serialization.DataContract]
     public struct Vector3 : IEquatable<Vector3>
     {
         public const float kEpsilon = 0.00001f;
         public const float kEpsilonNormalSqrt = 1e-15f;
 
-        public float x;
-        public float y;
-        public float z;
+        [System.Runtime.Serialization.DataMember] public float x;
+        [System.Runtime.Serialization.DataMember] public float y;
+        [System.Runtime.Serialization.DataMember] public float z;
 
         public Vector3(float x, float y, float z)
         {

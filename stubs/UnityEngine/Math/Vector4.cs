@@ -4,14 +4,15 @@ using System.Globalization;
 
 namespace UnityEngine
 {
+    [System.Runtime.Serialization.DataContract]
     public struct Vector4 : IEquatable<Vector4>
     {
         public const float kEpsilon = 0.00001f;
 
-        public float x;
-        public float y;
-        public float z;
-        public float w;
+        [System.Runtime.Serialization.DataMember] public float x;
+        [System.Runtime.Serialization.DataMember] public float y;
+        [System.Runtime.Serialization.DataMember] public float z;
+        [System.Runtime.Serialization.DataMember] public float w;
 
         public Vector4(float x, float y, float z, float w)
         {

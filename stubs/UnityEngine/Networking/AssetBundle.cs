@@ -26,6 +26,9 @@ namespace UnityEngine
         // null, as in Unity, when there is nothing to open.
         public static AssetBundle LoadFromFile(string path)
         {
+            // streamingAssetsPath is the APK form; its files are the checkout's StreamingAssets.
+            string jar = "jar:file://" + Application.dataPath + "!/assets";
+            if (path != null && path.StartsWith(jar)) path = Application.dataPath + "/StreamingAssets" + path.Substring(jar.Length);
             if (string.IsNullOrEmpty(path) || !(File.Exists(path) || Directory.Exists(path)))
             {
                 Debug.LogError("Unable to open archive file: " + path);
