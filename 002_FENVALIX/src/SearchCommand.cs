@@ -75,17 +75,17 @@ public class SearchCommand : SimpleCommand
 
         switch (notification.Type)
         {
-            case SearchMediator.SearchMediatorCancle_CLICK:
+            case SearchMediator.CANCLE_CLICK:
                 SendNotification(UIMediator.UI_REMOVE_VIEW, SearchPage.NAME, UIType.LAYER_POPUP);
                 break;
-            case SearchMediator.SearchMediatorSearch_INPUT:
+            case SearchMediator.SEARCH_INPUT:
                 // An empty result still produces a DATA_CHANGE, so the list is cleared rather than
                 // left stale.
                 List<QiFriend> listdata = selfproxy.SearchQiFriend(notification.Body as string);
                 DebugConsole.Log(listdata.Count);
                 SendNotification(SearchMediator.DATA_CHANGE, listdata, SearchMediator.NAME);
                 break;
-            case SearchMediator.SearchMediatorQiFriendImage_CLICK:
+            case SearchMediator.QIFRIENDIMAGE_CLICK:
                 #region 好友头像,跳转到好友信息界面
 
                 // The search popup is removed before the target page opens, in both the profile
@@ -97,7 +97,7 @@ public class SearchCommand : SimpleCommand
                     new UIViewVO(QFriendDataPage.NAME, UIType.LAYER_UI, notification.Body.ToString()));
                 #endregion
                 break;
-            case SearchMediator.SearchMediatorQiFriendMessage_CLICK:
+            case SearchMediator.QIFRIENDMESSAGE_CLICK:
                 #region 好友消息,打开聊天界面
 
                 SendNotification(UIMediator.UI_REMOVE_VIEW, SearchPage.NAME, UIType.LAYER_POPUP);
@@ -106,7 +106,7 @@ public class SearchCommand : SimpleCommand
                 SendNotification("WyImHandle", qiFriend, IMNotificationType.IM_OPENCHATROOM);
                 #endregion
                 break;
-            case SearchMediator.SearchMediatorRoundAny_CLICK:
+            case SearchMediator.ROUNDANY_CLICK:
                 DebugConsole.Log("串门");
                 break;
             // A DATA_CHANGE with no body re-sends the notification with a null list.

@@ -32,7 +32,7 @@ public class ShareToSelectSearchCommand : SimpleCommand
             case ShareToSelectSearchMediator.CANCLE_CLICK:
                 SendNotification(UIMediator.UI_REMOVE_VIEW,
                         ShareToSelectSearchPage.NAME,
-                            UIType.LAYER_POPUP.ToString());
+                            UIType.LAYER_POPUP);
                 break;
             case ShareToSelectSearchMediator.SEARCH_INPUT:
                 // The query is sent as the notification body; a body that is not a string becomes
@@ -51,10 +51,10 @@ public class ShareToSelectSearchCommand : SimpleCommand
                 SendNotification(
                UIMediator.UI_REMOVE_VIEW,
                        ShareToSelectSearchPage.NAME,
-                           UIType.LAYER_POPUP.ToString());
+                           UIType.LAYER_POPUP);
                 SendNotification(UIMediator.UI_SHOW_VIEW_DATA, new UIViewVO(
                       SharePopPage.NAME,
-                      UIType.LAYER_POPUP.ToString(),
+                      UIType.LAYER_POPUP,
                       selfproxy.data));
 
                 break;

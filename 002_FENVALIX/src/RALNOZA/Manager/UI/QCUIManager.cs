@@ -18,7 +18,6 @@ namespace RALNOZA.Manager.UI
     public class QCUIManager
     {
         public const string ROOT_NAME = "UIRoot";
-        public const string PREFAB_PATH = "Prefabs/";
 
         private class Layer
         {
@@ -325,7 +324,7 @@ namespace RALNOZA.Manager.UI
                 facade.RegisterProxy((IProxy)Activator.CreateInstance(proxyType, proxyName, null));
             }
 
-            GameObject prefab = QCResourceManager.Load(PREFAB_PATH + viewName + "Page");
+            GameObject prefab = QCResourceManager.Load(QCAddress.PREFAB_PATH + viewName + "Page");
             if (prefab == null)
             {
                 Debug.LogWarning("QCUIManager: view " + viewName + " not found");
