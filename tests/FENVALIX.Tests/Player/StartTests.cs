@@ -1,7 +1,4 @@
-using System;
-using System.IO;
-using FENVALIX.Server;
-using UnityEngine;
+using FENVALIX.Tests.Jobs;
 using Xunit;
 
 namespace FENVALIX.Tests.Player
@@ -12,28 +9,28 @@ namespace FENVALIX.Tests.Player
         [Fact]
         public void FirstLaunchShowsTheGuideThenLoginWithCountriesAndItsEmptyAccountText()
         {
-            string data = Path.Combine(Path.GetTempPath(), "fenvalix-start-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(data);
-            using (BackendServer server = BackendServer.Start(0))
+            using (var app = new AppSession(guideSeen: false))
             {
-                Environment.SetEnvironmentVariable("FENVALIX_DATA", data);
-                Environment.SetEnvironmentVariable("FENVALIX_SERVER", server.BaseUrl);
-                StandIn.Reset();
-                var player = new FENVALIX.Player.Player(TextWriter.Null);
-                player.Start();
-                player.Execute("wait 1");
-                Assert.Contains("LayerUI/StartGuidePage(Clone)", player.Screen());
-
-                player.Execute("tap LayerUI/StartGuidePage(Clone)/Jump");
-                string login = player.Screen();
+                Assert.Contains("LayerUI/StartGuidePage(Clone)", app.Screen());
+                app.Do("tap LayerUI/StartGuidePage(Clone)/Jump");
+                string login = app.Screen();
                 Assert.Contains("LayerUI/QCLoginPage(Clone)", login);
                 Assert.DoesNotContain("StartGuidePage", login);
                 Assert.Contains("Dropdown/Label: +86", login);
 
-                player.Execute("type LayerUI/QCLoginPage(Clone)/Center/PasswordInputText/PassWordInput secret1");
-                player.Execute("tap LayerUI/QCLoginPage(Clone)/Center/LoginBtn");
-                Assert.Contains("Center/RemainText: " + TextDataManager.Instance.GetText(17), player.Screen());
-                Assert.True(PlayerPrefs.HasKey("qc_startup_guide"));
+                app.Do("type LayerUI/QCLoginPage(Clone)/Center/PasswordInputText/PassWordInput secret1",
+                    "tap LayerUI/QCLoginPage(Clone)/Center/LoginBtn");
+                Assert.Contains("Center/RemainText: " + TextDataManager.Instance.GetText(17), app.Screen());
+            }
+        }
+
+        [Fact]
+        public void ALaterLaunchGoesStraightToLogin()
+        {
+            using (var app = new AppSession())
+            {
+                Assert.Contains("LayerUI/QCLoginPage(Clone)", app.Screen());
+                Assert.DoesNotContain("StartGuidePage", app.Screen());
             }
         }
     }
