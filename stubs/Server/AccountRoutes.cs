@@ -70,7 +70,7 @@ namespace FENVALIX.Server
             return new
             {
                 u.sex, appId = 6, u.avatar, u.createTime, u.email, u.imToken, u.mobile, u.nickName, u.qrCode, u.uid, u.userId,
-                homeHouseId = hh == null ? "" : hh.id,
+                homeHouseId = hh == null ? null : hh.id,   // absent until a home is set: the client tests for null
                 direction = h == null ? 0.0 : h.direction,
                 housePicUrl = h == null ? "" : h.housePicUrl,
                 villageName = v == null ? "" : v.name,

@@ -40,12 +40,11 @@ namespace RALNOZA.Manager.Flow
         }
 
         /// <summary>
-        /// Removing at i without stepping back skips the element that moves into i, so two adjacent
-        /// events with this name leave one behind.
+        /// Removes every event with this name.
         /// </summary>
         public void Remove(string eventName)
         {
-            for (int i = 0; i < list.Count; i++)
+            for (int i = list.Count - 1; i >= 0; i--)
             {
                 if (list[i].name == eventName)
                 {

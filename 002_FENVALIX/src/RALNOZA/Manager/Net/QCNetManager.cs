@@ -5,6 +5,7 @@ using BestHTTP;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RALNOZA.Core.Main;
+using UnityEngine;
 
 namespace RALNOZA.Manager.Net
 {
@@ -12,17 +13,22 @@ namespace RALNOZA.Manager.Net
     /// 网络请求管理：请求排队，一次只发一个；回复 {code, msg, data} 转成 QCResultVO，
     /// code 为 0 时以接口名为通知名发出（由登记在该接口名下的 Analysis 命令解析），否则发 "parse_error_event"。
     /// </summary>
-    public class QCNetManager
+    public class QCNetManager : MonoBehaviour
     {
         private static QCNetManager _instance;
 
+        /// <summary>
+        /// Created on first use on its own GameObject, kept across scene loads.
+        /// </summary>
         public static QCNetManager instance
         {
             get
             {
                 if (_instance == null)
                 {
-                    _instance = new QCNetManager();
+                    GameObject gameObject = new GameObject("QCNetManager");
+                    _instance = gameObject.AddComponent<QCNetManager>();
+                    DontDestroyOnLoad(gameObject);
                 }
                 return _instance;
             }
@@ -157,6 +163,11 @@ namespace RALNOZA.Manager.Net
 
         private void OnRequestFinished(HTTPRequest request, HTTPResponse response)
         {
+            // A manager destroyed meanwhile (its GameObject gone) drops late replies.
+            if (this == null)
+            {
+                return;
+            }
             QCNetRequest netRequest = _current;
             QCResultVO result = Parse(request, response);
             Action<QCResultVO> onReply;

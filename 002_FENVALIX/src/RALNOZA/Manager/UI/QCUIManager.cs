@@ -28,14 +28,21 @@ namespace RALNOZA.Manager.UI
         private readonly GameObject root;
         private readonly Dictionary<string, Layer> layers = new Dictionary<string, Layer>();
         private readonly Dictionary<string, UIViewBase> views = new Dictionary<string, UIViewBase>();
+        private static readonly HashSet<string> registeredViews = new HashSet<string>();
         private static Dictionary<string, Type> appTypes;
 
         /// <summary>
-        /// Uses the scene's UIRoot, or creates it. The history starts empty.
+        /// Uses the scene's UIRoot, or creates it. The history starts empty, and the views of an
+        /// earlier UI manager lose their mediators, commands and proxies.
         /// </summary>
         public QCUIManager()
         {
             QCUIHistory.Clear();
+            foreach (string viewName in registeredViews)
+            {
+                Unregister(viewName);
+            }
+            registeredViews.Clear();
             root = GameObject.Find(ROOT_NAME);
             if (root == null)
             {
@@ -193,6 +200,7 @@ namespace RALNOZA.Manager.UI
             if (destroy)
             {
                 views.Remove(viewName);
+                registeredViews.Remove(viewName);
                 UnityEngine.Object.Destroy(page.gameObject);
                 Unregister(viewName);
             }
@@ -312,6 +320,7 @@ namespace RALNOZA.Manager.UI
         private UIViewBase Create(string viewName, Layer layer)
         {
             IFacade facade = Facade.Instance;
+            registeredViews.Add(viewName);
             Type commandType = AppType(viewName + "Command");
             if (commandType != null && typeof(ICommand).IsAssignableFrom(commandType))
             {
