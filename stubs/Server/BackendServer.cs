@@ -241,8 +241,8 @@ namespace FENVALIX.Server
                 if (next < 0) break;
                 string head = s.Substring(pos, headEnd - pos);
                 byte[] content = body[(headEnd + 4)..next];
-                string name = Regex.Match(head, "\\bname=\"([^\"]*)\"").Groups[1].Value;
-                Match file = Regex.Match(head, "filename=\"([^\"]*)\"");
+                string name = Regex.Match(head, "\\bname=\"?([^\";\\r\\n]*)").Groups[1].Value;
+                Match file = Regex.Match(head, "\\bfilename=\"?([^\";\\r\\n]*)");
                 if (file.Success)
                 {
                     string ctype = Regex.Match(head, "Content-Type:\\s*([^\\r\\n]+)", RegexOptions.IgnoreCase).Groups[1].Value.Trim();

@@ -25,6 +25,7 @@ namespace FENVALIX.Tests.Jobs
             Environment.SetEnvironmentVariable("FENVALIX_DATA", DataFolder);
             Environment.SetEnvironmentVariable("FENVALIX_SERVER", Server.BaseUrl);
             StandIn.Reset();
+            NewProcess();
             if (guideSeen) PlayerPrefsManager.SetBoolean("qc_startup_guide", true);
             Player = new FENVALIX.Player.Player(TextWriter.Null);
             Player.Start();
@@ -57,6 +58,42 @@ namespace FENVALIX.Tests.Jobs
             var sent = Server.Store.outbox.Where(o => o.to == to).ToList();
             Assert.NotEmpty(sent);
             return sent[sent.Count - 1].code;
+        }
+
+        /// <summary>
+        /// Registers a user with this phone number and password in the backend and logs in with them
+        /// on the login screen (the app must be on QCLogin); ends when the home screen shows.
+        /// </summary>
+        public FENVALIX.Server.User LoginAsNewUser(string phone = "13800000001", string password = "secret1")
+        {
+            FENVALIX.Server.User user;
+            lock (Server.Store) user = Server.Store.NewUser(phone, "86", "", password);
+            Do("type LayerUI/QCLoginPage(Clone)/Center/UserInputText/UserNameInput " + phone,
+               "type LayerUI/QCLoginPage(Clone)/Center/PasswordInputText/PassWordInput " + password,
+               "tap LayerUI/QCLoginPage(Clone)/Center/LoginBtn");
+            WaitFor("LayerUI/QCHomeUIPage(Clone)");
+            return user;
+        }
+
+        /// <summary>
+        /// Closes the app and starts it again on the same phone (data folder) and backend, as a person
+        /// does; the commands of this session then act on the new run.
+        /// </summary>
+        public void Restart()
+        {
+            StandIn.Reset();
+            NewProcess();
+            new FENVALIX.Player.Player(TextWriter.Null).Start();
+            Player.Execute("wait 0.5");
+        }
+
+        /// <summary>
+        /// A phone starts the app in a new process; here runs share one, so the app proxy that
+        /// AppProxy.instance keeps from an earlier run is forgotten (each run registers its own).
+        /// </summary>
+        static void NewProcess()
+        {
+            typeof(AppProxy).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         public void Dispose()
