@@ -15,6 +15,12 @@ namespace UnityEngine
 
         public const float DefaultDeltaTime = 1f / 30f;
 
+        // The player's runtime carries the legacy code pages (gb2312, which QiFriend spells names with).
+        static StandIn()
+        {
+            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+        }
+
         // The thread that runs the loop (the first to call Tick); before that, any thread counts.
         internal static bool OnMainThread
         {

@@ -13,7 +13,8 @@ namespace RALNOZA.Manager.UI
     /// Shows the views under UIRoot, one child GameObject per layer. A view V is the prefab
     /// Prefabs/VPage, instantiated once as "VPage(Clone)" and reused; the first time it is shown,
     /// VCommand, VProxy and VMediator are registered with the facade. Every show (and every back
-    /// step) sends view_enter_event with the view data as body and the mediator name as type.
+    /// step) sends view_enter_event with the view data as body and the mediator name as type, to that
+    /// view's mediator only.
     /// </summary>
     public class QCUIManager
     {
@@ -309,7 +310,13 @@ namespace RALNOZA.Manager.UI
             {
                 QCUIHistory.Push(new UIViewVO(vo.viewName, layerName, vo.data));
             }
-            Facade.Instance.SendNotification(QCNotificationID.VIEW_ENTER_EVENT, vo.data, MediatorName(vo.viewName));
+            // Only the entering view's mediator hears its enter event: hidden views keep their
+            // mediators, and most mediators do not filter the event by type.
+            IMediator mediator = Facade.Instance.RetrieveMediator(MediatorName(vo.viewName));
+            if (mediator != null && mediator.ListNotificationInterests().Contains(QCNotificationID.VIEW_ENTER_EVENT))
+            {
+                mediator.HandleNotification(new Notification(QCNotificationID.VIEW_ENTER_EVENT, vo.data, MediatorName(vo.viewName)));
+            }
         }
 
         /// <summary>
