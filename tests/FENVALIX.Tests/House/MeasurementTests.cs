@@ -1,6 +1,3 @@
-// MeasurementManager and MeasurementTape reach the QCHomeUI pages and AppProxy, which are not in the
-// build yet: this test is compiled once they are (remove the #if then).
-#if MEASUREMENT_IN_BUILD
 using FENVALIX.Common;
 using TMPro;
 using UnityEngine;
@@ -53,4 +50,3 @@ namespace FENVALIX.Tests.House
         }
     }
 }
-#endif
