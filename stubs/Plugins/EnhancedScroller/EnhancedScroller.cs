@@ -12,7 +12,18 @@ namespace EnhancedUI.EnhancedScroller
     /// </summary>
     public class EnhancedScroller : MonoBehaviour
     {
-        public IEnhancedScrollerDelegate Delegate { get; set; }
+        /// <summary>
+        /// The rows' source. A newly set delegate's rows are shown on the next Update, so rows given
+        /// before the delegate was set (pages set it in Start) appear too.
+        /// </summary>
+        public IEnhancedScrollerDelegate Delegate
+        {
+            get { return _delegate; }
+            set { _delegate = value; _reloadPending = true; }
+        }
+
+        private IEnhancedScrollerDelegate _delegate;
+        private bool _reloadPending;
 
         private RectTransform _container;
         private readonly List<EnhancedScrollerCellView> _activeCellViews = new List<EnhancedScrollerCellView>();
@@ -123,8 +134,17 @@ namespace EnhancedUI.EnhancedScroller
             return cellView;
         }
 
+        private void Update()
+        {
+            if (_reloadPending)
+            {
+                ReloadData();
+            }
+        }
+
         private void Rebuild()
         {
+            _reloadPending = false;
             for (int i = 0; i < _activeCellViews.Count; i++)
             {
                 EnhancedScrollerCellView old = _activeCellViews[i];

@@ -52,14 +52,14 @@ namespace UnityEngine
             if (action != null) posted.Enqueue(action);
         }
 
-        // Runs one frame: posted actions, Start, FixedUpdate, Update, Invoke timers, coroutines, LateUpdate,
-        // end-of-frame coroutines and deferred destroys.
+        // Runs one frame: Start, posted actions (as plug-ins deliver them from an Update, after Start),
+        // FixedUpdate, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines and deferred destroys.
         public static void Tick(float dt = DefaultDeltaTime)
         {
             if (mainThreadId == 0) mainThreadId = Environment.CurrentManagedThreadId;
             Time.Advance(dt);
-            RunPosted();
             Lifecycle.RunStarts();
+            RunPosted();
             Lifecycle.RunEach("FixedUpdate");
             Lifecycle.RunEach("Update");
             Invokes.RunFrame();
