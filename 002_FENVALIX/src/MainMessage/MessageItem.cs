@@ -74,8 +74,9 @@ namespace MainMessage
 
             if (Collect_Btn != null)
             {
-                // Listeners are added on every SetData; a recycled cell gains one more each time
-                // it is bound, so a click can fire several times.
+                // A recycled cell is bound again: its old listener is removed first, so a click
+                // fires once.
+                Collect_Btn.onClick.RemoveListener(CollectClick);
                 Collect_Btn.onClick.AddListener(CollectClick);
             }
             if (Mask_Btn != null)
@@ -83,11 +84,14 @@ namespace MainMessage
                 // The delete mask starts hidden for each bound record, so a recycled cell does not
                 // show the previous one's mask.
                 Mask_Btn.gameObject.SetActive(false);
+                Mask_Btn.onClick.RemoveListener(DeleteClick);
                 Mask_Btn.onClick.AddListener(DeleteClick);
             }
             if (Cover_LongPress != null)
             {
+                Cover_LongPress.onClick.RemoveListener(SelectClick);
                 Cover_LongPress.onClick.AddListener(SelectClick);
+                Cover_LongPress.onLongPress.RemoveListener(LongPress);
                 Cover_LongPress.onLongPress.AddListener(LongPress);
             }
 

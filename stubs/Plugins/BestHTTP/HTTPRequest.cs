@@ -164,13 +164,19 @@ namespace BestHTTP
             else if (binaryFields.Count > 0)
             {
                 MultipartFormDataContent multipart = new MultipartFormDataContent();
+                // Names and file names are quoted in each part's header, as the library writes them.
                 foreach (var f in fields)
-                    multipart.Add(new StringContent(f.Value ?? string.Empty), f.Key);
+                {
+                    StringContent part = new StringContent(f.Value ?? string.Empty);
+                    part.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + f.Key + "\"" };
+                    multipart.Add(part);
+                }
                 foreach (BinaryField b in binaryFields)
                 {
                     ByteArrayContent part = new ByteArrayContent(b.Content);
                     part.Headers.ContentType = MediaTypeHeaderValue.Parse(b.MimeType);
-                    multipart.Add(part, b.Name, b.FileName);
+                    part.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + b.Name + "\"", FileName = "\"" + b.FileName + "\"" };
+                    multipart.Add(part);
                 }
                 content = multipart;
             }

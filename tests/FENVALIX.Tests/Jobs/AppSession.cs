@@ -91,7 +91,7 @@ namespace FENVALIX.Tests.Jobs
         /// A phone starts the app in a new process; here runs share one, so the app proxy that
         /// AppProxy.instance keeps from an earlier run is forgotten (each run registers its own).
         /// </summary>
-        static void NewProcess()
+        internal static void NewProcess()
         {
             typeof(AppProxy).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }

@@ -54,10 +54,8 @@ namespace FENVALIX.Tests.Net
 
             StandIn.Reset();
             QCFacade facade = QCFacade.Instance();
-            if (facade.RetrieveProxy(AppProxy.NAME) == null)
-            {
-                facade.RegisterProxy(new AppProxy(AppProxy.NAME));
-            }
+            FENVALIX.Tests.Jobs.AppSession.NewProcess();
+            facade.RegisterProxy(new AppProxy(AppProxy.NAME));
             // The app's own start-up steps: route parsers, error handler, servers and net hooks.
             facade.RegisterCommand("net_test_register_analysis", typeof(RegisterAnalysisCommand));
             facade.SendNotification("net_test_register_analysis");
@@ -186,9 +184,8 @@ namespace FENVALIX.Tests.Net
             Seen request = Assert.Single(seen.ToArray());
             Assert.Equal("/resource/common/v1/static/file/upload", request.Path);
             Assert.StartsWith("multipart/form-data", request.Headers["Content-Type"]);
-            Assert.Contains("name=moduleName", request.Body);
-            Assert.Contains("portrait", request.Body);
-            Assert.Contains("filename=avatar.png", request.Body);
+            Assert.Matches("name=\"?moduleName\"?\\r\\n(.+\\r\\n)*\\r\\nportrait\\r\\n", request.Body);
+            Assert.Matches("filename=\"?avatar.png\"?", request.Body);
             Assert.Equal("/portrait/20260101/1.png", listener.result[0].visitUrl.Substring(listener.result[0].visitUrl.IndexOf("resource") + "resource".Length));
         }
     }
