@@ -77,6 +77,7 @@ namespace EnhancedUI.EnhancedScroller
         /// </summary>
         public void ReloadData(float scrollPositionFactor = 0, bool refresh = false)
         {
+            if (DeferWhileHidden()) return;
             Rebuild();
             ScrollPosition = scrollPositionFactor * ScrollSize;
         }
@@ -86,6 +87,7 @@ namespace EnhancedUI.EnhancedScroller
         /// </summary>
         public void ReloadDataInPosition(float scrollPosition, bool refresh = false)
         {
+            if (DeferWhileHidden()) return;
             Rebuild();
             ScrollPosition = scrollPosition;
         }
@@ -132,6 +134,17 @@ namespace EnhancedUI.EnhancedScroller
             cellView.transform.SetParent(Container, false);
             cellView.gameObject.SetActive(true);
             return cellView;
+        }
+
+        /// <summary>
+        /// A list that is not shown builds no rows (its rows' Awake would not run); it reloads on
+        /// its first Update once shown.
+        /// </summary>
+        private bool DeferWhileHidden()
+        {
+            if (gameObject.activeInHierarchy) return false;
+            _reloadPending = true;
+            return true;
         }
 
         private void Update()

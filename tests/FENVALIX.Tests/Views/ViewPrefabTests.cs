@@ -46,6 +46,8 @@ namespace FENVALIX.Tests.Views
             string data = Path.Combine(Path.GetTempPath(), "fenvalix-views-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("FENVALIX_DATA", data);
             new AppConfigCommand().Execute(null);
+            // A fresh UI manager, as at start-up: mediators of views an earlier test showed are gone.
+            new RALNOZA.Manager.UI.QCUIManager();
             if (AppProxy.instance == null) QCFacade.Instance().RegisterProxy(new AppProxy("AppProxy"));
             var failures = new List<string>();
             string current = null;
@@ -58,7 +60,7 @@ namespace FENVALIX.Tests.Views
             Application.logMessageReceived += log;
             try
             {
-                Transform layer = new GameObject("UIRoot").AddComponent<RectTransform>();
+                Transform layer = GameObject.Find("UIRoot").transform;
                 foreach (string path in paths)
                 {
                     current = path;
