@@ -104,7 +104,7 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        // B1: the login screen checks its fields, then logs in with phone and password.
+        // B1: the login screen checks its fields, a wrong password is refused, then the right one logs in.
         [Fact]
         public void PasswordLogin_ChecksTheFieldsAndOpensHome()
         {
@@ -113,6 +113,9 @@ namespace FENVALIX.Tests.Jobs
                 Account user = Registered(app, Phone, "");
                 app.Do("type " + Login + "UserInputText/UserNameInput " + Phone, "tap " + Login + "LoginBtn");
                 app.WaitFor("请输入密码");
+                app.Do("type " + Login + "PasswordInputText/PassWordInput wrong11", "tap " + Login + "LoginBtn");
+                app.WaitFor("密码错误");
+                lock (app.Server.Store) Assert.DoesNotContain(app.Server.Store.sessions.Values, s => s.userId == user.userId);
                 app.Do("type " + Login + "PasswordInputText/PassWordInput secret1", "tap " + Login + "LoginBtn");
                 app.WaitFor(Home);
                 lock (app.Server.Store) Assert.Contains(app.Server.Store.sessions.Values, s => s.userId == user.userId);
