@@ -11,4 +11,5 @@ mkdir -p "$FENVALIX_DATA"
 dotnet stubs/Server/bin/Debug/net10.0/FENVALIX.Server.dll "$port" > "$FENVALIX_DATA/server.log" 2>&1 &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
+echo "backend stand-in: $FENVALIX_SERVER (codes sent: $FENVALIX_SERVER/_outbox, log: $FENVALIX_DATA/server.log)" >&2
 dotnet stubs/Player/bin/Debug/net10.0/FENVALIX.Player.dll
