@@ -30,8 +30,6 @@ namespace FENVALIX.Player
         /// <summary>Loads the start scene and runs its first frame, as the Unity player does.</summary>
         public void Start()
         {
-            // The player's Mono runtime carries the legacy code pages (gb2312) the app encodes with.
-            System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
             var managers = new GameObject("Managers");
             managers.AddComponent<Main>();
             // The native side calls back to an object named SDKManager, which carries ShareSDK.
