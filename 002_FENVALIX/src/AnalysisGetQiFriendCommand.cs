@@ -38,7 +38,7 @@ public class AnalysisGetQiFriendCommand : SimpleCommand {
 			QCFacade.instance.SendNotification("net_api_succeed", backDto, "user/buddy/v1/info/update");
 		} else {
 			
-            QCFacade.instance.SendNotification("GlobalPrompt", "好友已删除");
+            QCFacade.instance.SendNotification("GlobalPromptMediator", "好友已删除");
 
 		}
 			

@@ -89,11 +89,13 @@ namespace FENVALIX.Tests.Jobs
 
         /// <summary>
         /// A phone starts the app in a new process; here runs share one, so the app proxy that
-        /// AppProxy.instance keeps from an earlier run is forgotten (each run registers its own).
+        /// AppProxy.instance keeps from an earlier run is forgotten (each run registers its own), and so are
+        /// the house cameras, whose objects the earlier run's scene took with it.
         /// </summary>
         internal static void NewProcess()
         {
             typeof(AppProxy).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            typeof(HouseCameraManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         public void Dispose()
