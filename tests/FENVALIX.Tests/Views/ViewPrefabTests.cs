@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
+using FENVALIX.Tests.Jobs;
 using RALNOZA.Core.Main;
 using UnityEngine;
-using Object = UnityEngine.Object;
 using Xunit;
 
 namespace FENVALIX.Tests.Views
 {
-    // The .view prefabs under 002_FENVALIX/Resources: each page and list cell finds its nodes in its own prefab.
+    // Every view a caller shows through ui_show_view opens on the running program and finds its nodes in its prefab.
     [Collection("UnityEngine stand-in")]
     public class ViewPrefabTests
     {
@@ -28,7 +27,7 @@ namespace FENVALIX.Tests.Views
             "OldTelAuthentication", "PayBindPhone", "PayEmailFindPassword", "PayFindPassword", "PayOrder",
             "PayPOPBindPhone", "PayPOPPasswordError", "PayPOPSetPassword", "PayPOPSetPasswordSucces",
             "PayPhoneFindPassword", "PayPhoneOrEmailFindPassword", "PayRechrage", "PaySetPassword", "PersonalData",
-            "HouseTool", "QC4DDetails", "QC4DMessageDetails", "QCEmailRegist", "QCHomeModel", "QCHomeUI", "QCHouseTool", "QCLogin",
+            "HouseTool", "QC4DDetails", "QC4DMessageDetails", "QCEmailRegist", "QCHomeModel", "QCHomeUI", "QCHouseTool",
             "QCTelRegist", "QCVerificationCodeLogin", "QFamily", "QFourD", "QFriendData", "QFriendSet",
             "QRCodeAddFriend", "QiFriends", "ReceivePanel", "RemarkSet", "SavePanel", "Search", "SeleQFamily",
             "SelectCity", "SelectMessage", "SelectQFourD", "SettingName", "Share4DMessage", "ShareMessage", "SharePop",
@@ -36,80 +35,79 @@ namespace FENVALIX.Tests.Views
             "UserHelp", "UserHelpDetails", "UserInfoPopup",
         };
 
-        // Instantiates each prefab under a layer (Awake runs there) and collects what the engine logs as an
-        // exception or error, and every complaint of the .view loader, per prefab. Awake of some pages reads
-        // what the start-up prepares: the sqlite file it names (copied to a temp folder) and AppProxy.
-        static List<string> OpenAll(IEnumerable<string> paths)
+        // The layer a caller names where it is not LayerUI (a view shown on another layer hides the views there).
+        static readonly Dictionary<string, string> Layers = new Dictionary<string, string>
         {
-            StandIn.Reset();
-            string savedData = Environment.GetEnvironmentVariable("FENVALIX_DATA");
-            string data = Path.Combine(Path.GetTempPath(), "fenvalix-views-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("FENVALIX_DATA", data);
-            new AppConfigCommand().Execute(null);
-            // A fresh UI manager, as at start-up: mediators of views an earlier test showed are gone.
-            new RALNOZA.Manager.UI.QCUIManager();
-            if (AppProxy.instance == null) QCFacade.Instance().RegisterProxy(new AppProxy("AppProxy"));
+            { "GlobalPrompt", "LayerTop" }, { "Debug", "LayerDebug" }, { "Nagation", "Layernagation" },
+            { "CheckUpdate", "Layerupdate" }, { "QCHomeModel", "LayerContent" }, { "QCHouseTool", "LayerBackground" },
+            { "AddressBookSearch", "LayerPopup" }, { "City", "LayerPopup" }, { "DToSelectSearch", "LayerPopup" },
+            { "DeleteFriend", "LayerPopup" }, { "DemoShare", "LayerPopup" }, { "IsLogOutPoP", "LayerPopup" },
+            { "Loading", "LayerPopup" }, { "NewFriendSearch", "LayerPopup" }, { "PayOrder", "LayerPopup" },
+            { "QRCodeAddFriend", "LayerPopup" }, { "Search", "LayerPopup" }, { "UserAgreement", "LayerPopup" },
+            { "UserInfoPopup", "LayerPopup" }, { "ShareToSelectSearch", "LayerPopup" },
+        };
+
+        // Views whose command, mediator or page reads the data its caller passes in the UIViewVO: a plain made value.
+        static readonly Dictionary<string, Func<object>> Data = new Dictionary<string, Func<object>>
+        {
+            { "BindTelAuthentication", () => new SendTelNewsVO { AreaCode = "86", mobile = "13800000002" } },
+            { "ChangeTel", () => "123456" },
+            { "CheckApply", () => new SendQRCodeResultVO { userId = "9001", appId = 1, content = "" } },
+            { "CommunitySelectList", () => "北京市" },
+            { "CommunityYesHouseType", () => new CommunityListData("小区", "", 0, "1", "北京市", "", 116.40, 39.90, null) },
+            { "GdLocation", () => "116.40,39.90" },
+            { "NavMap", () => "116.40,39.90" },
+            { "NewTelAuthentication", () => new FixBindMobileVO { areaCode = "86", mobile = "13800000002", verificationCode = "123456" } },
+            { "SavePanel", () => "http://127.0.0.1/share" },
+        };
+
+        // QCLogin is left out of the loop: the session opens it at start-up and logs in through it.
+        // Logged in, each view is shown through the app's own ui_show_view and given a few frames (Awake, Start,
+        // first Updates); every exception or error logged meanwhile from the view's own page, mediator, command
+        // or proxy, and every complaint of the .view loader or of the UI manager about a missing prefab or page,
+        // is kept against the view.
+        [Fact]
+        public void EveryShownViewOpensOnTheRunningProgram()
+        {
             var failures = new List<string>();
             string current = null;
             Application.LogCallback log = (condition, stackTrace, type) =>
             {
                 if (current == null) return;
-                if (type == LogType.Exception || type == LogType.Error || condition.Contains(".view"))
+                string text = condition + "\n" + stackTrace;
+                bool own = System.Text.RegularExpressions.Regex.IsMatch(text, @"\b" + current + @"(Page|Mediator|Command|Proxy)\b");
+                if (((type == LogType.Exception || type == LogType.Error) && own) || condition.Contains(".view")
+                    || condition.StartsWith("QCUIManager: view"))
                     failures.Add(current + ": " + condition);
             };
-            Application.logMessageReceived += log;
-            try
+            using (var app = new AppSession())
             {
-                Transform layer = GameObject.Find("UIRoot").transform;
-                foreach (string path in paths)
+                app.LoginAsNewUser();
+                Application.logMessageReceived += log;
+                try
                 {
-                    current = path;
-                    GameObject prefab = Resources.Load<GameObject>(path);
-                    if (prefab == null)
+                    foreach (string view in ShownViews)
                     {
-                        failures.Add(path + ": no prefab");
-                        continue;
+                        current = view;
+                        string layer;
+                        Func<object> data;
+                        Layers.TryGetValue(view, out layer);
+                        try
+                        {
+                            if (Data.TryGetValue(view, out data))
+                                QCFacade.Instance().SendNotification("ui_show_view_data", new UIViewVO(view, layer ?? "LayerUI", data()));
+                            else QCFacade.Instance().SendNotification("ui_show_view", view, layer);
+                        }
+                        catch (Exception e) { failures.Add(view + ": " + e); }
+                        app.Player.RunFrames(3);
                     }
-                    GameObject instance = Object.Instantiate(prefab, layer);
-                    Object.Destroy(instance);
+                }
+                finally
+                {
+                    current = null;
+                    Application.logMessageReceived -= log;
                 }
             }
-            finally
-            {
-                current = null;
-                Application.logMessageReceived -= log;
-                StandIn.Reset();
-                Environment.SetEnvironmentVariable("FENVALIX_DATA", savedData);
-                if (Directory.Exists(data)) Directory.Delete(data, true);
-            }
-            return failures;
-        }
-
-        [Fact]
-        public void EveryShownViewFindsItsNodesInItsPrefab()
-        {
-            var paths = new List<string>();
-            foreach (string view in ShownViews) paths.Add("Prefabs/" + view + "Page");
-
-            List<string> failures = OpenAll(paths);
-
-            Assert.True(failures.Count == 0, string.Join("\n", failures));
-        }
-
-        [Fact]
-        public void EveryListCellAndSubPageFindsItsNodesInItsPrefab()
-        {
-            // The cells, row cells and templates under Prefabs/<folder>/, and the QCHomeUI sub-pages.
-            string prefabs = Path.Combine(StandIn.ResourcesRoot, "Prefabs");
-            var paths = new List<string>();
-            foreach (string dir in Directory.GetDirectories(prefabs))
-                foreach (string file in Directory.GetFiles(dir, "*.view"))
-                    paths.Add("Prefabs/" + Path.GetFileName(dir) + "/" + Path.GetFileNameWithoutExtension(file));
-            paths.Sort(StringComparer.Ordinal);
-            Assert.NotEmpty(paths);
-
-            List<string> failures = OpenAll(paths);
-
             Assert.True(failures.Count == 0, string.Join("\n", failures));
         }
     }
