@@ -254,7 +254,7 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        // C11: settings lead to About and the company page; unfinished entries say so; Service opens Contact us.
+        // C11: settings lead to About, its privacy policy and the company page; unfinished entries say so; Service opens Contact us.
         [Fact]
         public void Settings_OpenAboutAndContactAndFlagUnfinishedEntries()
         {
@@ -264,7 +264,9 @@ namespace FENVALIX.Tests.Jobs
                 OpenMy(app);
                 app.Do("tap " + My + "Center/MySettingBtn", "tap LayerUI/MySettingPage(Clone)/Center/CommonSettingBtn");
                 app.WaitFor("此功能暂未开放");
-                app.Do("tap LayerUI/MySettingPage(Clone)/Center/AboutBtn", "tap LayerUI/AboutPage(Clone)/Center/AboutQCJBtn");
+                app.Do("tap LayerUI/MySettingPage(Clone)/Center/AboutBtn", "tap LayerUI/AboutPage(Clone)/Center/PrivacyPolicyBtn");
+                app.WaitFor("LayerUI/PrivacyPolicyPage(Clone)");
+                app.Do("tap LayerUI/PrivacyPolicyPage(Clone)/GameObject/Back", "tap LayerUI/AboutPage(Clone)/Center/AboutQCJBtn");
                 app.WaitFor("LayerUI/AboutQCJPage(Clone)");
                 app.Do("tap LayerUI/AboutQCJPage(Clone)/Top/BackBtn", "tap LayerUI/MySettingPage(Clone)/Top/BackBtn");
                 app.WaitFor("LayerUI/MyPage(Clone)");

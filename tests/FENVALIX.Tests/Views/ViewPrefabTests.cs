@@ -11,7 +11,7 @@ namespace FENVALIX.Tests.Views
     [Collection("UnityEngine stand-in")]
     public class ViewPrefabTests
     {
-        // Every view name a caller shows through ui_show_view (PrivacyPolicy has no page class).
+        // Every view name a caller shows through ui_show_view.
         static readonly string[] ShownViews =
         {
             "About", "AboutQCJ", "AccountsAndSecurity", "AddFriend", "AddFriendSearch", "AddressBookFriend",
@@ -26,7 +26,7 @@ namespace FENVALIX.Tests.Views
             "MySetting", "Nagation", "NavMap", "NewFriendSearch", "NewQiFriend", "NewTelAuthentication",
             "OldTelAuthentication", "PayBindPhone", "PayEmailFindPassword", "PayFindPassword", "PayOrder",
             "PayPOPBindPhone", "PayPOPPasswordError", "PayPOPSetPassword", "PayPOPSetPasswordSucces",
-            "PayPhoneFindPassword", "PayPhoneOrEmailFindPassword", "PayRechrage", "PaySetPassword", "PersonalData",
+            "PayPhoneFindPassword", "PayPhoneOrEmailFindPassword", "PayRechrage", "PaySetPassword", "PersonalData", "PrivacyPolicy",
             "HouseTool", "QC4DDetails", "QC4DMessageDetails", "QCEmailRegist", "QCHomeModel", "QCHomeUI", "QCHouseTool",
             "QCTelRegist", "QCVerificationCodeLogin", "QFamily", "QFourD", "QFriendData", "QFriendSet",
             "QRCodeAddFriend", "QiFriends", "ReceivePanel", "RemarkSet", "SavePanel", "Search", "SeleQFamily",
