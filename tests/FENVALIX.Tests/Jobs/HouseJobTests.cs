@@ -84,7 +84,7 @@ namespace FENVALIX.Tests.Jobs
                        "tap LayerUI/QCLoginPage(Clone)/Center/LoginBtn");
                 app.WaitFor("户型下载成功");
                 app.Do("wait 1");
-                Assert.Equal(new[] { "Bedroom", "Living room" }, Rooms());
+                Assert.Equal(new[] { "卧室", "客餐厅" }, Rooms());
             }
         }
 
@@ -230,7 +230,7 @@ namespace FENVALIX.Tests.Jobs
                 app.WaitFor("户型下载成功");
                 app.Do("wait 1");
                 Assert.Equal(StateID.QCHomeUIMyHomePage_AerialView, HouseModelController.instance.statid);
-                Assert.Equal(new[] { "Bedroom", "Living room" }, Rooms());
+                Assert.Equal(new[] { "卧室", "客餐厅" }, Rooms());
             }
         }
 
@@ -320,7 +320,7 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("wait 1");
                 Assert.True(Shown("LayerUI/QCHomeUIPage(Clone)"));
                 Assert.Equal(StateID.QCHomeUILook4DPage_AerialView, HouseModelController.instance.statid);
-                Assert.Equal(new[] { "Bedroom", "Living room" }, Rooms());
+                Assert.Equal(new[] { "卧室", "客餐厅" }, Rooms());
             }
         }
 
