@@ -107,11 +107,24 @@ public class HouseModelController
         new HouseViewManager().ShowView(new HouseViewVO(houseJson, null, OnHouseShown, roomJsons));
     }
 
+    /// <summary>
+    /// QCHouseToolProxy writes a 4D load's state as its _AerialView variant without entering it;
+    /// once that house stands, the camera flies to the aerial view of the state's page, which
+    /// enters the state and shows the page.
+    /// </summary>
     private void OnHouseShown()
     {
-        if (HouseCameraManager.instance.cameraManager.ContainsKey("Player"))
+        if (!HouseCameraManager.instance.cameraManager.ContainsKey("Player"))
         {
-            HouseCameraManager.instance.cameraManager["Player"].InitCamera();
+            return;
+        }
+        HouseCameraController camera = HouseCameraManager.instance.cameraManager["Player"];
+        camera.InitCamera();
+        string page = statid.ToString().Replace("_AerialView", string.Empty);
+        if (page != statid.ToString() && pageName != null && pageName.name.Replace("(Clone)", string.Empty) != page)
+        {
+            pageName = pageName.transform.parent.Find(page + "(Clone)").GetComponent<QCHomeUIPage>();
+            camera.OnGoToAerialView(false);
         }
     }
 }

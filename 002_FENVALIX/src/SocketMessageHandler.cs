@@ -10,7 +10,7 @@ using RALNOZA.Manager.Server;
 using UnityEngine;
 
 /// <summary>
-/// 演示（一起看房）的实时通道：WebSocket 连到当前默认服务器的 /ws，消息为 Json
+/// 演示（一起看房）的实时通道：WebSocket 连到当前默认服务器的 /ws（带 x-authorization 头），消息为 Json
 /// {cmdType, data, buddyUserId, authorization}；收到的消息在主线程以 "CMD_TYPE_" + cmdType 派发，Body 为 data。
 /// </summary>
 public class SocketMessageHandler : MonoBehaviour
@@ -53,8 +53,11 @@ public class SocketMessageHandler : MonoBehaviour
             return;
         }
         QCServer server = QCServerManager.GetServer(QCConfig.currentEnvironment, QCDefaults.DEFAULT);
-        Uri uri = new Uri("ws" + server.url.Substring("http".Length) + "/ws");
+        // The server's address goes where every other request to it goes (FENVALIX_SERVER).
+        string url = UnityEngine.Networking.StandInHosts.Map(server.url + "/ws");
+        Uri uri = new Uri("ws" + url.Substring("http".Length));
         socket = new ClientWebSocket();
+        socket.Options.SetRequestHeader("x-authorization", AppProxy.instance.authorization);
         cancel = new CancellationTokenSource();
         ClientWebSocket current = socket;
         CancellationToken token = cancel.Token;

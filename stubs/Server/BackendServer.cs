@@ -116,6 +116,7 @@ namespace FENVALIX.Server
                 string api = Uri.UnescapeDataString((q < 0 ? raw : raw.Substring(0, q)).TrimStart('/'));
                 Req r = new Req { Api = api };
                 if (q >= 0) ParseForm(raw.Substring(q + 1), r.F);
+                if (api == "ws" && ctx.Request.IsWebSocketRequest) { LiveSocket(ctx).Wait(); return; }
                 ParseBody(ctx.Request, r);
 
                 if (api.StartsWith("_"))

@@ -199,7 +199,7 @@ namespace FENVALIX.Server
                 foreach (SysMsg m in mine.Skip((r.Int("pageNo", 1) - 1) * r.Int("pageSize", 10)).Take(r.Int("pageSize", 10))) m.isRead = 1;
                 return page;
             });
-            // Live calls start on the co-viewing socket, which is not here; only /_test/live leaves an invite.
+            // A live call leaves its invite through the /ws socket (LiveSocket.cs), or /_test/live.
             Map("message/living/v1/wait/get", Auth.Session, r =>
             {
                 if (r.U != null && Store.liveInvites.TryGetValue(r.U.userId, out LiveInvite li))
