@@ -1,12 +1,15 @@
 // Stand-in for the Unity player (see README): builds the start scene the app expects
 // (`Managers` carrying `Main`, `SDKManager`, `Main Camera`), runs frames in real time, and maps the commands
-// tap, type, select, wait, screen and quit to the phone's screen and touch.
+// tap, type, select, drag, hold, touch, pinch, rotate, scan, wait, screen and quit to the phone's screen,
+// touch and camera.
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using HedgehogTeam.EasyTouch;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -16,9 +19,12 @@ namespace FENVALIX.Player
     public class Player
     {
         private const float FrameSeconds = 1f / 30f;
+        // Frames a finger takes to move over a drag, rotate or pinch.
+        private const int MoveFrames = 10;
         private readonly TextWriter output;
         private readonly Stopwatch clock = Stopwatch.StartNew();
         private double lastFrame;
+        private Vector2[] fingers = new Vector2[0];
 
         public bool Quit { get; private set; }
 
@@ -31,7 +37,8 @@ namespace FENVALIX.Player
         public void Start()
         {
             var managers = new GameObject("Managers");
-            managers.AddComponent<Main>();
+            // The scene's inspector value; FENVALIX_IS_TEST=true sets it (README, "Settings").
+            managers.AddComponent<Main>().IsTest = string.Equals(Environment.GetEnvironmentVariable("FENVALIX_IS_TEST"), "true", StringComparison.OrdinalIgnoreCase);
             // The native side calls back to an object named SDKManager, which carries ShareSDK.
             var sdk = new GameObject("SDKManager");
             sdk.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
@@ -71,7 +78,13 @@ namespace FENVALIX.Player
                     case "tap": Tap(Node(rest, out argument)); break;
                     case "type": Type(Node(rest, out argument), argument); break;
                     case "select": Select(Node(rest, out argument), int.Parse(argument)); break;
-                    case "wait": RunFrames(Math.Max(1, (int)(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture) / FrameSeconds))); return;
+                    case "drag": Drag(Node(rest, out argument), Numbers(argument, 2)); break;
+                    case "hold": Hold(Node(rest, out argument), Numbers(argument, 1)[0]); break;
+                    case "touch": Touch(Numbers(rest, 2)); break;
+                    case "pinch": Pinch(Numbers(rest, 1)[0]); break;
+                    case "rotate": Rotate(Numbers(rest, 2)); break;
+                    case "scan": StandInDevice.ScanText = rest; return;
+                    case "wait": RunFrames(Math.Max(1, (int)(Numbers(rest, 1)[0] / FrameSeconds))); return;
                     case "screen": output.Write(Screen()); return;
                     case "quit": Quit = true; return;
                     default: output.WriteLine("unknown command: " + command); return;
@@ -84,25 +97,136 @@ namespace FENVALIX.Player
             }
         }
 
+        private static float[] Numbers(string text, int count)
+        {
+            string[] parts = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length != count) throw new ArgumentException("expected " + count + " number(s): " + text);
+            return parts.Select(p => float.Parse(p, CultureInfo.InvariantCulture)).ToArray();
+        }
+
         /// <summary>The node under UIRoot named by the longest leading part of the text (names may
-        /// hold spaces); what follows it is the command's argument.</summary>
+        /// hold spaces); what follows it is the command's argument. Each part of the path is a shown
+        /// child of that name; `Name#k` is the k-th shown one (from 1).</summary>
         private static GameObject Node(string text, out string argument)
         {
             GameObject root = GameObject.Find("UIRoot");
             for (int end = text.Length; end > 0; end = text.LastIndexOf(' ', end - 1))
             {
-                Transform node = root == null ? null : root.transform.Find(text.Substring(0, end));
+                bool hidden = false;
+                Transform node = root == null ? null : root.transform;
+                foreach (string part in text.Substring(0, end).Split('/'))
+                {
+                    node = node == null ? null : Shown(node, part, ref hidden);
+                }
+                if (node == null && hidden) throw new ArgumentException("not shown: " + text.Substring(0, end));
                 if (node == null) continue;
-                if (!node.gameObject.activeInHierarchy) throw new ArgumentException("not shown: " + text.Substring(0, end));
                 argument = text.Substring(end).Trim();
                 return node.gameObject;
             }
             throw new ArgumentException("no node " + text);
         }
 
+        private static Transform Shown(Transform parent, string part, ref bool hidden)
+        {
+            int hash = part.LastIndexOf('#');
+            int k;
+            if (hash < 0 || !int.TryParse(part.Substring(hash + 1), out k) || k < 1)
+            {
+                hash = part.Length;
+                k = 1;
+            }
+            string name = part.Substring(0, hash);
+            foreach (Transform child in parent)
+            {
+                if (child.name != name) continue;
+                if (!child.gameObject.activeInHierarchy) hidden = true;
+                else if (--k == 0) return child;
+            }
+            return null;
+        }
+
         private static void Tap(GameObject target)
         {
             StandInPointer.Click(target);
+        }
+
+        /// <summary>A swipe on a UI node: the finger goes down on it, moves by (dx, dy) pixels over
+        /// some frames and is lifted.</summary>
+        private void Drag(GameObject target, float[] by)
+        {
+            Vector2 start = target.transform.position;
+            Vector2 step = new Vector2(by[0], by[1]) / MoveFrames;
+            PointerEventData data = null;
+            Fingers(TouchPhase.Began, () => data = StandInPointer.Press(target, start), start);
+            for (int i = 1; i <= MoveFrames; i++) Fingers(TouchPhase.Moved, () => StandInPointer.Move(data, step), start + step * i);
+            Fingers(TouchPhase.Ended, () => StandInPointer.Release(data), start + step * MoveFrames);
+        }
+
+        /// <summary>A finger kept still on a UI node for some seconds, then lifted.</summary>
+        private void Hold(GameObject target, float seconds)
+        {
+            Vector2 at = target.transform.position;
+            PointerEventData data = null;
+            Fingers(TouchPhase.Began, () => data = StandInPointer.Press(target, at), at);
+            for (int i = (int)(seconds / FrameSeconds); i > 0; i--) Fingers(TouchPhase.Stationary, null, at);
+            Fingers(TouchPhase.Ended, () => StandInPointer.Release(data), at);
+        }
+
+        /// <summary>A tap on the screen outside the UI (the 3D view) at (x, y) pixels from the bottom left.</summary>
+        private void Touch(float[] at)
+        {
+            Fingers(TouchPhase.Began, null, new Vector2(at[0], at[1]));
+            Fingers(TouchPhase.Ended, null, new Vector2(at[0], at[1]));
+        }
+
+        /// <summary>One finger swiped across the middle of the 3D view by (dx, dy) pixels.</summary>
+        private void Rotate(float[] by)
+        {
+            Vector2 start = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
+            Vector2 step = new Vector2(by[0], by[1]) / MoveFrames;
+            Fingers(TouchPhase.Began, null, start);
+            for (int i = 1; i <= MoveFrames; i++) Fingers(TouchPhase.Moved, null, start + step * i);
+            Fingers(TouchPhase.Ended, null, start + step * MoveFrames);
+        }
+
+        /// <summary>Two fingers on the 3D view whose distance grows by delta pixels (less than 0:
+        /// they close), with the EasyTouch gestures the plug-in recognises in them.</summary>
+        private void Pinch(float delta)
+        {
+            Vector2 middle = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
+            float spread = Math.Max(400f, 100f - delta);
+            var gesture = new Gesture { deltaPinch = Math.Abs(delta) / MoveFrames };
+            Fingers(TouchPhase.Began, () => EasyTouch.RaiseTouchStart2Fingers(gesture), middle - new Vector2(spread / 2, 0), middle + new Vector2(spread / 2, 0));
+            for (int i = 1; i <= MoveFrames; i++)
+            {
+                Vector2 half = new Vector2((spread + delta * i / MoveFrames) / 2, 0);
+                Fingers(TouchPhase.Moved, () =>
+                {
+                    if (delta < 0) EasyTouch.RaisePinchIn(gesture);
+                    else EasyTouch.RaisePinchOut(gesture);
+                }, middle - half, middle + half);
+            }
+            Fingers(TouchPhase.Ended, () => EasyTouch.RaisePinchEnd(gesture), fingers);
+        }
+
+        /// <summary>Runs one frame with the fingers at these screen positions, as the phone reports
+        /// them: the touches, and the mouse that Unity makes of the first; the input module's or
+        /// gesture plug-in's events (send) go out in that frame. Lifted fingers are gone after it.</summary>
+        private void Fingers(TouchPhase phase, Action send, params Vector2[] positions)
+        {
+            var touches = new UnityEngine.Touch[positions.Length];
+            for (int i = 0; i < positions.Length; i++)
+            {
+                Vector2 delta = phase == TouchPhase.Began || i >= fingers.Length ? Vector2.zero : positions[i] - fingers[i];
+                touches[i] = new UnityEngine.Touch { fingerId = i, position = positions[i], deltaPosition = delta, phase = phase };
+            }
+            fingers = positions;
+            StandIn.SetTouches(touches);
+            StandIn.SetMousePosition(positions[0]);
+            StandIn.SetMouseButton(0, phase != TouchPhase.Ended);
+            if (send != null) send();
+            RunFrames(1);
+            if (phase == TouchPhase.Ended) StandIn.SetTouches();
         }
 
         private static void Type(GameObject target, string text)

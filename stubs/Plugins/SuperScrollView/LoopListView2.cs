@@ -87,7 +87,6 @@ namespace SuperScrollView
                     return null;
                 }
                 GameObject go = Instantiate(template, mContent);
-                go.name = itemPrefabName;
                 item = go.GetComponent<LoopListViewItem2>();
                 if (item == null)
                 {

@@ -84,6 +84,9 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.owner = go;
             go.components.Add(c);
+            // As in Unity, a MeshCollider added beside a MeshFilter takes its mesh.
+            MeshFilter filter = go.GetComponent<MeshFilter>();
+            if (c is MeshCollider && filter != null) ((MeshCollider)c).sharedMesh = filter.sharedMesh;
             if (runLifecycle) Lifecycle.ComponentAdded(c);
             return c;
         }

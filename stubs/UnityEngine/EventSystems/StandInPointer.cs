@@ -2,19 +2,30 @@
 namespace UnityEngine.EventSystems
 {
     // Hook for the Player and tests: a touch on a UI object, sent in the order Unity's input module
-    // sends it (enter, down, selection, up, click, exit).
+    // sends it (enter, down, selection, potential drag; begin drag and drag while it moves; up, click,
+    // end drag, exit).
     public static class StandInPointer
     {
         public static PointerEventData Click(GameObject target)
         {
+            PointerEventData data = Press(target, target.transform.position);
+            Release(data);
+            return data;
+        }
+
+        // The finger goes down on the object at a screen position.
+        public static PointerEventData Press(GameObject target, Vector2 position)
+        {
             EventSystem es = EventSystem.current;
             es.pointerOverGameObject = target;
-            var raycast = new RaycastResult { gameObject = target };
+            var raycast = new RaycastResult { gameObject = target, screenPosition = position };
             var data = new PointerEventData(es)
             {
                 button = PointerEventData.InputButton.Left,
                 clickCount = 1,
                 eligibleForClick = true,
+                position = position,
+                pressPosition = position,
                 pointerCurrentRaycast = raycast,
                 pointerPressRaycast = raycast,
                 rawPointerPress = target,
@@ -34,14 +45,46 @@ namespace UnityEngine.EventSystems
             if (press == null) press = click;
             data.pointerPress = press;
             data.pointerClick = click;
-
-            ExecuteEvents.Execute(press, data, ExecuteEvents.pointerUpHandler);
-            if (click != null && (press == click))
-                ExecuteEvents.Execute(click, data, ExecuteEvents.pointerClickHandler);
-
-            for (Transform t = target.transform; t != null; t = t.parent)
-                ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerExitHandler);
+            data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(target);
+            if (data.pointerDrag != null)
+                ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.initializePotentialDrag);
             return data;
+        }
+
+        // The pressed finger moves by delta: the first move begins the drag, which takes the press
+        // from an object that does not drag itself (it gets up and no click).
+        public static void Move(PointerEventData data, Vector2 delta)
+        {
+            data.delta = delta;
+            data.position += delta;
+            if (data.pointerDrag == null) return;
+            if (!data.dragging)
+            {
+                ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.beginDragHandler);
+                data.dragging = true;
+            }
+            if (data.pointerPress != data.pointerDrag)
+            {
+                ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+                data.eligibleForClick = false;
+                data.pointerPress = null;
+                data.rawPointerPress = null;
+            }
+            ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
+        }
+
+        // The finger is lifted.
+        public static void Release(PointerEventData data)
+        {
+            ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+            if (data.eligibleForClick && data.pointerClick != null && data.pointerPress == data.pointerClick)
+                ExecuteEvents.Execute(data.pointerClick, data, ExecuteEvents.pointerClickHandler);
+            if (data.dragging)
+                ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
+            data.dragging = false;
+
+            for (Transform t = data.pointerEnter.transform; t != null; t = t.parent)
+                ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerExitHandler);
         }
     }
 }
