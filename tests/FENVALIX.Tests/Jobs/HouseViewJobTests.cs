@@ -48,6 +48,202 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
+        /// <summary>A tap on the 3D view where this point of the house shows.</summary>
+        static string TouchAt(Vector3 point)
+        {
+            Vector3 at = Camera().playerCamera.GetComponent<UnityEngine.Camera>().WorldToScreenPoint(point);
+            return FormattableString.Invariant($"touch {at.x:0} {at.y:0}");
+        }
+
+        /// <summary>Logs in as a user whose home is House1, and waits for it to show.</summary>
+        static ServerUser AtMyHome(AppSession app)
+        {
+            ServerUser me;
+            lock (app.Server.Store) me = app.Server.Store.NewUser("13800000002", "86", "", "secret1");
+            WithHome(app, me, "9001");
+            app.Do("type LayerUI/QCLoginPage(Clone)/Center/UserInputText/UserNameInput 13800000002",
+                   "type LayerUI/QCLoginPage(Clone)/Center/PasswordInputText/PassWordInput secret1",
+                   "tap LayerUI/QCLoginPage(Clone)/Center/LoginBtn");
+            app.WaitFor("户型下载成功");
+            app.Do("wait 1");
+            return me;
+        }
+
+        /// <summary>As AtMyHome, then a tap on the bedroom flies into it.</summary>
+        static ServerUser InMyBedroom(AppSession app)
+        {
+            ServerUser me = AtMyHome(app);
+            app.Do(TouchAt(new Vector3(8, 0, 2)), "wait 5");
+            Assert.Equal(StateID.QCHomeUIMyHomePage_Indoor, HouseModelController.instance.statid);
+            return me;
+        }
+
+        /// <summary>
+        /// F3: a tap beside the house does nothing; a tap on the bedroom flies into it; look around,
+        /// zoom, the more-menu and the three views; back to the overview.
+        /// </summary>
+        [Fact]
+        public void F3_ATapOnARoomFliesIntoItAndTheViewsSwitch()
+        {
+            const string My = UI + "QCHomeUIMyHomePage(Clone)/";
+            using (var app = new AppSession())
+            {
+                AtMyHome(app);
+                app.Do(TouchAt(new Vector3(12, 0, 2)), "wait 3");
+                Assert.Equal(StateID.QCHomeUINavigationPage, HouseModelController.instance.statid);
+                app.Do(TouchAt(new Vector3(8, 0, 2)), "wait 5");
+                Assert.Equal(StateID.QCHomeUIMyHomePage_Indoor, HouseModelController.instance.statid);
+                Assert.Equal(new Vector3(8, 0.9f, 2), Camera().player.position);
+                app.Do("rotate 200 0", "pinch 200", "tap " + My + "MyHome/Button_More", "tap " + My + "MyHome/MoreWidget/Button_Close");
+                Assert.NotEqual(-45f, Camera().player.rotation.eulerAngles.y - 360f);
+                Assert.True(Camera().playerCamera.GetComponent<UnityEngine.Camera>().fieldOfView < 60f);
+                app.Do("tap " + My + "Group/OverLooking", "wait 5");
+                Assert.Equal(StateID.QCHomeUIMyHomePage_Overlooking, HouseModelController.instance.statid);
+                app.Do("tap " + My + "Group/AerialView", "wait 5");
+                Assert.Equal(StateID.QCHomeUIMyHomePage_AerialView, HouseModelController.instance.statid);
+                app.Do("tap " + My + "Group/Back", "wait 5");
+                Assert.Equal(StateID.QCHomeUINavigationPage, HouseModelController.instance.statid);
+                Assert.True(Shown(UI + "QCHomeUINavigationPage(Clone)"));
+            }
+        }
+
+        /// <summary>
+        /// F4: My → collection → a house type of mine that is not my home → 4D: its aerial view,
+        /// a tap into its bedroom; Back there only goes up to the aerial view, Back again to the
+        /// overview with the sample house.
+        /// </summary>
+        [Fact]
+        public void F4_AnotherHouseOpensIn4DAndBackReturnsToTheOverview()
+        {
+            const string Look = UI + "QCHomeUILook4DPage(Clone)/Group/";
+            using (var app = new AppSession())
+            {
+                ServerUser me = app.LoginAsNewUser();
+                lock (app.Server.Store)
+                {
+                    app.Server.Store.homeHouses.Add(new HomeHouse { id = "9002", houseId = House1, ownerId = me.userId });
+                    app.Server.Store.houseStore.Add(me.userId + "|" + House1);
+                }
+                app.Do("wait 1", "tap Layernagation/NagationPage(Clone)/Down/My", "wait 0.5",
+                       "tap LayerUI/MyPage(Clone)/Center/MyCollectionBtn", "wait 0.5",
+                       "tap LayerUI/MyCollectionPage(Clone)/Center/HotelCollectionBtn");
+                app.WaitFor("VillageName: Riverside Garden");
+                app.Do("wait 0.5", "tap LayerUI/HouseTypeCollectionPage(Clone)/Center/Center/Scroll View/Viewport/Content/HouseTypeItem(Clone)");
+                app.WaitFor("HouseNum: 1居室");
+                app.Do("tap LayerUI/HouseDetailsPage(Clone)/Center/CreatCommunity/HouseImage/Btn_4D");
+                app.WaitFor("户型下载成功");
+                app.Do("wait 5");
+                Assert.Equal(StateID.QCHomeUILook4DPage_AerialView, HouseModelController.instance.statid);
+                Assert.True(Shown(Look + "Indoor"));
+                app.Do(TouchAt(new Vector3(8, 0, 2)), "wait 5");
+                Assert.Equal(StateID.QCHomeUILook4DPage_Indoor, HouseModelController.instance.statid);
+                app.Do("tap " + Look + "Back", "wait 5");
+                Assert.Equal(StateID.QCHomeUILook4DPage_AerialView, HouseModelController.instance.statid);
+                app.Do("tap " + Look + "Back", "wait 5");
+                Assert.Equal(StateID.QCHomeUINavigationPage, HouseModelController.instance.statid);
+                Assert.True(Shown(UI + "QCHomeUINavigationPage(Clone)/CreateMyHome"));
+            }
+        }
+
+        const string ShareAndDemo = UI + "QCHomeUIShareAndDemoPage(Clone)/";
+
+        /// <summary>
+        /// F6: from the bedroom, a screenshot shared with a friend: a first send is cancelled, the
+        /// second, exclusive for 5 days with a message, lands in the friend's inbox.
+        /// </summary>
+        [Fact]
+        public void F6_AViewpointIsSharedWithAFriend()
+        {
+            const string Pop = "LayerPopup/SharePopPage(Clone)/BackGround/";
+            const string Friend = "LayerUI/ShareToSelectFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend";
+            using (var app = new AppSession())
+            {
+                ServerUser me = InMyBedroom(app);
+                ServerUser friend = FriendOf(app, me, "13800000009");
+                app.Do("tap " + UI + "QCHomeUIMyHomePage(Clone)/Group/SharingPresentation", "tap " + ShareAndDemo + "Group/ScreenshotSharing");
+                app.WaitFor("NickName: " + friend.nickName);
+                app.Do("tap " + Friend, "tap " + Pop + "Down/Cancle", "wait 0.5", "tap " + Friend,
+                       "tap " + Pop + "Center/Share", "select " + Pop + "Validity/Time 2",
+                       "type " + Pop + "Input/InputField look at this room", "tap " + Pop + "Down/Send");
+                app.Do("wait 2");
+                lock (app.Server.Store)
+                {
+                    ShareRecord sent = app.Server.Store.shareRecords.Single(r => r.receiverId == friend.userId);
+                    ShareData view = app.Server.Store.shareData.Single(d => d.id == sent.planIds.Single());
+                    Assert.Equal((me.userId, 1, 5, "look at this room"), (sent.senderId, sent.type, sent.periodDays, sent.chatContent));
+                    Assert.Equal((1, 1, "9001"), (view.roomType, view.status, view.homeHouseId));
+                    Assert.StartsWith("(8.0, 0.9, 2.0)_", view.extendData);
+                }
+            }
+        }
+
+        /// <summary>F7: from the bedroom, a screenshot saved with a title shows under My → My QC4D.</summary>
+        [Fact]
+        public void F7_AViewpointSavedWithATitleShowsInMyQC4D()
+        {
+            using (var app = new AppSession())
+            {
+                InMyBedroom(app);
+                app.Do("tap " + UI + "QCHomeUIMyHomePage(Clone)/Group/SharingPresentation", "tap " + ShareAndDemo + "BackNull",
+                       "tap " + UI + "QCHomeUIMyHomePage(Clone)/Group/SharingPresentation", "tap " + ShareAndDemo + "Group/Screenshot");
+                app.WaitFor("LayerPopup/SavePanelPage(Clone)");
+                app.Do("type LayerPopup/SavePanelPage(Clone)/SavePanelImage/InputField Morning light", "tap LayerPopup/SavePanelPage(Clone)/SavePanelImage/Save");
+                app.WaitFor("已保存到我的琦创4D中");
+                app.Do("wait 2", "tap " + UI + "QCHomeUIMyHomePage(Clone)/Group/Back", "wait 5",
+                       "tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyQC4DBtn");
+                app.WaitFor("Title: Morning light");
+                lock (app.Server.Store) Assert.Equal((1, 0), (app.Server.Store.shareData.Single().roomType, app.Server.Store.shareData.Single().status));
+            }
+        }
+
+        /// <summary>
+        /// F8 (the scene's Main.IsTest set): from the bedroom, a live demo for a friend; a first
+        /// call is cancelled while dialing, the second is accepted on the friend's phone, which is
+        /// sent the house and then each new pose of this camera.
+        /// </summary>
+        [Fact]
+        public void F8_ALiveDemoSendsMyHouseAndCameraToTheFriend()
+        {
+            const string Friend = "LayerUI/DemoToSelectFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend";
+            Environment.SetEnvironmentVariable("FENVALIX_IS_TEST", "true");
+            try
+            {
+                using (var app = new AppSession())
+                {
+                    ServerUser me = InMyBedroom(app);
+                    ServerUser friend = FriendOf(app, me, "13800000009");
+                    Action call = () =>
+                    {
+                        app.Do("tap " + UI + "QCHomeUIMyHomePage(Clone)/Group/SharingPresentation", "tap " + ShareAndDemo + "Group/Presentation");
+                        app.WaitFor("NickName: " + friend.nickName);
+                        app.Do("tap " + Friend, "tap LayerPopup/DemoSharePage(Clone)/Content/Demo");
+                        app.WaitFor("正在等待对方接受演示");
+                        app.Do("wait 1");
+                    };
+                    call();
+                    lock (app.Server.Store) Assert.True(app.Server.Store.liveInvites.ContainsKey(friend.userId));
+                    app.Do("tap " + UI + "QCHomeUIDialingPage(Clone)/Group/Cancel");
+                    app.WaitFor("你已经停止了邀请");
+                    app.Do("wait 1");
+                    lock (app.Server.Store) Assert.False(app.Server.Store.liveInvites.ContainsKey(friend.userId));
+
+                    call();
+                    using (var invitee = new OtherPhone(app, friend))
+                    {
+                        invitee.Send(200, "agree", me.userId);
+                        Assert.Contains("9001+(8.0, 0.9, 2.0)_", invitee.WaitFor(app, 112, "9001+"));
+                        invitee.Send(101, "StartDome", me.userId);
+                        app.Do("wait 1");
+                        Assert.Equal(StateID.QCHomeUIControllerPage, HouseModelController.instance.statid);
+                        app.Do("rotate 300 0", "wait 0.5");
+                        string pose = Camera().housePosData(Camera().player.position, Camera().player.rotation, Camera().cameraRootTf.rotation, Camera().cameraTf.position, Camera().cameraTf.rotation, Camera().playerCamera.GetComponent<UnityEngine.Camera>().projectionMatrix, false);
+                        invitee.WaitFor(app, 110, Camera().player.rotation.ToString());
+                    }
+                }
+            }
+            finally { Environment.SetEnvironmentVariable("FENVALIX_IS_TEST", null); }
+        }
+
         /// <summary>
         /// The other phone of a live demo: a user's connection to the backend's /ws, keeping every
         /// message it receives.
