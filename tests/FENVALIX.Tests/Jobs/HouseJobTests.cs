@@ -174,20 +174,8 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        const string Item = "LayerUI/HouseTypeCollectionPage(Clone)/Center/Center/Scroll View/Viewport/Content/HouseTypeItem";
-
-        /// <summary>
-        /// Taps a node of the shown cell of a list (its cells keep the hidden template's name, which
-        /// the Player's path finds first).
-        /// </summary>
-        static void TapInShownCell(AppSession app, string cellPath, string child, int index = 0)
-        {
-            Transform parent = Node(cellPath.Substring(0, cellPath.LastIndexOf('/')));
-            string name = cellPath.Substring(cellPath.LastIndexOf('/') + 1);
-            Transform cell = parent.Cast<Transform>().Where(c => c.name == name && c.gameObject.activeInHierarchy).ElementAt(index);
-            UnityEngine.EventSystems.StandInPointer.Click(child == null ? cell.gameObject : cell.Find(child).gameObject);
-            app.Do("wait 0.5");
-        }
+        // The list's rows are copies of its hidden template; the Player's "#k" takes the k-th shown one.
+        const string Item = "LayerUI/HouseTypeCollectionPage(Clone)/Center/Center/Scroll View/Viewport/Content/HouseTypeItem(Clone)";
 
         static void OpenHouseTypeCollection(AppSession app)
         {
@@ -212,19 +200,19 @@ namespace FENVALIX.Tests.Jobs
                 OpenHouseTypeCollection(app);
                 Assert.Contains("VillageName: Hillside Court", app.Screen());
 
-                TapInShownCell(app, Item, "SettingMyHomeBtn");
+                app.Do("tap " + Item + "/SettingMyHomeBtn", "wait 0.5");
                 app.Do("tap LayerPopup/IsSettingMyHomePopPage(Clone)/Image/RetrievePassword", "wait 0.5");
                 Assert.Equal("9001", me.homeHouseId);
                 app.WaitFor("SettingMyHomeBtn/Text: 我家4D户型");
 
                 app.Do("wait 0.5");
-                TapInShownCell(app, Item, "DeleteBtn", 1);
+                app.Do("tap " + Item + "#2/DeleteBtn", "wait 0.5");
                 app.Do("tap LayerPopup/IsDeletePopPage(Clone)/Image/OkBtn", "wait 0.5");
                 Assert.DoesNotContain(me.userId + "|" + House3, app.Server.Store.houseStore);
                 Assert.Contains(me.userId + "|" + House1, app.Server.Store.houseStore);
 
                 app.Do("wait 0.5");
-                TapInShownCell(app, Item, null);
+                app.Do("tap " + Item + "#1", "wait 0.5");
                 app.WaitFor("HouseNum: 1居室");
                 app.Do("tap LayerUI/HouseDetailsPage(Clone)/Center/CreatCommunity/HouseImage/Btn_4D");
                 app.WaitFor("户型下载成功");
