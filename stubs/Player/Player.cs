@@ -116,7 +116,7 @@ namespace FENVALIX.Player
                 Transform node = root == null ? null : root.transform;
                 foreach (string part in text.Substring(0, end).Split('/'))
                 {
-                    node = node == null ? null : Shown(node, part, ref hidden);
+                    if (node != null) node = Shown(node, part, out hidden);
                 }
                 if (node == null && hidden) throw new ArgumentException("not shown: " + text.Substring(0, end));
                 if (node == null) continue;
@@ -126,7 +126,9 @@ namespace FENVALIX.Player
             throw new ArgumentException("no node " + text);
         }
 
-        private static Transform Shown(Transform parent, string part, ref bool hidden)
+        /// <summary>The shown child named by the path part; hidden tells whether a hidden one of that
+        /// name is there when none is found.</summary>
+        private static Transform Shown(Transform parent, string part, out bool hidden)
         {
             int hash = part.LastIndexOf('#');
             int k;
@@ -136,6 +138,7 @@ namespace FENVALIX.Player
                 k = 1;
             }
             string name = part.Substring(0, hash);
+            hidden = false;
             foreach (Transform child in parent)
             {
                 if (child.name != name) continue;
