@@ -1,6 +1,7 @@
 // Stand-in for the Unity player (see README): builds the start scene the app expects
 // (`Managers` carrying `Main`, `SDKManager`, `Main Camera`), runs frames in real time, and maps the commands
-// tap, type, select, wait, screen and quit to the phone's screen and touch.
+// tap, type, select, wait, screen and quit to the phone's screen and touch. FENVALIX_SCENE=LoadModel loads the
+// house-loading dev scene instead, driven by click (an OnGUI button by its text) and key (a key press).
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -30,6 +31,14 @@ namespace FENVALIX.Player
         /// <summary>Loads the start scene and runs its first frame, as the Unity player does.</summary>
         public void Start()
         {
+            if (Environment.GetEnvironmentVariable("FENVALIX_SCENE") == "LoadModel")
+            {
+                var sceneCamera = new GameObject("Main Camera");
+                sceneCamera.tag = "MainCamera";
+                new GameObject("LoadModel").AddComponent<LoadModel>().cam = sceneCamera.AddComponent<Camera>();
+                RunFrames(1);
+                return;
+            }
             var managers = new GameObject("Managers");
             managers.AddComponent<Main>();
             // The native side calls back to an object named SDKManager, which carries ShareSDK.
@@ -73,6 +82,8 @@ namespace FENVALIX.Player
                     case "select": Select(Node(rest, out argument), int.Parse(argument)); break;
                     case "wait": RunFrames(Math.Max(1, (int)(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture) / FrameSeconds))); return;
                     case "screen": output.Write(Screen()); return;
+                    case "click": if (!StandIn.ClickGUI(rest)) throw new ArgumentException("no button " + rest); break;
+                    case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); return;
                     case "quit": Quit = true; return;
                     default: output.WriteLine("unknown command: " + command); return;
                 }
@@ -98,6 +109,15 @@ namespace FENVALIX.Player
                 return node.gameObject;
             }
             throw new ArgumentException("no node " + text);
+        }
+
+        /// <summary>A key pressed for one frame and released in the next.</summary>
+        private void Key(KeyCode key)
+        {
+            StandIn.SetKey(key, true);
+            RunFrames(1);
+            StandIn.SetKey(key, false);
+            RunFrames(2);
         }
 
         private static void Tap(GameObject target)

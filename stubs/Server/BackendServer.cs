@@ -129,6 +129,7 @@ namespace FENVALIX.Server
                 if (!routes.TryGetValue(api, out var route))
                 {
                     if (ctx.Request.HttpMethod == "GET" && ServeStatic(ctx, api)) return;
+                    if (ctx.Request.HttpMethod == "GET" && ServeBundle(ctx, api)) return;
                     WriteText(ctx, 404, "text/plain", "no route " + api);
                     return;
                 }

@@ -53,7 +53,7 @@ namespace UnityEngine
         }
 
         // Runs one frame: Start, posted actions (as plug-ins deliver them from an Update, after Start),
-        // FixedUpdate, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines and deferred destroys.
+        // FixedUpdate, Update, Invoke timers, coroutines, LateUpdate, OnGUI, end-of-frame coroutines and deferred destroys.
         public static void Tick(float dt = DefaultDeltaTime)
         {
             if (mainThreadId == 0) mainThreadId = Environment.CurrentManagedThreadId;
@@ -65,6 +65,7 @@ namespace UnityEngine
             Invokes.RunFrame();
             Coroutines.RunFrame();
             Lifecycle.RunEach("LateUpdate");
+            GUI.RunFrame();
             Coroutines.RunEndOfFrame();
             SceneGraph.FlushDestroys();
             Input.EndFrame();
@@ -115,6 +116,14 @@ namespace UnityEngine
 
         public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
 
+        // Clicks the OnGUI button with this text in the next frame's OnGUI; false if the last frame drew none.
+        public static bool ClickGUI(string text)
+        {
+            if (!GUI.shown.Contains(text)) return false;
+            GUI.click = text;
+            return true;
+        }
+
         // Destroys the whole scene and forgets loop state, Resources caches and PlayerPrefs in memory; Time is 0.
         public static void Reset()
         {
@@ -127,6 +136,8 @@ namespace UnityEngine
             Resources.ClearCache();
             PlayerPrefs.Forget();
             Input.Reset();
+            GUI.shown.Clear();
+            GUI.click = null;
             Time.Reset();
             QuitRequested = false;
             mainThreadId = 0;

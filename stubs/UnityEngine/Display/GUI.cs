@@ -1,17 +1,39 @@
 // Stand-in for Unity's immediate-mode GUI: UnityEngine.GUI, GUILayout, GUILayoutOption, GUIStyle and
-// GUIContent (see README). Nothing is drawn and nothing is clicked: buttons answer false, fields give back
-// what they were given.
+// GUIContent (see README). Nothing is drawn. OnGUI runs once a frame; GUI.Button records its text and answers
+// true once for a click the Player or a test asked for (StandIn.ClickGUI); fields give back what they were given.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class GUI
     {
+        // The button texts of the last OnGUI pass, and the text of the click waiting for its button.
+        internal static readonly List<string> shown = new List<string>();
+        internal static readonly List<string> drawing = new List<string>();
+        internal static string click;
+
+        internal static void RunFrame()
+        {
+            drawing.Clear();
+            Lifecycle.RunEach("OnGUI");
+            shown.Clear();
+            shown.AddRange(drawing);
+            click = null;
+        }
+
         public static Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
         public static Color backgroundColor { get; set; } = new Color(1f, 1f, 1f, 1f);
         public static Color contentColor { get; set; } = new Color(1f, 1f, 1f, 1f);
         public static bool enabled { get; set; } = true;
         public static int depth { get; set; }
 
-        public static bool Button(Rect position, string text) { return false; }
+        public static bool Button(Rect position, string text)
+        {
+            drawing.Add(text);
+            if (click == null || click != text) return false;
+            click = null;
+            return true;
+        }
         public static bool Button(Rect position, string text, GUIStyle style) { return false; }
         public static bool Button(Rect position, GUIContent content) { return false; }
         public static bool Button(Rect position, Texture image) { return false; }

@@ -4,12 +4,16 @@ using System.IO;
 
 namespace UnityEngine
 {
-    // There are no real bundles here. A bundle is a placeholder named after its file or URL; its
-    // assets are the Resources assets of the same name (tried under a folder named after the bundle
-    // first), and it holds nothing else.
+    // There are no real bundles here. A bundle is a placeholder named after its file or URL. One opened
+    // from a folder holds its files as text assets. A downloaded one is a text listing the art it holds,
+    // one "<asset name> <Material|Mesh|GameObject>" a line, and gives a blank placeholder for each (names
+    // without case, as in Unity). Any other asset is the Resources asset of the same name (tried under a
+    // folder named after the bundle first).
     public class AssetBundle : Object
     {
         string folder;
+        string files;
+        readonly System.Collections.Generic.Dictionary<string, Object> art = new System.Collections.Generic.Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
         bool unloaded;
 
         internal static AssetBundle Open(string source, byte[] data)
@@ -20,7 +24,33 @@ namespace UnityEngine
             var bundle = new AssetBundle();
             bundle.folder = Path.GetFileNameWithoutExtension(file.TrimEnd('/', '\\'));
             bundle.name = bundle.folder;
+            if (Directory.Exists(file)) bundle.files = file;
+            if (data != null)
+                foreach (string line in System.Text.Encoding.UTF8.GetString(data).Split('\n'))
+                {
+                    string[] entry = line.Trim().Split(' ');
+                    Object blank = entry.Length == 2 ? Blank(entry[1], entry[0]) : null;
+                    if (blank != null) bundle.art[entry[0]] = blank;
+                }
             return bundle;
+        }
+
+        // A blank asset of the kind a downloaded bundle lists; a prefab stays out of the scene.
+        static Object Blank(string kind, string name)
+        {
+            Object blank;
+            if (kind == "Material") blank = new Material(Shader.Find("Standard"));
+            else if (kind == "Mesh") blank = new Mesh();
+            else if (kind == "GameObject")
+            {
+                bool saved = SceneGraph.BuildingAsset;
+                SceneGraph.BuildingAsset = true;
+                try { blank = new GameObject(AssetName(name)); }
+                finally { SceneGraph.BuildingAsset = saved; }
+            }
+            else return null;
+            blank.name = AssetName(name);
+            return blank;
         }
 
         // null, as in Unity, when there is nothing to open.
@@ -57,6 +87,15 @@ namespace UnityEngine
             if (unloaded || string.IsNullOrEmpty(name)) return null;
             string n = AssetName(name);
             Object asset = null;
+            if (art.TryGetValue(name, out asset))
+            {
+                if (!type.IsInstanceOfType(asset)) return null;
+                asset.name = n;
+                return asset;
+            }
+            if (files != null && (type == typeof(Object) || type == typeof(TextAsset)))
+                foreach (string f in Directory.GetFiles(files))
+                    if (string.Equals(Path.GetFileNameWithoutExtension(f), n, StringComparison.OrdinalIgnoreCase)) return new TextAsset(File.ReadAllBytes(f), n);
             if (!string.IsNullOrEmpty(folder)) asset = Resources.Load(folder + "/" + n, type);
             if (asset == null) asset = Resources.Load(n, type);
             return asset;
