@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The house cameras by key ("Player"): each is a HouseCameraController on a rig of player, camera
-/// root, camera mount and camera, the layout its Awake expects.
+/// root, camera mount and camera (the scene's Main Camera), the layout its Awake expects.
 /// </summary>
 public class HouseCameraManager
 {
@@ -37,11 +37,15 @@ public class HouseCameraManager
         cameraRoot.transform.SetParent(player.transform, false);
         GameObject cameraMount = new GameObject("CameraMount");
         cameraMount.transform.SetParent(cameraRoot.transform, false);
-        GameObject cameraObject = new GameObject("Camera");
+        // The house is seen through the scene's Main Camera, which the measuring and dragging code
+        // reach as Camera.main.
+        GameObject cameraObject = GameObject.Find("Main Camera") ?? new GameObject("Main Camera", typeof(Camera));
         cameraObject.transform.SetParent(cameraMount.transform, false);
         cameraObject.tag = "MainCamera";
-        cameraObject.AddComponent<Camera>();
-        cameraObject.AddComponent<MatrixBlender>();
+        if (cameraObject.GetComponent<MatrixBlender>() == null)
+        {
+            cameraObject.AddComponent<MatrixBlender>();
+        }
 
         HouseCameraController controller = player.AddComponent<HouseCameraController>();
         controller.HousefreeOrbitParameter = new HouseCameraParameter();
@@ -54,6 +58,8 @@ public class HouseCameraManager
         if (cameraManager.TryGetValue(key, out controller))
         {
             cameraManager.Remove(key);
+            // The scene keeps its Main Camera.
+            controller.playerCamera.SetParent(null, false);
             Object.Destroy(controller.gameObject);
         }
     }

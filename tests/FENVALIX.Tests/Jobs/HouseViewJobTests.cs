@@ -145,6 +145,49 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
+        /// <summary>Drags the measuring marker (a finger lags the first step) until it is over this screen point.</summary>
+        static void DragMarker(AppSession app, string marker, Vector3 to)
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                Vector3 by = to - Node(marker).position;
+                app.Do(FormattableString.Invariant($"drag {marker} {by.x:0.#} {by.y:0.#}"));
+            }
+        }
+
+        /// <summary>
+        /// F5: in the bedroom, zoomed out to see its far wall whole, the scale button; the marker
+        /// fixes a start at the wall's left end, then an end at its middle, which the measuring
+        /// back button takes back; the end fixed at the wall's right end, the tape shows the
+        /// wall's inner length, 3.8 m (4 m between the side walls' centres, each 0.2 m thick), in
+        /// millimetres. Back clears the tape.
+        /// </summary>
+        [Fact]
+        public void F5_TheTapeMeasuresABedroomWallEndToEnd()
+        {
+            const string Group = UI + "QCHomeUIMyHomePage(Clone)/Group/";
+            const string Marker = UI + "QCHomeUIMyHomePage(Clone)/MeasurementManager/StartPoint(Clone)";
+            using (var app = new AppSession())
+            {
+                InMyBedroom(app);
+                app.Do("pinch -1000", "tap " + Group + "ScaleBtn", "wait 0.5");
+                var cam = Camera().playerCamera.GetComponent<UnityEngine.Camera>();
+                Func<float, Vector3> onFarWall = x => cam.WorldToScreenPoint(new Vector3(x, 1.2f, 3.9f));
+                DragMarker(app, Marker, onFarWall(6.1f));
+                app.Do("tap " + Marker + "/Marker/RedOKBtn");
+                DragMarker(app, Marker, onFarWall(8f));
+                app.Do("tap " + Marker + "/Marker/RedOKBtn", "tap " + Group + "BackBtn");
+                DragMarker(app, Marker, onFarWall(9.9f));
+                app.Do("tap " + Marker + "/Marker/RedOKBtn", "wait 0.5");
+                Transform tape = GameObject.Find("MeasurementTape(Clone)").transform;
+                Assert.True(tape.gameObject.activeSelf);
+                Assert.InRange(int.Parse(tape.Find("Label").GetComponent<TMPro.TextMeshProUGUI>().text), 3795, 3800);
+                app.Do("tap " + Group + "Back", "wait 0.5");
+                Assert.False(tape.gameObject.activeSelf);
+                Assert.Equal(StateID.QCHomeUIMyHomePage_Indoor, HouseModelController.instance.statid);
+            }
+        }
+
         const string ShareAndDemo = UI + "QCHomeUIShareAndDemoPage(Clone)/";
 
         /// <summary>
@@ -177,7 +220,10 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        /// <summary>F7: from the bedroom, a screenshot saved with a title shows under My → My QC4D.</summary>
+        /// <summary>
+        /// F7: from the bedroom (the share menu first closed again), a screenshot saved with a
+        /// title shows under My → My QC4D as the bedroom, and its title finds it there.
+        /// </summary>
         [Fact]
         public void F7_AViewpointSavedWithATitleShowsInMyQC4D()
         {
@@ -189,10 +235,16 @@ namespace FENVALIX.Tests.Jobs
                 app.WaitFor("LayerPopup/SavePanelPage(Clone)");
                 app.Do("type LayerPopup/SavePanelPage(Clone)/SavePanelImage/InputField Morning light", "tap LayerPopup/SavePanelPage(Clone)/SavePanelImage/Save");
                 app.WaitFor("已保存到我的琦创4D中");
-                app.Do("wait 2", "tap " + UI + "QCHomeUIMyHomePage(Clone)/Group/Back", "wait 5",
+                app.Do("wait 2", "tap " + ShareAndDemo + "Group/Back", "tap " + UI + "QCHomeUIMyHomePage(Clone)/Group/Back", "wait 5",
                        "tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyQC4DBtn");
-                app.WaitFor("Title: Morning light");
-                lock (app.Server.Store) Assert.Equal((1, 0), (app.Server.Store.shareData.Single().roomType, app.Server.Store.shareData.Single().status));
+                app.WaitFor("Title: 我家|卧室");
+                app.Do("type LayerUI/QFourDPage(Clone)/Search/InputField Morning light", "tap LayerUI/QFourDPage(Clone)/Search/Button");
+                app.WaitFor("Title: 我家|卧室");
+                lock (app.Server.Store)
+                {
+                    ShareData saved = app.Server.Store.shareData.Single();
+                    Assert.Equal(("Morning light", 1, 0), (saved.title, saved.roomType, saved.status));
+                }
             }
         }
 
