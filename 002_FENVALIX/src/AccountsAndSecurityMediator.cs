@@ -143,7 +143,6 @@ public class AccountsAndSecurityMediator : Mediator
 				SendNotification(AccountsAndSecurityCommand.NAME,null,ACCOUNTSANDSECURITY_GETNEWEMAILVERIFICATIONBTN_CLICK);
 				break;
 			case "view_enter_event":
-				if (notification.Type != NAME) break;
 				// The Body is cast to string here, so a non-string Body throws. A null Body, or
 				// any value other than the three handled ones, only refreshes the data and leaves
 				// the current tab as it is.

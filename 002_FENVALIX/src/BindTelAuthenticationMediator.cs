@@ -51,7 +51,7 @@ public class BindTelAuthenticationMediator : Mediator
             case "view_enter_event":
                 // The entry payload becomes the page's newsVO. The command reads the number and
                 // area code from it, so this must arrive before any button is pressed.
-                if (notification.Type == NAME) view.SetData(notification.Body);
+                view.SetData(notification.Body);
                 break;
             case "net_api_succeeduser/info/v1/mobile/bind":
                 SendNotification(BindTelAuthenticationCommand.NAME, null, "net_api_succeeduser/info/v1/mobile/bind");

@@ -59,7 +59,6 @@ public class ChangeTelMediator : Mediator {
             // Clears the input on every entry so an earlier number does not carry over. The entry
             // body, the old code, goes on to the command.
             case "view_enter_event":
-                if (notification.Type != NAME) break;
                 view.TelInput.text = string.Empty;
                 SendNotification(ChangeTelCommand.NAME, notification.Body, "view_enter_event");
                 break;

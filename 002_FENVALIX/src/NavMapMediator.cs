@@ -37,7 +37,7 @@ public class NavMapMediator : Mediator
             case "view_enter_event":
                 // The body is the position string that the command splits into longitude and
                 // latitude.
-                if (notification.Type == NAME) SendNotification(NavMapCommand.NAME, notification.Body,"view_enter_event");
+                SendNotification(NavMapCommand.NAME, notification.Body,"view_enter_event");
                 break;
         }
     }

@@ -75,7 +75,6 @@ public class NewTelAuthenticationMediator : Mediator
                 break;
             //界面进入
             case "view_enter_event":
-                if (notification.Type != NAME) break;
                 // Cleared before the command runs, so the code box is empty before SetData shows
                 // the number.
                 view.InputField.text = string.Empty;

@@ -86,8 +86,7 @@ public class QCLoginMediator : Mediator
                 break;
             case UIViewBase.EVENT_VIEW_ENTER:
                 // The inputs are cleared before the command checks auto-login, so the saved token
-                // path starts from empty fields. The enter event reaches every interested mediator.
-                if (notification.Type != NAME) break;
+                // path starts from empty fields.
                 view.RefreshUI();
                 SendNotification(QCLoginCommand.NAME, null, UIViewBase.EVENT_VIEW_ENTER);
                 break;

@@ -73,19 +73,26 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        // A5: the bottom bar opens the root screens.
+        // A5: the bottom bar opens the root screens, each reached from every other, and stays under each.
         [Fact]
         public void Tabs_OpenTheRootScreens()
         {
+            var screens = new Dictionary<string, string>
+            {
+                { "My", "LayerUI/MyPage(Clone)" }, { "Message", "LayerUI/MainMessagePage(Clone)" }, { "MyHome", Home },
+                { "Friend", "LayerUI/QiFriendsPage(Clone)" }, { "Find", "LayerUI/FindMainPage(Clone)" },
+            };
+            // From the home screen every tab goes to every other once, pages not opened before first.
+            string[] tabs = { "My", "Find", "My", "MyHome", "Find", "MyHome", "Friend", "My", "Friend", "Find", "Friend",
+                "MyHome", "Message", "My", "Message", "Find", "Message", "Friend", "Message", "MyHome" };
             using (var app = new AppSession())
             {
                 app.LoginAsNewUser(Phone);
-                app.Do("tap " + Tabs + "My");
-                app.WaitFor("LayerUI/MyPage(Clone)");
-                app.Do("tap " + Tabs + "Message");
-                app.WaitFor("LayerUI/MainMessagePage(Clone)");
-                app.Do("tap " + Tabs + "MyHome");
-                app.WaitFor(Home);
+                foreach (string tab in tabs)
+                {
+                    app.Do("tap " + Tabs + tab);
+                    Assert.Contains("Layernagation/NagationPage(Clone)", app.WaitFor(screens[tab]));
+                }
             }
         }
 
@@ -163,28 +170,44 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        // B4, B6: register by phone with the SMS code, after reading the user agreement.
+        // B4, B6: register by phone with the SMS code, after reading the user agreement. The SMS-login
+        // and e-mail pages seen before take no part: the profile reply opens the house once.
         [Fact]
         public void PhoneRegistration_CreatesTheAccountAndOpensHome()
         {
-            using (var app = new AppSession())
+            var exceptions = new List<string>();
+            Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text); };
+            Application.logMessageReceived += log;
+            try
             {
-                const string page = "LayerUI/QCTelRegistPage(Clone)/Center/";
-                app.Do("tap " + Login + "RegistBtn");
-                app.WaitFor("QCTelRegistPage(Clone)");
-                app.Do("tap " + page + "Other/UserAgreementBtn");
-                app.WaitFor("LayerPopup/UserAgreementPage(Clone)");
-                app.Do("tap LayerPopup/UserAgreementPage(Clone)/GameObject/Back");
-                Assert.DoesNotContain("UserAgreementPage(Clone)", app.Screen());
-                app.Do("type " + page + "Tel/TelInput " + Phone, "tap " + page + "VerificationCode/GetCodeBtn", "wait 1");
-                app.Do("type " + page + "VerificationCode/VerificationCodeInput " + app.CodeSentTo(Phone),
-                       "type " + page + "SettingPassword/SettingPasswordInput secret1",
-                       "type " + page + "ConfirmPassword/ConfirmPasswordInput secret1",
-                       "tap " + page + "Other/RegistBtn");
-                app.WaitFor("请勾选用户协议后继续");
-                app.Do("tap " + page + "Other/UserAgreementToggle", "tap " + page + "Other/RegistBtn");
-                app.WaitFor(Home);
-                lock (app.Server.Store) Assert.NotNull(app.Server.Store.UserByMobile(Phone));
+                using (var app = new AppSession())
+                {
+                    const string page = "LayerUI/QCTelRegistPage(Clone)/Center/";
+                    app.Do("tap " + Login + "VerificationCodeLoginBtn", "tap LayerUI/QCVerificationCodeLoginPage(Clone)/Center/CommonLoginBtn");
+                    app.Do("tap " + Login + "RegistBtn", "tap " + page + "Other/EmailRegistBtn");
+                    app.WaitFor("QCEmailRegistPage(Clone)");
+                    app.Do("tap LayerUI/QCEmailRegistPage(Clone)/Center/Other/TelRegistBtn");
+                    app.WaitFor("QCTelRegistPage(Clone)");
+                    app.Do("tap " + page + "Other/UserAgreementBtn");
+                    app.WaitFor("LayerPopup/UserAgreementPage(Clone)");
+                    app.Do("tap LayerPopup/UserAgreementPage(Clone)/GameObject/Back");
+                    Assert.DoesNotContain("UserAgreementPage(Clone)", app.Screen());
+                    app.Do("type " + page + "Tel/TelInput " + Phone, "tap " + page + "VerificationCode/GetCodeBtn", "wait 1");
+                    app.Do("type " + page + "VerificationCode/VerificationCodeInput " + app.CodeSentTo(Phone),
+                           "type " + page + "SettingPassword/SettingPasswordInput secret1",
+                           "type " + page + "ConfirmPassword/ConfirmPasswordInput secret1",
+                           "tap " + page + "Other/RegistBtn");
+                    app.WaitFor("请勾选用户协议后继续");
+                    app.Do("tap " + page + "Other/UserAgreementToggle", "tap " + page + "Other/RegistBtn");
+                    app.WaitFor(Home);
+                    app.Do("wait 2");
+                    lock (app.Server.Store) Assert.NotNull(app.Server.Store.UserByMobile(Phone));
+                    Assert.Empty(exceptions);
+                }
+            }
+            finally
+            {
+                Application.logMessageReceived -= log;
             }
         }
 

@@ -62,7 +62,8 @@ namespace FENVALIX.Tests.Jobs
 
         /// <summary>
         /// Registers a user with this phone number and password in the backend and logs in with them
-        /// on the login screen (the app must be on QCLogin); ends when the home screen shows.
+        /// on the login screen (the app must be on QCLogin); ends when the home screen shows with its
+        /// bottom bar (the bar comes when the house has loaded).
         /// </summary>
         public FENVALIX.Server.User LoginAsNewUser(string phone = "13800000001", string password = "secret1")
         {
@@ -72,6 +73,7 @@ namespace FENVALIX.Tests.Jobs
                "type LayerUI/QCLoginPage(Clone)/Center/PasswordInputText/PassWordInput " + password,
                "tap LayerUI/QCLoginPage(Clone)/Center/LoginBtn");
             WaitFor("LayerUI/QCHomeUIPage(Clone)");
+            WaitFor("Layernagation/NagationPage(Clone)");
             return user;
         }
 

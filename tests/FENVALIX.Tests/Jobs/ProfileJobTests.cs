@@ -268,7 +268,9 @@ namespace FENVALIX.Tests.Jobs
                 app.WaitFor("LayerUI/PrivacyPolicyPage(Clone)");
                 app.Do("tap LayerUI/PrivacyPolicyPage(Clone)/GameObject/Back", "tap LayerUI/AboutPage(Clone)/Center/AboutQCJBtn");
                 app.WaitFor("LayerUI/AboutQCJPage(Clone)");
-                app.Do("tap LayerUI/AboutQCJPage(Clone)/Top/BackBtn", "tap LayerUI/MySettingPage(Clone)/Top/BackBtn");
+                app.Do("tap LayerUI/AboutQCJPage(Clone)/Top/BackBtn");
+                app.WaitFor("LayerUI/AboutPage(Clone)");
+                app.Do("tap LayerUI/AboutPage(Clone)/Top/BackBtn", "tap LayerUI/MySettingPage(Clone)/Top/BackBtn");
                 app.WaitFor("LayerUI/MyPage(Clone)");
                 app.Do("tap " + My + "Center/ServiceBtn");
                 app.WaitFor("LayerUI/ContactUsPage(Clone)");

@@ -100,6 +100,13 @@ namespace FENVALIX.Tests.Views
                         }
                         catch (Exception e) { failures.Add(view + ": " + e); }
                         app.Player.RunFrames(3);
+                        // A page or popup is closed again, as its user leaves it, so the next view does not open over it.
+                        try
+                        {
+                            if (layer == null || layer == "LayerPopup")
+                                QCFacade.Instance().SendNotification("ui_remove_view", view, layer ?? "LayerUI");
+                        }
+                        catch (Exception e) { failures.Add(view + " closing: " + e); }
                     }
                 }
                 finally

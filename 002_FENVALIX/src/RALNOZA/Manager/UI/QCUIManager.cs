@@ -12,9 +12,10 @@ namespace RALNOZA.Manager.UI
     /// <summary>
     /// Shows the views under UIRoot, one child GameObject per layer. A view V is the prefab
     /// Prefabs/VPage, instantiated once as "VPage(Clone)" and reused; the first time it is shown,
-    /// VCommand, VProxy and VMediator are registered with the facade. Every show (and every back
-    /// step) sends view_enter_event with the view data as body and the mediator name as type, to that
-    /// view's mediator only.
+    /// VCommand, VProxy and VMediator are registered with the facade. A view that is hidden takes no
+    /// part: its mediator is removed from the facade until the view shows again. Every show (and
+    /// every back step) sends view_enter_event with the view data as body and the mediator name as
+    /// type to every mediator that listens, so to those of the views now showing.
     /// </summary>
     public class QCUIManager
     {
@@ -29,6 +30,7 @@ namespace RALNOZA.Manager.UI
         private readonly GameObject root;
         private readonly Dictionary<string, Layer> layers = new Dictionary<string, Layer>();
         private readonly Dictionary<string, UIViewBase> views = new Dictionary<string, UIViewBase>();
+        private readonly Dictionary<string, IMediator> mediators = new Dictionary<string, IMediator>();
         private static readonly HashSet<string> registeredViews = new HashSet<string>();
         private static Dictionary<string, Type> appTypes;
 
@@ -197,7 +199,7 @@ namespace RALNOZA.Manager.UI
             {
                 return;
             }
-            page.gameObject.SetActive(false);
+            Hide(viewName);
             if (destroy)
             {
                 views.Remove(viewName);
@@ -246,11 +248,7 @@ namespace RALNOZA.Manager.UI
                 return;
             }
             QCUIHistory.PopTo(result);
-            UIViewBase currentPage = GetView(current.viewName);
-            if (currentPage != null)
-            {
-                currentPage.gameObject.SetActive(false);
-            }
+            Hide(current.viewName);
             Show(result, false);
         }
 
@@ -281,6 +279,18 @@ namespace RALNOZA.Manager.UI
                 layerName = UIType.LAYER_UI;
             }
             UIViewBase page = GetView(vo.viewName);
+            // The others on a Mutex or Unique layer are hidden before the view is enabled, so what
+            // their OnDisable undoes (the bottom bar) the new view's OnEnable does again.
+            if (layer.type != UIType.LayerType.Coexist)
+            {
+                foreach (KeyValuePair<string, UIViewBase> other in new List<KeyValuePair<string, UIViewBase>>(views))
+                {
+                    if (other.Value != null && other.Value != page && other.Value.transform.parent == layer.transform && other.Value.gameObject.activeSelf)
+                    {
+                        Hide(other.Key);
+                    }
+                }
+            }
             if (page == null)
             {
                 page = Create(vo.viewName, layer);
@@ -289,33 +299,41 @@ namespace RALNOZA.Manager.UI
                     return;
                 }
             }
-            else if (page.transform.parent != layer.transform)
+            else
             {
-                page.transform.SetParent(layer.transform, false);
-            }
-            if (layer.type != UIType.LayerType.Coexist)
-            {
-                for (int i = 0; i < layer.transform.childCount; i++)
+                if (page.transform.parent != layer.transform)
                 {
-                    GameObject other = layer.transform.GetChild(i).gameObject;
-                    if (other != page.gameObject && other.activeSelf)
-                    {
-                        other.SetActive(false);
-                    }
+                    page.transform.SetParent(layer.transform, false);
                 }
+                IMediator mediator;
+                if (mediators.TryGetValue(vo.viewName, out mediator) && !Facade.Instance.HasMediator(mediator.MediatorName))
+                {
+                    Facade.Instance.RegisterMediator(mediator);
+                }
+                page.gameObject.SetActive(true);
             }
-            page.gameObject.SetActive(true);
             page.transform.SetAsLastSibling();
             if (record && page.useHistory && layer.type != UIType.LayerType.Unique)
             {
                 QCUIHistory.Push(new UIViewVO(vo.viewName, layerName, vo.data));
             }
-            // Only the entering view's mediator hears its enter event: hidden views keep their
-            // mediators, and most mediators do not filter the event by type.
-            IMediator mediator = Facade.Instance.RetrieveMediator(MediatorName(vo.viewName));
-            if (mediator != null && mediator.ListNotificationInterests().Contains(QCNotificationID.VIEW_ENTER_EVENT))
+            Facade.Instance.SendNotification(QCNotificationID.VIEW_ENTER_EVENT, vo.data, MediatorName(vo.viewName));
+        }
+
+        /// <summary>
+        /// Hides the view and removes its mediator from the facade; its command and proxy stay.
+        /// </summary>
+        private void Hide(string viewName)
+        {
+            UIViewBase page = GetView(viewName);
+            if (page != null)
             {
-                mediator.HandleNotification(new Notification(QCNotificationID.VIEW_ENTER_EVENT, vo.data, MediatorName(vo.viewName)));
+                page.gameObject.SetActive(false);
+            }
+            IMediator mediator;
+            if (mediators.TryGetValue(viewName, out mediator) && Facade.Instance.RetrieveMediator(mediator.MediatorName) == mediator)
+            {
+                Facade.Instance.RemoveMediator(mediator.MediatorName);
             }
         }
 
@@ -366,7 +384,9 @@ namespace RALNOZA.Manager.UI
             string mediatorName = MediatorName(viewName);
             if (mediatorType != null && typeof(IMediator).IsAssignableFrom(mediatorType))
             {
-                facade.RegisterMediator((IMediator)Activator.CreateInstance(mediatorType, mediatorName, page));
+                IMediator mediator = (IMediator)Activator.CreateInstance(mediatorType, mediatorName, page);
+                mediators[viewName] = mediator;
+                facade.RegisterMediator(mediator);
             }
             return page;
         }
@@ -374,6 +394,7 @@ namespace RALNOZA.Manager.UI
         private void Unregister(string viewName)
         {
             IFacade facade = Facade.Instance;
+            mediators.Remove(viewName);
             facade.RemoveMediator(MediatorName(viewName));
             facade.RemoveCommand(NameOf(AppType(viewName + "Command"), viewName + "Command"));
             facade.RemoveProxy(NameOf(AppType(viewName + "Proxy"), viewName + "Proxy"));
