@@ -1,7 +1,8 @@
 // Stand-in for the Unity player (see README): builds the start scene the app expects
 // (`Managers` carrying `Main`, `SDKManager`, `Main Camera`), runs frames in real time, and maps the commands
 // tap, type, select, drag, hold, touch, pinch, rotate, scan, wait, screen and quit to the phone's screen,
-// touch and camera.
+// touch and camera. FENVALIX_SCENE=LoadModel loads the house-loading dev scene instead, driven by click (an
+// OnGUI button by its text) and key (a key press).
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -36,6 +37,14 @@ namespace FENVALIX.Player
         /// <summary>Loads the start scene and runs its first frame, as the Unity player does.</summary>
         public void Start()
         {
+            if (Environment.GetEnvironmentVariable("FENVALIX_SCENE") == "LoadModel")
+            {
+                var sceneCamera = new GameObject("Main Camera");
+                sceneCamera.tag = "MainCamera";
+                new GameObject("LoadModel").AddComponent<LoadModel>().cam = sceneCamera.AddComponent<Camera>();
+                RunFrames(1);
+                return;
+            }
             var managers = new GameObject("Managers");
             // The scene's inspector value; FENVALIX_IS_TEST=true sets it (README, "Settings").
             managers.AddComponent<Main>().IsTest = string.Equals(Environment.GetEnvironmentVariable("FENVALIX_IS_TEST"), "true", StringComparison.OrdinalIgnoreCase);
@@ -86,6 +95,8 @@ namespace FENVALIX.Player
                     case "scan": StandInDevice.ScanText = rest; return;
                     case "wait": RunFrames(Math.Max(1, (int)(Numbers(rest, 1)[0] / FrameSeconds))); return;
                     case "screen": output.Write(Screen()); return;
+                    case "click": if (!StandIn.ClickGUI(rest)) throw new ArgumentException("no button " + rest); break;
+                    case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); return;
                     case "quit": Quit = true; return;
                     default: output.WriteLine("unknown command: " + command); return;
                 }
@@ -116,7 +127,7 @@ namespace FENVALIX.Player
                 Transform node = root == null ? null : root.transform;
                 foreach (string part in text.Substring(0, end).Split('/'))
                 {
-                    node = node == null ? null : Shown(node, part, ref hidden);
+                    if (node != null) node = Shown(node, part, out hidden);
                 }
                 if (node == null && hidden) throw new ArgumentException("not shown: " + text.Substring(0, end));
                 if (node == null) continue;
@@ -126,7 +137,18 @@ namespace FENVALIX.Player
             throw new ArgumentException("no node " + text);
         }
 
-        private static Transform Shown(Transform parent, string part, ref bool hidden)
+        /// <summary>A key pressed for one frame and released in the next.</summary>
+        private void Key(KeyCode key)
+        {
+            StandIn.SetKey(key, true);
+            RunFrames(1);
+            StandIn.SetKey(key, false);
+            RunFrames(2);
+        }
+
+        /// <summary>The shown child named by the path part; hidden tells whether a hidden one of that
+        /// name is there when none is found.</summary>
+        private static Transform Shown(Transform parent, string part, out bool hidden)
         {
             int hash = part.LastIndexOf('#');
             int k;
@@ -136,6 +158,7 @@ namespace FENVALIX.Player
                 k = 1;
             }
             string name = part.Substring(0, hash);
+            hidden = false;
             foreach (Transform child in parent)
             {
                 if (child.name != name) continue;
