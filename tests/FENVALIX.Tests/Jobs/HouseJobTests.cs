@@ -174,11 +174,11 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        const string Item = "LayerUI/HouseTypeCollectionPage(Clone)/Center/Center/Scroll View/Viewport/Content/HouseTypeItem";
+        const string Item = "LayerUI/HouseTypeCollectionPage(Clone)/Center/Center/Scroll View/Viewport/Content/HouseTypeItem(Clone)";
 
         /// <summary>
-        /// Taps a node of the shown cell of a list (its cells keep the hidden template's name, which
-        /// the Player's path finds first).
+        /// Taps a node of the index-th shown cell of a list (the copies of its hidden template, named
+        /// "<template>(Clone)").
         /// </summary>
         static void TapInShownCell(AppSession app, string cellPath, string child, int index = 0)
         {
