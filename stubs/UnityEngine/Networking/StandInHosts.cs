@@ -1,32 +1,26 @@
 // Stand-in helper for Unity's networking (see README): where a URL the app names really goes.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine.Networking
 {
-    // When FENVALIX_SERVER is set (e.g. http://127.0.0.1:5080), a request for a host the app names
-    // goes to that base URL instead, with its path and query kept. file:// URLs and Android's
-    // jar:file://<dataPath>!/assets/<file> (= <dataPath>/StreamingAssets/<file>) are read from disk.
+    // When FENVALIX_SERVER is set (e.g. http://127.0.0.1:5080), every http(s) and ws(s) request for
+    // a host other than this machine goes to that base URL instead (a socket as ws://), with its
+    // path and query kept: nothing leaves 127.0.0.1, and a host the backend does not serve gets its
+    // 404 there. file:// URLs and Android's jar:file://<dataPath>!/assets/<file>
+    // (= <dataPath>/StreamingAssets/<file>) are read from disk.
     public static class StandInHosts
     {
-        // The app's backend servers (NetConfigCommand), its static file hosts and the other hosts it fetches from.
-        static readonly HashSet<string> Hosts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        {
-            "api.homeservice.example", "test-api.homeservice.example", "203.0.113.10",
-            "assets.example", "assets-test.example", "assets-cn.example", "cdn.example",
-            "bundles.demo-storage.example", "restapi.amap.com",
-        };
-
         public static string Map(string url)
         {
             string server = Environment.GetEnvironmentVariable("FENVALIX_SERVER");
             if (string.IsNullOrEmpty(server) || string.IsNullOrEmpty(url)) return url;
             Uri uri;
-            if (!Uri.TryCreate(url, UriKind.Absolute, out uri)) return url;
-            if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) return url;
-            if (!Hosts.Contains(uri.Host)) return url;
-            return server.TrimEnd('/') + uri.PathAndQuery;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || uri.IsLoopback) return url;
+            bool socket = uri.Scheme == Uri.UriSchemeWs || uri.Scheme == Uri.UriSchemeWss;
+            if (!socket && uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) return url;
+            server = server.TrimEnd('/');
+            return (socket ? "ws" + server.Substring("http".Length) : server) + uri.PathAndQuery;
         }
 
         // The file a file:// or jar:file:// URL names, or null for any other URL.
