@@ -52,6 +52,19 @@ namespace FENVALIX.Tests.Jobs
             return null;
         }
 
+        /// <summary>Runs frames until the image at the path shows a picture of this width; fails if it never does.</summary>
+        public void WaitForPicture(string path, int width)
+        {
+            int shown = 0;
+            for (int i = 0; i < 50 && shown != width; i++)
+            {
+                Player.Execute("wait 0.1");
+                var image = GameObject.Find("UIRoot").transform.Find(path).GetComponent<UnityEngine.UI.Image>();
+                shown = image.sprite == null ? 0 : image.sprite.texture.width;
+            }
+            Assert.Equal(width, shown);
+        }
+
         /// <summary>The last code the backend sent to this phone number or e-mail address.</summary>
         public string CodeSentTo(string to)
         {
@@ -90,10 +103,12 @@ namespace FENVALIX.Tests.Jobs
         /// <summary>
         /// A phone starts the app in a new process; here runs share one, so the app proxy that
         /// AppProxy.instance keeps from an earlier run is forgotten (each run registers its own), and so are
-        /// the house cameras, whose objects the earlier run's scene took with it.
+        /// the house cameras, whose objects the earlier run's scene took with it, and the picture cache (its
+        /// folder is the earlier phone's, and the backends of earlier runs gave out the same paths).
         /// </summary>
         internal static void NewProcess()
         {
+            typeof(TSingleton<ImageCacheManager>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             typeof(AppProxy).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             typeof(HouseCameraManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }

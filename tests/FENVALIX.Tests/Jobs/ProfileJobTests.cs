@@ -50,11 +50,10 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        /// <summary>Coins arrive only through the backend's loopback test route.</summary>
+        /// <summary>Coins arrive only through the test's own call on the backend it started.</summary>
         private static void Credit(AppSession app, FENVALIX.Server.User me, string amount)
         {
-            using (var http = new System.Net.Http.HttpClient())
-                http.PostAsync(app.Server.BaseUrl + "/_test/credit?user=" + me.userId + "&amount=" + amount, null).Result.EnsureSuccessStatusCode();
+            lock (app.Server.Store) app.Server.Store.AddBill(me, 1, double.Parse(amount, System.Globalization.CultureInfo.InvariantCulture));
         }
 
         private const string My = "LayerUI/MyPage(Clone)/";
@@ -106,6 +105,11 @@ namespace FENVALIX.Tests.Jobs
                     Assert.StartsWith("/portrait/", me.avatar);
                     Assert.True(app.Server.Store.uploads.ContainsKey(me.avatar));
                 }
+                // Both pages then show the picture fetched back from the backend (the 8x8 photo, not the 48x48 preview).
+                app.Do("tap LayerUI/PersonalDataPage(Clone)/Top/BackBtn");
+                app.WaitForPicture(My + "Top/AvatarBackGround/Avatar", 8);
+                app.Do("tap " + My + "Top/arrow");
+                app.WaitForPicture("LayerUI/PersonalDataPage(Clone)/Center/PersonPhotoBtn/Avatar", 8);
             }
         }
 

@@ -34,10 +34,16 @@ namespace RALNOZA.Core.Manager.Resource
         }
 
         /// <summary>
-        /// Shows the picture at url on the image once it is loaded (from the cache or downloaded).
+        /// Shows the picture at url on the image once it is loaded (from the cache or downloaded). A
+        /// server path ("/portrait/...", "/house/...") is read from the static resource host
+        /// (ToolHelp.GetTextruePath); a full URL is used as it is.
         /// </summary>
         public void SetSprite(string url, Image image, bool preserveAspect = false)
         {
+            if (!string.IsNullOrEmpty(url) && url.StartsWith("/"))
+            {
+                url = ToolHelp.GetTextruePath(url);
+            }
             ImageCacheManager.Instance.ReadImageByUrl(url, typeof(QCResourceManager).Name, (ok, data) =>
             {
                 if (!ok || data == null || data.Texture == null || image == null)
