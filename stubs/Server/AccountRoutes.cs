@@ -14,7 +14,7 @@ namespace FENVALIX.Server
 
         static object LoginVO(User u)
         {
-            return new { u.avatar, u.createTime, u.email, u.mobile, u.nickName, u.userId, u.sex, u.uid, u.imToken, appId = 6, u.qrCode };
+            return new { u.avatar, u.createTime, u.email, u.mobile, u.nickName, u.userId, u.sex, u.uid, u.imToken, u.appId, u.qrCode };
         }
 
         /// <summary>Binds the request's session to the user (the client's login) and returns BackLoginVO.</summary>
@@ -60,6 +60,12 @@ namespace FENVALIX.Server
         void EmailFree(string email) { if (Store.UserByEmail(email) != null) throw Fail(3002, "e-mail already registered"); }
         User ByMobile(string mobile) { return Store.UserByMobile(mobile) ?? throw Fail(3003, "account not found"); }
         User ByEmail(string email) { return Store.UserByEmail(email) ?? throw Fail(3003, "account not found"); }
+        /// <summary>The app id the session's device gave when it asked for its authorization code.</summary>
+        static int AppOf(Req r)
+        {
+            return r.S.device.TryGetValue("appId", out string id) && int.TryParse(id, out int appId) ? appId : 6;
+        }
+
         static User Me(Req r) { return r.U ?? throw Fail(101, "login required"); }
 
         object UserInfo(User u)
@@ -69,7 +75,7 @@ namespace FENVALIX.Server
             Village v = h == null ? null : Store.VillageById(h.villageId);
             return new
             {
-                u.sex, appId = 6, u.avatar, u.createTime, u.email, u.imToken, u.mobile, u.nickName, u.qrCode, u.uid, u.userId,
+                u.sex, u.appId, u.avatar, u.createTime, u.email, u.imToken, u.mobile, u.nickName, u.qrCode, u.uid, u.userId,
                 homeHouseId = hh == null ? null : hh.id,   // absent until a home is set: the client tests for null
                 direction = h == null ? 0.0 : h.direction,
                 housePicUrl = h == null ? "" : h.housePicUrl,
@@ -167,7 +173,7 @@ namespace FENVALIX.Server
                 MobileFree(mobile);
                 string pwd = Password(r, "password");
                 UseCode(mobile, r["verificationCode"]);
-                return Bind(r, Store.NewUser(mobile, r["areaCode"], "", pwd));
+                return Bind(r, Store.NewUser(mobile, r["areaCode"], "", pwd, AppOf(r)));
             });
             Map("user/register/v1/email/register", Auth.Session, r =>
             {
@@ -175,7 +181,7 @@ namespace FENVALIX.Server
                 EmailFree(email);
                 string pwd = Password(r, "password");
                 UseCode(email.ToLowerInvariant(), r["verificationCode"]);
-                return Bind(r, Store.NewUser("", "", email, pwd));
+                return Bind(r, Store.NewUser("", "", email, pwd, AppOf(r)));
             });
             // Third-party sign-in would need the platform to vouch for the token: it is refused.
             Map("user/register/v1/third/register", Auth.Session, r => throw Fail(8000, "third-party sign-in is unavailable"));

@@ -59,20 +59,35 @@ namespace FENVALIX.Server
         public int Port { get; private set; }
         public string BaseUrl => "http://127.0.0.1:" + Port;
 
-        /// <summary>Starts the backend on 127.0.0.1:<paramref name="port"/> (0 picks a free port).</summary>
+        /// <summary>
+        /// Starts the backend on 127.0.0.1:<paramref name="port"/>; when that port is 0 or taken (by
+        /// another backend started at the same time, say), on a free one: see <see cref="BaseUrl"/>.
+        /// </summary>
         public static BackendServer Start(int port, string dataDir = null)
         {
-            if (port == 0)
+            for (int attempt = 0; ; attempt++)
             {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                if (port == 0)
+                {
+                    TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                    probe.Start();
+                    port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                    probe.Stop();
+                }
+                BackendServer server = new BackendServer(port, dataDir ?? Path.Combine(AppContext.BaseDirectory, "data"));
+                try
+                {
+                    server.listener.Start();
+                }
+                catch (Exception) when (attempt < 20)
+                {
+                    server.listener.Close();
+                    port = 0;
+                    continue;
+                }
+                Task.Run(server.Loop);
+                return server;
             }
-            BackendServer server = new BackendServer(port, dataDir ?? Path.Combine(AppContext.BaseDirectory, "data"));
-            server.listener.Start();
-            Task.Run(server.Loop);
-            return server;
         }
 
         BackendServer(int port, string dataDir)
@@ -124,6 +139,13 @@ namespace FENVALIX.Server
                     object result;
                     lock (Store) result = TestRoute(r);
                     WriteText(ctx, 200, "application/json", JsonConvert.SerializeObject(result));
+                    return;
+                }
+                if (api == "v3/geocode/geo" || api == "v3/place/around")
+                {
+                    object answer;
+                    lock (Store) answer = api == "v3/geocode/geo" ? Geocode(r) : PlacesAround(r);
+                    WriteText(ctx, 200, "application/json", JsonConvert.SerializeObject(answer));
                     return;
                 }
                 if (!routes.TryGetValue(api, out var route))
@@ -319,8 +341,7 @@ namespace FENVALIX.Server
         // ---- loopback-only routes for tests and a person trying the app ----
 
         /// <summary>
-        /// GET /_outbox[?to=] the codes sent; POST /_test/credit?user=&amp;amount= credits a wallet
-        /// (the only way coins arrive); POST /_test/house?houseId=&amp;action=accept|ready|reject[&amp;folder=]
+        /// GET /_outbox[?to=] the codes sent; POST /_test/house?houseId=&amp;action=accept|ready|reject[&amp;folder=]
         /// moves an uploaded plan as an operator would; POST /_test/live?to=&amp;from=[&amp;cameraStatus=]
         /// leaves a live co-viewing invite for the heartbeat.
         /// </summary>
@@ -330,13 +351,6 @@ namespace FENVALIX.Server
             {
                 case "_outbox":
                     return Store.outbox.Where(o => r["to"] == "" || o.to == r["to"]).ToList();
-                case "_test/credit":
-                {
-                    User u = Store.UserById(r["user"]) ?? Store.UserByMobile(r["user"]) ?? Store.UserByEmail(r["user"]);
-                    if (u == null) return new { code = 102, msg = "unknown user" };
-                    Store.AddBill(u, 1, r.Dbl("amount"));
-                    return new { code = 0, msg = "ok", data = new { u.userId, u.amount } };
-                }
                 case "_test/house":
                 {
                     House h = Store.HouseById(r["houseId"]);

@@ -24,7 +24,7 @@ namespace FENVALIX.Server
                 records = Store.buddies.Where(b => b.userId == r.U.userId).Select(b =>
                 {
                     User o = Store.UserById(b.buddyUserId);
-                    return new { buddyUserId = o.userId, buddyAppId = 6, b.isCome, buddyNickName = o.nickName, buddyNote = b.note, buddyAvatar = o.avatar, b.id, o.imToken, buddyUid = o.uid };
+                    return new { buddyUserId = o.userId, buddyAppId = o.appId, b.isCome, buddyNickName = o.nickName, buddyNote = b.note, buddyAvatar = o.avatar, b.id, o.imToken, buddyUid = o.uid };
                 }).ToList(),
             });
             Map("user/buddy/v1/invite/list", Auth.Login, r => new
@@ -34,7 +34,7 @@ namespace FENVALIX.Server
                     User o = Store.UserById(i.fromId);
                     return new
                     {
-                        i.updateTime, inviteUserId = o.userId, inviteUid = o.uid, inviteAppId = 6, inviteNickName = o.nickName, i.content,
+                        i.updateTime, inviteUserId = o.userId, inviteUid = o.uid, inviteAppId = o.appId, inviteNickName = o.nickName, i.content,
                         inviteUserAvatar = o.avatar, i.status, i.id, latestWeek = i.updated > DateTime.Now.AddDays(-7) ? 1 : 0,
                     };
                 }).ToList(),
@@ -74,7 +74,7 @@ namespace FENVALIX.Server
                 return new
                 {
                     records = Store.users.Values.Where(u => u != r.U && field.Length > 0 && (u.mobile == field || u.uid == field))
-                        .Select(u => new { u.userId, u.uid, u.avatar, appId = 6, u.nickName, status = IsBuddy(r.U, u) }).ToList(),
+                        .Select(u => new { u.userId, u.uid, u.avatar, u.appId, u.nickName, status = IsBuddy(r.U, u) }).ToList(),
                 };
             });
             Map("user/buddy/v1/address/book/upload", Auth.Login, r =>
@@ -83,7 +83,7 @@ namespace FENVALIX.Server
                 return new
                 {
                     records = Store.users.Values.Where(u => u != r.U && u.mobile.Length > 0 && phones.Contains(u.mobile))
-                        .Select(u => new { appId = 6, u.avatar, u.nickName, u.uid, u.userId, status = IsBuddy(r.U, u) }).ToList(),
+                        .Select(u => new { u.appId, u.avatar, u.nickName, u.uid, u.userId, status = IsBuddy(r.U, u) }).ToList(),
                 };
             });
             Map("user/buddy/v1/info/get", Auth.Login, r =>
@@ -93,7 +93,7 @@ namespace FENVALIX.Server
                 return new
                 {
                     buddyUserId = o.userId, addr = HomeAddr(o), buddyNode = b.note, b.isCome, b.showMessage, o.imToken,
-                    buddyNickName = o.nickName, buddyAvatar = o.avatar, buddyAppId = 6, buddyUid = o.uid,
+                    buddyNickName = o.nickName, buddyAvatar = o.avatar, buddyAppId = o.appId, buddyUid = o.uid,
                 };
             });
             Map("user/buddy/v1/info/update", Auth.Login, r =>
@@ -117,7 +117,7 @@ namespace FENVALIX.Server
                 return new
                 {
                     status = b == null ? "1" : "0", o.userId, address = HomeAddr(o), o.uid, node = b == null ? "" : b.note, o.avatar,
-                    isCome = b == null ? "0" : b.isCome.ToString(), showMessage = b == null ? "0" : b.showMessage.ToString(), o.nickName, appId = 6,
+                    isCome = b == null ? "0" : b.isCome.ToString(), showMessage = b == null ? "0" : b.showMessage.ToString(), o.nickName, o.appId,
                 };
             });
         }

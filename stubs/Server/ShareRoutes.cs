@@ -70,10 +70,11 @@ namespace FENVALIX.Server
             foreach (JToken rec in receivers)
             {
                 bool obj = rec.Type == JTokenType.Object;
+                string to = obj ? (string)rec["receiverId"] : rec.ToString();
                 Store.shareRecords.Add(new ShareRecord
                 {
-                    id = Store.NextId(), senderId = r.U.userId, receiverId = obj ? (string)rec["receiverId"] : rec.ToString(),
-                    receiverAppId = obj && rec["receiverAppId"] != null ? (int)rec["receiverAppId"] : 6,
+                    id = Store.NextId(), senderId = r.U.userId, receiverId = to,
+                    senderAppId = r.U.appId, receiverAppId = obj && rec["receiverAppId"] != null ? (int)rec["receiverAppId"] : Store.UserById(to).appId,
                     chatContent = obj ? (string)rec["chatContent"] ?? "" : "", type = type,
                     title = r["title"].Length > 0 ? r["title"] : first.title, coverUrl = first.coverUrl, periodDays = days,
                     expireTime = expiry, createTime = Store.Now(), planIds = new List<string>(planIds),
@@ -120,7 +121,7 @@ namespace FENVALIX.Server
                 {
                     records = new
                     {
-                        appId = 6, d.coverUrl, d.extendData, houseId = d.homeHouseId, d.id, isDeteted = d.isDeleted, d.isShared,
+                        Store.UserById(d.userId).appId, d.coverUrl, d.extendData, houseId = d.homeHouseId, d.id, isDeteted = d.isDeleted, d.isShared,
                         roomtype = d.roomType, d.status, d.title, d.type, d.userId,
                     },
                 };
@@ -141,7 +142,7 @@ namespace FENVALIX.Server
             Map("build/shareRecord/v1/msg/list", Auth.Login, r =>
             {
                 int appId = r.Int("appId", 6), kind = r.Int("type", 1);
-                var mine = Store.shareRecords.Where(s => s.receiverId == r.U.userId && s.isDeleted == 0 && s.senderAppId == appId && kind == 1).Reverse();
+                var mine = Store.shareRecords.Where(s => s.receiverId == r.U.userId && s.isDeleted == 0 && s.senderAppId == appId && s.msgType == kind).Reverse();
                 return Page(mine, r, s =>
                 {
                     User o = Store.UserById(s.senderId);

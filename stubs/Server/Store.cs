@@ -15,7 +15,7 @@ namespace FENVALIX.Server
     {
         public string userId, uid, mobile = "", areaCode = "", email = "", pwdHash = "", nickName, avatar = "";
         public string qrCode, imToken, homeHouseId = "", createTime, payPwdHash = "";
-        public int sex;
+        public int sex, appId = 6;   // the app the account was made in: 6, 7 or 9
         public double amount;   // wallet balance in coins
     }
 
@@ -57,6 +57,7 @@ namespace FENVALIX.Server
     {
         public string id, senderId, receiverId, title, chatContent, coverUrl, expireTime, createTime;
         public int senderAppId = 6, receiverAppId, type, periodDays, isRead, isDeleted, isStore;
+        public int msgType = 1;   // what the inbox lists it under: 1 a 4D message, 2 a 2D one
         public List<string> planIds = new List<string>();
     }
 
@@ -66,7 +67,7 @@ namespace FENVALIX.Server
 
     public class Config
     {
-        public double coinsPerYuan = 10, uploadPrice = 30, registrationGift = 0;
+        public double coinsPerYuan = 10, uploadPrice = 30;
         public double[] recharge = { 12, 30, 64, 128, 300, 640 };
         public int codeMinutes = 5;
     }
@@ -159,17 +160,16 @@ namespace FENVALIX.Server
             return !string.IsNullOrEmpty(key) && codes.TryGetValue(key, out Code c) && c.code == code && c.expires > DateTime.Now;
         }
 
-        public User NewUser(string mobile, string areaCode, string email, string pwd)
+        public User NewUser(string mobile, string areaCode, string email, string pwd, int appId = 6)
         {
             User u = new User
             {
                 userId = NextId(), uid = NextUid(), mobile = mobile ?? "", areaCode = areaCode ?? "", email = email ?? "",
-                pwdHash = Hash(pwd), createTime = Now(), imToken = RandomHex(16),
+                pwdHash = Hash(pwd), createTime = Now(), imToken = RandomHex(16), appId = appId,
             };
             u.nickName = "user" + u.uid;
             u.qrCode = u.userId + "-" + RandomHex(4);
             users[u.userId] = u;
-            if (config.registrationGift > 0) AddBill(u, 0, config.registrationGift);
             AddSysMsg(u.userId, "system", "Welcome", "Your account " + u.uid + " is ready.", "", "{\"userId\":\"" + u.userId + "\"}");
             return u;
         }

@@ -75,13 +75,20 @@ namespace FENVALIX.Tests.Jobs
         {
             using (var app = new AppSession())
             {
-                var (_, friend) = OnFriendTab(app);
+                ServerUser me = app.LoginAsNewUser("13800138100"), friend = NewUser(app, "13800138001"), merchant;
+                lock (app.Server.Store) merchant = app.Server.Store.NewUser("13800138002", "86", "", "secret1", 7);   // registered in the 琦商 app
+                MakeFriends(app, me, friend);
+                MakeFriends(app, me, merchant);
+                app.Do("tap Layernagation/NagationPage(Clone)/Down/Friend");
+                app.WaitFor(Shows(FriendRow) + "/NickName: " + merchant.nickName);
                 Assert.Contains(Shows(FriendRow) + "/ID: " + friend.uid, app.Screen());
 
-                app.Do("tap " + Friends + "/OverTitle/QfTab/Passengerflow");
+                app.Do("tap " + Friends + "/OverTitle/QfTab/Passengerflow", "wait 0.5");
                 Assert.DoesNotContain(friend.nickName, app.Screen());
+                Assert.Contains(Shows(FriendRow) + "/NickName: " + merchant.nickName, app.Screen());
                 app.Do("tap " + Friends + "/OverTitle/QfTab/Qfriend");
                 app.WaitFor(Shows(FriendRow) + "/NickName: " + friend.nickName);
+                Assert.DoesNotContain(merchant.nickName, app.Screen());
             }
         }
 

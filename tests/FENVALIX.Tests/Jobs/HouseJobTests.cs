@@ -154,6 +154,7 @@ namespace FENVALIX.Tests.Jobs
                 var me = app.LoginAsNewUser();
                 OpenFirstHouseType(app);
                 Assert.Contains("HouseWear: 1居室", app.Screen());
+                app.WaitForPicture(Info + "CommunityInfo/HouseImage", 8);   // the backend's picture of the house type
                 app.Do("tap " + Info + "CommunityInfo/HouseImage/Button", "wait 0.5");
                 Assert.True(Node(Info + "CommunityInfo/HouseImage/CB").GetComponent<UnityEngine.UI.Toggle>().isOn);
                 Assert.Contains(me.userId + "|" + House1, app.Server.Store.houseStore);
@@ -276,8 +277,8 @@ namespace FENVALIX.Tests.Jobs
         }
 
         /// <summary>
-        /// Without coins the payment sheet offers a recharge; with coins from the backend's
-        /// test route (the only way coins arrive) and a pay password, the plan is bought and listed.
+        /// Without coins the payment sheet offers a recharge; with coins the test credits on the
+        /// backend (recharge stays unpaid) and a pay password, the plan is bought and listed.
         /// </summary>
         [Fact]
         public void G5_APaidPlanIsBoughtWithCoins()
@@ -297,8 +298,7 @@ namespace FENVALIX.Tests.Jobs
                 Assert.Contains("PaymentAmount: 30", app.Screen());
                 Assert.True(Shown(Pay + "ImmediateRecharge/RechargeBtn"));
 
-                using (var http = new System.Net.Http.HttpClient())
-                    Assert.True(http.PostAsync(app.Server.BaseUrl + "/_test/credit?user=" + me.userId + "&amount=100", null).Result.IsSuccessStatusCode);
+                lock (app.Server.Store) app.Server.Store.AddBill(me, 1, 100);
                 app.Do("tap " + Pay + "Top/Back", "wait 0.5", "tap " + Info + "CommunityInfo/DownLoadBtn");
                 app.WaitFor("BalanceAmount: 100个琦创币可用");
                 app.Do("wait 0.5", "type " + Pay + "InputPassword/PasswordBox/InputField 123456");
@@ -337,12 +337,24 @@ namespace FENVALIX.Tests.Jobs
                        "type " + List + "Center/SelectBox/InputField Lakeview", "wait 1",
                        "tap " + List + "Center/Content/QCList/Container/Floor/NotFindBtn", "wait 0.5",
                        "tap LayerUI/CommunityNoCommunityPage(Clone)/Center/NoCommunity/CreatCommunityBtn", "wait 0.5",
+                       "type " + Form + "Adress/CommunityAdressInputField 5 Lake Road, Chaoyang, Beijing", "wait 0.5",
+                       "tap " + Form + "Adress/MapIconBtn");
+                // The map picker lists the communities around the place the address names.
+                app.WaitFor("GdLocationPage(Clone)/Bottom/QCList/Container/AdressTemplate/Name: Riverside Garden");
+                app.Do("tap LayerUI/GdLocationPage(Clone)/Top/Back", "wait 0.5",
                        "type " + Form + "Name/CommunityNameInputField Lakeview Towers",
-                       "type " + Form + "Adress/CommunityAdressInputField 5 Lake Road",
+                       "type " + Form + "Adress/CommunityAdressInputField 5 Lake Road, Chaoyang, Beijing", "wait 0.5",
                        "tap " + Form + "SubmitBtn");
                 app.WaitFor("TipsText: Lakeview Towers已创建");
                 var village = app.Server.Store.villages.Single(v => v.creatorId == me.userId);
-                Assert.Equal(("Lakeview Towers", "5 Lake Road"), (village.name, village.addr));
+                Assert.Equal(("Lakeview Towers", "5 Lake Road, Chaoyang, Beijing"), (village.name, village.addr));
+                // The typed address was placed in its city, so the app's own search there finds the new community.
+                Assert.Equal(("110100", "110105", 116.4431), (village.cityAdcode, village.countyAdcode, village.longitude));
+                app.Do("tap LayerUI/CommunityCreatSuccessPage(Clone)/Top/BackBtn", "wait 0.5",
+                       "tap LayerUI/CommunityCreatCommunityPage(Clone)/Top/BackBtn", "wait 0.5",
+                       "tap LayerUI/CommunityNoCommunityPage(Clone)/Top/BackBtn", "wait 0.5",
+                       "type " + List + "Center/SelectBox/InputField Lakeview");
+                app.WaitFor("Lakeview Towers");
             }
         }
 
