@@ -11,6 +11,6 @@ dotnet stubs/Server/bin/Debug/net10.0/FENVALIX.Server.dll "${FENVALIX_PORT:-0}" 
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
 for _ in $(seq 100); do grep -q "listening on" "$FENVALIX_DATA/server.log" && break; sleep 0.1; done
-export FENVALIX_SERVER=${FENVALIX_SERVER:-$(grep -o -m1 'http://127.0.0.1:[0-9]*' "$FENVALIX_DATA/server.log")}
+export FENVALIX_SERVER=${FENVALIX_SERVER:-$(grep -o -m1 'http://127.0.0.1:[0-9]*' "$FENVALIX_DATA/server.log" | head -1)}
 echo "backend stand-in: $FENVALIX_SERVER (codes sent: $FENVALIX_SERVER/_outbox, log: $FENVALIX_DATA/server.log)" >&2
 dotnet stubs/Player/bin/Debug/net10.0/FENVALIX.Player.dll

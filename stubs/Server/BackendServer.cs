@@ -145,13 +145,15 @@ namespace FENVALIX.Server
                 {
                     object answer;
                     lock (Store) answer = api == "v3/geocode/geo" ? Geocode(r) : PlacesAround(r);
+                    Console.WriteLine(ctx.Request.HttpMethod + " /" + api + " -> map");
                     WriteText(ctx, 200, "application/json", JsonConvert.SerializeObject(answer));
                     return;
                 }
                 if (!routes.TryGetValue(api, out var route))
                 {
-                    if (ctx.Request.HttpMethod == "GET" && ServeStatic(ctx, api)) return;
-                    WriteText(ctx, 404, "text/plain", "no route " + api);
+                    bool served = ctx.Request.HttpMethod == "GET" && ServeStatic(ctx, api);
+                    Console.WriteLine(ctx.Request.HttpMethod + " /" + api + (served ? " -> file" : " -> 404"));
+                    if (!served) WriteText(ctx, 404, "text/plain", "no route " + api);
                     return;
                 }
                 r.AuthCode = ctx.Request.Headers["x-authorization"];
