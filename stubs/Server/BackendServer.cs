@@ -151,7 +151,7 @@ namespace FENVALIX.Server
                 }
                 if (!routes.TryGetValue(api, out var route))
                 {
-                    bool served = ctx.Request.HttpMethod == "GET" && ServeStatic(ctx, api);
+                    bool served = ctx.Request.HttpMethod == "GET" && (ServeStatic(ctx, api) || ServeBundle(ctx, api));
                     Console.WriteLine(ctx.Request.HttpMethod + " /" + api + (served ? " -> file" : " -> 404"));
                     if (!served) WriteText(ctx, 404, "text/plain", "no route " + api);
                     return;

@@ -272,7 +272,9 @@ namespace FENVALIX.Tests.Jobs
                 app.WaitFor("LayerUI/PrivacyPolicyPage(Clone)");
                 app.Do("tap LayerUI/PrivacyPolicyPage(Clone)/GameObject/Back", "tap LayerUI/AboutPage(Clone)/Center/AboutQCJBtn");
                 app.WaitFor("LayerUI/AboutQCJPage(Clone)");
-                app.Do("tap LayerUI/AboutQCJPage(Clone)/Top/BackBtn", "tap LayerUI/MySettingPage(Clone)/Top/BackBtn");
+                app.Do("tap LayerUI/AboutQCJPage(Clone)/Top/BackBtn");
+                app.WaitFor("LayerUI/AboutPage(Clone)");
+                app.Do("tap LayerUI/AboutPage(Clone)/Top/BackBtn", "tap LayerUI/MySettingPage(Clone)/Top/BackBtn");
                 app.WaitFor("LayerUI/MyPage(Clone)");
                 app.Do("tap " + My + "Center/ServiceBtn");
                 app.WaitFor("LayerUI/ContactUsPage(Clone)");
@@ -328,7 +330,7 @@ namespace FENVALIX.Tests.Jobs
                 Credit(app, me, "50");
                 OpenMy(app);
                 app.Do("tap " + My + "Center/MyAssetsBtn");
-                string screen = app.WaitFor("BillItem/Money: 50");
+                string screen = app.WaitFor("BillItem(Clone)/Money: 50");
                 Assert.Contains("MyAssetsPage(Clone)/Top/MoneyText: 50", screen);
             }
         }
