@@ -114,11 +114,10 @@ namespace FENVALIX.Player
             {
                 bool hidden = false;
                 Transform node = root == null ? null : root.transform;
-                foreach (string part in text.Substring(0, end).Split('/'))
-                {
-                    if (node != null) node = Shown(node, part, out hidden);
-                }
-                if (node == null && hidden) throw new ArgumentException("not shown: " + text.Substring(0, end));
+                string[] parts = text.Substring(0, end).Split('/');
+                int found = 0;
+                while (node != null && found < parts.Length) node = Shown(node, parts[found++], out hidden);
+                if (node == null && hidden) throw new ArgumentException("not shown: " + string.Join("/", parts, 0, found));
                 if (node == null) continue;
                 argument = text.Substring(end).Trim();
                 return node.gameObject;
