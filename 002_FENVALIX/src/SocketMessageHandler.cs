@@ -53,9 +53,7 @@ public class SocketMessageHandler : MonoBehaviour
             return;
         }
         QCServer server = QCServerManager.GetServer(QCConfig.currentEnvironment, QCDefaults.DEFAULT);
-        // The server's address goes where every other request to it goes (FENVALIX_SERVER).
-        string url = UnityEngine.Networking.StandInHosts.Map(server.url + "/ws");
-        Uri uri = new Uri("ws" + url.Substring("http".Length));
+        Uri uri = new Uri("ws" + server.url.Substring("http".Length) + "/ws");
         socket = new ClientWebSocket();
         socket.Options.SetRequestHeader("x-authorization", AppProxy.instance.authorization);
         cancel = new CancellationTokenSource();
@@ -90,7 +88,15 @@ public class SocketMessageHandler : MonoBehaviour
             authorization = AppProxy.instance.authorization
         };
         byte[] bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(message));
-        socket.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, cancel.Token);
+        // One send at a time, each done before the next (or a DisConnect right after) starts.
+        try
+        {
+            socket.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, cancel.Token).Wait();
+        }
+        catch (AggregateException e)
+        {
+            Debug.LogWarning("SocketMessageHandler: not sent " + cmdType + ": " + e.InnerException.Message);
+        }
     }
 
     /// <summary>

@@ -108,7 +108,12 @@ namespace FENVALIX.Server
 
         public static ApiError Fail(int code, string msg) { return new ApiError(code, msg); }
 
-        public void Stop() { if (listener.IsListening) listener.Stop(); listener.Close(); }
+        public void Stop()
+        {
+            if (listener.IsListening) listener.Stop();
+            listener.Close();
+            lock (liveSockets) foreach (var socket in liveSockets.Values) socket.Abort();
+        }
         public void Dispose() { Stop(); }
 
         async Task Loop()
@@ -131,7 +136,7 @@ namespace FENVALIX.Server
                 string api = Uri.UnescapeDataString((q < 0 ? raw : raw.Substring(0, q)).TrimStart('/'));
                 Req r = new Req { Api = api };
                 if (q >= 0) ParseForm(raw.Substring(q + 1), r.F);
-                if (api == "ws" && ctx.Request.IsWebSocketRequest) { LiveSocket(ctx).Wait(); return; }
+                if (api == "ws" && ctx.Request.IsWebSocketRequest) { _ = LiveSocket(ctx); return; }
                 ParseBody(ctx.Request, r);
 
                 if (api.StartsWith("_"))

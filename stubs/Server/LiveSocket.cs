@@ -27,6 +27,7 @@ namespace FENVALIX.Server
             if (s == null || s.userId == null) { WriteText(ctx, 401, "text/plain", "login required"); return; }
             WebSocket socket = (await ctx.AcceptWebSocketAsync(null)).WebSocket;
             lock (liveSockets) liveSockets[s.userId] = socket;
+            Console.WriteLine("ws " + s.userId + " connected");
             Send(socket, new JObject { ["cmdType"] = 0, ["data"] = "0", ["buddyUserId"] = "" });
             byte[] buffer = new byte[8192];
             StringBuilder text = new StringBuilder();
@@ -54,7 +55,7 @@ namespace FENVALIX.Server
                     }
                 }
             }
-            catch (WebSocketException) { }
+            catch (Exception e) { Console.WriteLine("ws " + s.userId + ": " + e.Message); }
             lock (liveSockets) if (liveSockets.TryGetValue(s.userId, out WebSocket mine) && mine == socket) liveSockets.Remove(s.userId);
             socket.Dispose();
         }

@@ -105,7 +105,8 @@ namespace FENVALIX.Tests.Jobs
         /// <summary>
         /// A phone starts the app in a new process; here runs share one, so the app proxy that
         /// AppProxy.instance keeps from an earlier run is forgotten (each run registers its own), and so are
-        /// the house cameras, whose objects the earlier run's scene took with it, and the picture cache (its
+        /// the house cameras, whose objects the earlier run's scene took with it, the house view's state and
+        /// the live-demo socket (an earlier backend's), and the picture cache (its
         /// folder is the earlier phone's, and the backends of earlier runs gave out the same paths).
         /// </summary>
         internal static void NewProcess()
@@ -113,6 +114,8 @@ namespace FENVALIX.Tests.Jobs
             typeof(TSingleton<ImageCacheManager>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             typeof(AppProxy).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             typeof(HouseCameraManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            typeof(HouseModelController).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            typeof(SocketMessageHandler).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         public void Dispose()

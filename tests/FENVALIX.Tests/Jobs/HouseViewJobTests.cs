@@ -302,7 +302,7 @@ namespace FENVALIX.Tests.Jobs
         /// </summary>
         sealed class OtherPhone : IDisposable
         {
-            readonly ClientWebSocket socket = new ClientWebSocket();
+            readonly System.Net.WebSockets.ClientWebSocket socket = new System.Net.WebSockets.ClientWebSocket();
             readonly ConcurrentQueue<string> received = new ConcurrentQueue<string>();
 
             public OtherPhone(AppSession app, ServerUser user)
@@ -361,13 +361,13 @@ namespace FENVALIX.Tests.Jobs
                 {
                     inviter.Send(100, "100", me.userId);
                     app.WaitFor(friend.nickName + "邀请您演示");
-                    app.Do("tap " + Waiting + "Cancel");
+                    app.Do("wait 0.5", "tap " + Waiting + "Cancel");
                     inviter.WaitFor(app, 200, "dis");
                     app.WaitFor("对方已终止观看");
 
                     inviter.Send(100, "100", me.userId);
                     app.WaitFor(friend.nickName + "邀请您演示");
-                    app.Do("tap " + Waiting + "Confirm");
+                    app.Do("wait 0.5", "tap " + Waiting + "Confirm");
                     inviter.WaitFor(app, 200, "agree");
                     string pose = Camera().housePosData(new Vector3(8, 0.9f, 2), Quaternion.identity, Quaternion.identity, new Vector3(8, 1.5f, 2), Quaternion.identity, Camera().playerCamera.GetComponent<UnityEngine.Camera>().projectionMatrix, false);
                     inviter.Send(112, "9009+" + pose, me.userId);
