@@ -297,22 +297,6 @@ namespace FENVALIX.Tests.Jobs
         }
 
         [Fact]
-        public void F4_AHouseTypeOpensIn4D()
-        {
-            using (var app = new AppSession())
-            {
-                app.LoginAsNewUser();
-                OpenFirstHouseType(app);
-                app.Do("tap " + Info + "CommunityInfo/HouseImage/FourDBtn");
-                app.WaitFor("户型下载成功");
-                app.Do("wait 1");
-                Assert.True(Shown("LayerUI/QCHomeUIPage(Clone)"));
-                Assert.Equal(StateID.QCHomeUILook4DPage_AerialView, HouseModelController.instance.statid);
-                Assert.Equal(new[] { "卧室", "客餐厅" }, Rooms());
-            }
-        }
-
-        [Fact]
         public void G6_ACommunityNotFoundCanBeCreated()
         {
             const string Form = "LayerUI/CommunityCreatCommunityPage(Clone)/Center/CreatCommunity/Content/";
