@@ -108,9 +108,9 @@ namespace FENVALIX.Tests.Jobs
         }
 
         /// <summary>
-        /// F4: My → collection → a house type of mine that is not my home → 4D: its aerial view,
-        /// a tap into its bedroom; Back there only goes up to the aerial view, Back again to the
-        /// overview with the sample house.
+        /// F4: Find → Riverside Garden → its 1-room type → 4D: its aerial view, a tap into its
+        /// bedroom; Back there only goes up to the aerial view, Back again to the overview with
+        /// the sample house.
         /// </summary>
         [Fact]
         public void F4_AnotherHouseOpensIn4DAndBackReturnsToTheOverview()
@@ -118,19 +118,17 @@ namespace FENVALIX.Tests.Jobs
             const string Look = UI + "QCHomeUILook4DPage(Clone)/Group/";
             using (var app = new AppSession())
             {
-                ServerUser me = app.LoginAsNewUser();
-                lock (app.Server.Store)
-                {
-                    app.Server.Store.homeHouses.Add(new HomeHouse { id = "9002", houseId = House1, ownerId = me.userId });
-                    app.Server.Store.houseStore.Add(me.userId + "|" + House1);
-                }
-                app.Do("wait 1", "tap Layernagation/NagationPage(Clone)/Down/My", "wait 0.5",
-                       "tap LayerUI/MyPage(Clone)/Center/MyCollectionBtn", "wait 0.5",
-                       "tap LayerUI/MyCollectionPage(Clone)/Center/HotelCollectionBtn");
-                app.WaitFor("VillageName: Riverside Garden");
-                app.Do("wait 0.5", "tap LayerUI/HouseTypeCollectionPage(Clone)/Center/Center/Scroll View/Viewport/Content/HouseTypeItem(Clone)");
-                app.WaitFor("HouseNum: 1居室");
-                app.Do("tap LayerUI/HouseDetailsPage(Clone)/Center/CreatCommunity/HouseImage/Btn_4D");
+                app.LoginAsNewUser();
+                app.Do("wait 1", "tap Layernagation/NagationPage(Clone)/Down/Find", "wait 0.5",
+                       "tap LayerUI/FindMainPage(Clone)/Button_Find", "wait 0.5",
+                       "tap LayerUI/CommunitySelectMapPage(Clone)/SelectBox/SelectBtn", "wait 0.5",
+                       "type LayerUI/CommunitySelectListPage(Clone)/Center/SelectBox/InputField Riverside");
+                app.WaitFor("Riverside Garden");
+                app.Do("tap LayerUI/CommunitySelectListPage(Clone)/Center/Content/QCList/Container/SelectTemplate");
+                app.WaitFor("LayerUI/CommunityYesHouseTypePage(Clone)");
+                app.Do("wait 0.5", "tap LayerUI/CommunityYesHouseTypePage(Clone)/Center/YesHouseImage/Content/QCList/Container/TwoItem/Item1/Avatar");
+                app.WaitFor("40平米");
+                app.Do("wait 1", "tap LayerUI/CommunityInfoPage(Clone)/Center/CommunityInfo/HouseImage/FourDBtn");
                 app.WaitFor("户型下载成功");
                 app.Do("wait 5");
                 Assert.Equal(StateID.QCHomeUILook4DPage_AerialView, HouseModelController.instance.statid);
@@ -142,6 +140,7 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("tap " + Look + "Back", "wait 5");
                 Assert.Equal(StateID.QCHomeUINavigationPage, HouseModelController.instance.statid);
                 Assert.True(Shown(UI + "QCHomeUINavigationPage(Clone)/CreateMyHome"));
+                Assert.True(Shown("Layernagation/NagationPage(Clone)/Down/MyHome"));
             }
         }
 
