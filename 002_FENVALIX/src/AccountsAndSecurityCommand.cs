@@ -68,7 +68,7 @@ public class AccountsAndSecurityCommand : SimpleCommand
 				proxy.ChangeEmail(mediator.view.NewEmailInput.text);
 				SendNotification("GlobalPromptMediator","新邮箱绑定成功");
 				mediator.view.EmailNum.text = mediator.view.NewEmailInput.text;
-                SendNotification(AccountsAndSecurityMediator.NAME, "RefreshUI");
+                SendNotification("RefreshUI");
 				break;
 			case AccountsAndSecurityMediator.ACCOUNTSANDSECURITY_FIXLOGINPASSWORDGETCODEBTN_CLICK:
 				SendGetTelCodeVO sendGetTelCodeVO1 = new SendGetTelCodeVO();
@@ -132,7 +132,7 @@ public class AccountsAndSecurityCommand : SimpleCommand
 				break;
 			case "net_api_succeedMy_MobileChangeasset/account/v1/pwd/reset":
 				SendNotification("GlobalPromptMediator","支付密码修改成功");
-				SendNotification(AccountsAndSecurityMediator.NAME, "RefreshUI");
+				SendNotification("RefreshUI");
 				break;
 			case AccountsAndSecurityMediator.ACCOUNTSANDSECURITY_GETNEWEMAILVERIFICATIONBTN_CLICK:
                 if (!UnityUtilTools.EmailMatch(mediator.view.NewEmailInput.text)) {
@@ -150,7 +150,7 @@ public class AccountsAndSecurityCommand : SimpleCommand
 			// if some other sender routes it here.
 			case "net_api_succeeduser/info/v1/mobile/pwd/change":
 				SendNotification("GlobalPromptMediator","登录密码修改成功,请重新登录");
-				SendNotification(AccountsAndSecurityMediator.NAME, "RefreshUI");
+				SendNotification("RefreshUI");
 				HeartBeat.instance.StopHeartBeat();
 				proxy.LogOut();
 				break;

@@ -31,9 +31,6 @@ public class AddFriendPage : UIViewBase {
     }
 
     public void Awake () {
-        // The scan callback is subscribed in Awake and is never removed in the code shown. After
-        // this page is destroyed, the SDK still holds a reference to OnScanintBtn.
-        SDKManager.Instance.backScaningResult += OnScanintBtn;
         // A 256x256 texture is allocated up front. Nothing in this class writes to it, so the QR
         // image has to be filled in elsewhere.
         encoded = new Texture2D (256, 256);
@@ -59,6 +56,15 @@ public class AddFriendPage : UIViewBase {
         Sweep_Btn = transform.Find ("CenterContect/Sweep").GetComponent<Button> ();
         Wechat_Btn = transform.Find ("CenterContect/Wechat").GetComponent<Button> ();
         AddressBook_Btn = transform.Find ("CenterContect/AddressBook").GetComponent<Button> ();
+    }
+
+    // Scan results are taken only while this page is shown.
+    void OnEnable () {
+        SDKManager.Instance.backScaningResult += OnScanintBtn;
+    }
+
+    void OnDisable () {
+        SDKManager.Instance.backScaningResult -= OnScanintBtn;
     }
 
     public void Start () {

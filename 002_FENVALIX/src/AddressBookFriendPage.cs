@@ -94,14 +94,10 @@ public class AddressBookFriendPage : UIViewBase, IEnhancedScrollerDelegate
         {
             AllData = new SmallList<AddressBookFriend.Data>();
         }
-        // Destroys every view recorded in dic and empties both collections, so rows from an
-        // earlier call never mix with the new list.
+        // Empties both collections, so rows from an earlier call never mix with the new list; the
+        // scroller reuses the old cell views.
         if (AllData.Count > 0)
         {
-            foreach (var item in dic.Values)
-            {
-                Destroy(item.gameObject);
-            }
             dic.Clear();
             AllData.Clear();
         }

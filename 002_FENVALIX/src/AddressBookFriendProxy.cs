@@ -29,7 +29,7 @@ public class AddressBookFriendProxy : Proxy {
         RestAllQiFriend();
         List<string> c = new List<string>();
         for (int i = 0; i < retrieve.Length; i++) {
-            c.Add(retrieve[i].ToString());
+            c.Add(retrieve[i].ToString().ToUpper());
         }
         List<QiFriend> FriendIndex = new List<QiFriend>();
         for (int i = 0; i < c.Count; i++) {

@@ -365,10 +365,12 @@ public class CommunityYesHouseTypePage : UIViewBase,IPointerClickHandler,IEnhanc
     {
         Housewear.text = "居室";
         Area.text = "面积";
-        // Turning every toggle off sends value false, which the select handlers ignore, so
-        // clearing does not reset the data or dispatch.
+        // Turning every toggle off sends value false, which the select handlers ignore, so the
+        // filters are reset here and nothing is dispatched.
         HouseGroup.SetAllTogglesOff();
         AreaGroup.SetAllTogglesOff();
+        AppProxy.instance.selectvo.roomnum = 0;
+        AppProxy.instance.selectvo.area = 0;
     }
 
     /// <summary>

@@ -131,8 +131,8 @@ public class DToSelectFriendPage : UIViewBase, IEnhancedScrollerDelegate
     /// <param name="data"></param>
     public override void SetData(object data)
     {
-        // Old cell views are destroyed and both collections emptied before rebuilding, so a second
-        // SetData never stacks rows on top of the previous list.
+        // Both collections are emptied before rebuilding, so a second SetData never stacks rows on
+        // top of the previous list; the scroller reuses the old cell views.
         if (AllData == null)
         {
             AllData = new SmallList<DToSelectFriendFriend.Data>();
@@ -140,11 +140,6 @@ public class DToSelectFriendPage : UIViewBase, IEnhancedScrollerDelegate
         //清除 AllData 和 dic
         if (AllData.Count > 0)
         {
-            //清除
-            foreach (DToSelectFriendFriend.Item it in dic.Values)
-            {
-                Destroy(it.gameObject);
-            }
             dic.Clear();
             AllData.Clear();
         }

@@ -26,6 +26,8 @@ public class FindMainPage : UIViewBase
 
         mLocationTxt = transform.Find("Button_Location/Text").GetComponent<Text>();
         mHouseTypeTxt = transform.Find("Text_HouseypeNum").GetComponent<Text>();
+        // The city is asked for once the texts are found; it shows through SetData.
+        SetData(null);
     }
     public override void Init()
     {

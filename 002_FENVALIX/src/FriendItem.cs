@@ -36,6 +36,7 @@ public class FriendItem : MonoBehaviour
     void Start()
     {
         OpenInput.onClick.AddListener(OnOpenInputClick);
+        InputField.onValueChanged.AddListener(text => _data.chatContent = text);
     }
     public void Init(User rData)
     {

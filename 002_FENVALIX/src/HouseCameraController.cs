@@ -26,7 +26,7 @@ public class HouseCameraController : MonoBehaviour
     MatrixBlender blender;
     private Ray ray;
     private RaycastHit raycastHit;
-    private LayerMask layerMask = 1 << 2;
+    private LayerMask layerMask = 1 << (int)LayerSettings.FOUNDATION;
 
     public Vector3 eulerAngle;
     public Vector3 targetEulerAngle;
@@ -276,8 +276,7 @@ public class HouseCameraController : MonoBehaviour
                 {
                     DebugConsole.Log("(mousePos1-mousePos2).magnitude==0");
                     ray = playerCamera.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
-                    // The ray reaches 100 units and hits only colliders on layer index 2, since
-                    // the mask is 1 << 2.
+                    // The ray reaches 100 units and hits only colliders on the floors' layer.
                     if (Physics.Raycast(ray, out raycastHit, 100, layerMask))
                     {
                         Debug.DrawLine(ray.origin, raycastHit.point, Color.green);

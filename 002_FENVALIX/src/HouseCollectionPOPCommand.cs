@@ -63,7 +63,7 @@ public class HouseCollectionPOPCommand : SimpleCommand
                 }
                 else
                 {
-                    proxy.HouseDownload1(backPreHouse.orderId);
+                    proxy.HouseDownloadPop(backPreHouse.orderId);
                 }				
             break;
             case "HouseDownloadPop":

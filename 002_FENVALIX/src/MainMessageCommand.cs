@@ -88,6 +88,8 @@ public class MainMessageCommand : SimpleCommand
                 body.shareRecordId = datax.id;
                 // isStore already holds the toggled value set by the item before the event fired.
                 body.type = datax.isStore; 
+                // The collected list, once opened, hears the reply too and needs this id.
+                SendNotification(FourDCollectionCommand.NAME, body.shareRecordId, "SetCurrentid");
                 proxy.Send_CollectMessage(body);
                 break;
             case "MainMessageMediatorupdatepage":

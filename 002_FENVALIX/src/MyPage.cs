@@ -39,8 +39,6 @@ public class MyPage : UIViewBase
 
     public void Awake()
     {
-        // Subscribes to scan results for as long as this object lives; nothing here unsubscribes.
-        SDKManager.Instance.backScaningResult += OnScanigResult;
 
         // These paths must match the prefab hierarchy; a renamed child makes GetComponent throw,
         // because Find returns null.
@@ -167,16 +165,18 @@ public class MyPage : UIViewBase
 
     }
     /// <summary>
-    /// Highlights the My tab in the navigation bar while this page is active, and clears it in
-    /// OnDisable.
+    /// Highlights the My tab in the navigation bar and takes scan results while this page is
+    /// active; OnDisable undoes both.
     /// </summary>
     void OnEnable()
     {
+        SDKManager.Instance.backScaningResult += OnScanigResult;
         ShowNagationVO vo = new ShowNagationVO((true), NagationTab.MyTab);
         QCMessageManager.instance.Dispatch("NagationCommand", vo, "NagationMediatorchange_data");
     }
     void OnDisable()
     {
+        SDKManager.Instance.backScaningResult -= OnScanigResult;
         ShowNagationVO vo = new ShowNagationVO((false), NagationTab.MyTab);
         QCMessageManager.instance.Dispatch("NagationCommand", vo, "NagationMediatorchange_data");
     }

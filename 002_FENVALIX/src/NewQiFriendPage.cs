@@ -87,8 +87,8 @@ public class NewQiFriendPage : UIViewBase, IEnhancedScrollerDelegate {
     }
 
     /// <summary>
-    /// Old cell views are destroyed and the data is cleared before the rebuild, so rows from the
-    /// previous list don't stay behind. The data has to be an AddNewQiFriendsVO.
+    /// The data is cleared before the rebuild, so rows from the previous list don't stay behind;
+    /// the scroller reuses the old cell views. The data has to be an AddNewQiFriendsVO.
     /// </summary>
     public override void SetData (object data) {
 
@@ -97,10 +97,6 @@ public class NewQiFriendPage : UIViewBase, IEnhancedScrollerDelegate {
         }
 
         if (AllData.Count > 0) {
-            foreach (var item in dic.Values) {
-                Destroy (item.gameObject);
-            }
-
             dic.Clear ();
             AllData.Clear ();
         }

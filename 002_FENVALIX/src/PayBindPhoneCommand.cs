@@ -96,8 +96,9 @@ public class PayBindPhoneCommand : SimpleCommand
                 mediator.view.StartCountDown();
                 break;
             case "net_api_succeeduser/info/v1/mobile/bind":
-                // After a successful bind the payment popup is shown again and told to
-                // reinitialise, in that order.
+                // After a successful bind the stored phone number is updated, then the payment
+                // popup is shown again and told to reinitialise, in that order.
+                proxy.ChangeTel(mediator.view.TelInput.text);
                 SendNotification("ui_show_view", "PayOrder", "LayerPopup");
                 SendNotification("PayOrderCommand", null, "BackInit");
                 break;

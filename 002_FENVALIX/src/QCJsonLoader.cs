@@ -37,8 +37,7 @@ public class QCJsonLoader : MonoBehaviour
     string jsonFileName;
     Queue<QCJsonLoaderRequest> renderRueue = new Queue<QCJsonLoaderRequest>();
     /// <summary>
-    /// Only the first house file downloaded while this is true sets jsonPath. Every later file is
-    /// written relative to it.
+    /// Only the first house file of a batch sets jsonPath. Every later file is written relative to it.
     /// </summary>
     public bool flag = true;
 
@@ -153,6 +152,7 @@ public class QCJsonLoader : MonoBehaviour
             // Reset after each batch so the next batch reports only its own files.
             jsonFile = new List<string>();
             jsonFileName = string.Empty;
+            flag = true;
         }
         else
         {

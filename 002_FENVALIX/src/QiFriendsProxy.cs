@@ -97,7 +97,7 @@ public class QiFriendsProxy : Proxy
         List<string> keys = new List<string>();
         for (int i = 0; i < retrieve.Length; i++)
         {
-            keys.Add(retrieve[i].ToString());
+            keys.Add(retrieve[i].ToString().ToUpper());
         }
 
         List<QiFriend> qiFriends = new List<QiFriend>();

@@ -85,8 +85,8 @@ public class ShareToSelectFriendPage : UIViewBase, IEnhancedScrollerDelegate
     }
 
     /// <summary>
-    /// Item cells are destroyed and the data is cleared before the rebuild, so a refresh never
-    /// appends to or mixes with the previous list.
+    /// The data is cleared before the rebuild, so a refresh never appends to or mixes with the
+    /// previous list; the scroller reuses the old cells.
     /// </summary>
     public override void SetData(object data)
     {
@@ -97,10 +97,6 @@ public class ShareToSelectFriendPage : UIViewBase, IEnhancedScrollerDelegate
         }
         if (AllData.Count > 0)
         {
-            foreach (var item in dic.Values)
-            {
-                Destroy(item.gameObject);
-            }
             dic.Clear();
             AllData.Clear();
 

@@ -98,8 +98,8 @@ namespace Community
             houseBtn = this.transform.Find("Avatar").GetComponent<UnityEngine.UI.Button>();
         }
         /// <summary>
-        /// Recycled cells call this once for every data item they show, so AddListener is called
-        /// again on each reuse and earlier listeners are not removed.
+        /// Recycled cells call this once for every data item they show, so earlier listeners are
+        /// removed before the new one is added.
         /// </summary>
         public override void SetData(Data _data)
         {
@@ -112,6 +112,7 @@ namespace Community
             }
             if (houseBtn != null)
             {
+                houseBtn.onClick.RemoveAllListeners();
                 houseBtn.onClick.AddListener(SelectClick);
             }
         }

@@ -127,8 +127,8 @@ namespace DemoToSelectFriend
         }
 
         /// <summary>
-        /// Expects a QiFriendsVO. Old cells and rows are dropped before the new list is built, so
-        /// tab switches replace the list rather than add to it.
+        /// Expects a QiFriendsVO. Old rows are dropped before the new list is built, so tab
+        /// switches replace the list rather than add to it; the scroller reuses the old cells.
         /// </summary>
         public override void SetData(object data)
         {
@@ -138,10 +138,6 @@ namespace DemoToSelectFriend
             }
             if (AllData.Count > 0)
             {
-                foreach (Item item in dic.Values )
-                {
-                    Destroy(item.gameObject);
-                }
                 dic.Clear ();
                 AllData.Clear();
             }

@@ -65,6 +65,9 @@ public class FourDCollectionCommand : SimpleCommand {
                 selfproxy.SetCurrentid(sendcollectmessagevo.shareRecordId);
                 proxy.Send_CollectMessage(sendcollectmessagevo);
                 break;
+            case "SetCurrentid":
+                selfproxy.SetCurrentid(notification.Body.ToString());
+                break;
             case FourDCollectionMediator.FOURDCOLLECTION_COLLECT_DATASUCCEES:
                 //发送资料收集成功的通知
                 SendNotification(FourDCollectionMediator.FOURDCOLLECTION_COLLECT_DATASUCCEES, selfproxy.Currentid);

@@ -156,8 +156,8 @@ namespace FourDCollection
             SetColor(data.userAppId);
             if (Mask_Btn != null)
             {
-                // Listeners are added each time SetData runs, so a reused cell gets one more
-                // handler on every call.
+                // SetData runs again on a reused cell, so old listeners are removed first.
+                Mask_Btn.onClick.RemoveAllListeners();
                 Mask_Btn.onClick.AddListener(() =>
                 {
                     DeleteClick();
@@ -166,6 +166,7 @@ namespace FourDCollection
 
             if (Avatar_LongPress != null)
             {
+                Avatar_LongPress.onClick.RemoveAllListeners();
                 Avatar_LongPress.onClick.AddListener(() =>
                {
                    SelectClick();
@@ -174,6 +175,7 @@ namespace FourDCollection
 
             if (Avatar_LongPress != null)
             {
+                Avatar_LongPress.onLongPress.RemoveAllListeners();
                 Avatar_LongPress.onLongPress.AddListener(()=>
                 {
                     Long_Press();

@@ -203,12 +203,13 @@ namespace MyPlan
             Areo.text = areastr;
             if (HouseImage_Btn != null)
             {
-                // Listeners pile up each time a reused cell is bound, so one click can fire
-                // several times.
+                // A reused cell is bound again, so old listeners are removed first.
+                HouseImage_Btn.onClick.RemoveAllListeners();
                 HouseImage_Btn.onClick.AddListener(() => { SelectHouseClick(); });
             }
             if (Statae_Btn != null)
             {
+                Statae_Btn.onClick.RemoveAllListeners();
                 Statae_Btn.onClick.AddListener(() => { MessageClick(); });
             }
         }

@@ -42,9 +42,8 @@ namespace QFourD
         }
 
         /// <summary>
-        /// Listeners are added on every call, and SetData runs again whenever a recycled cell is
-        /// rebound. Bound callbacks therefore pile up on the buttons, and each handler reads the
-        /// current data field, so the most recently bound item wins.
+        /// SetData runs again whenever a recycled cell is rebound, so old listeners are removed
+        /// before new ones are added; each handler reads the current data field.
         /// </summary>
         public override void SetData(Data _data)
         {
@@ -60,6 +59,7 @@ namespace QFourD
      
             if(Mask_Btn != null)
              {
+                Mask_Btn.onClick.RemoveAllListeners();
                 Mask_Btn.onClick.AddListener(()=> 
                 {
                    DeleteClick();
@@ -69,6 +69,7 @@ namespace QFourD
 
             if (Avatar_LongPress != null)
             {
+                Avatar_LongPress.onClick.RemoveAllListeners();
                 Avatar_LongPress.onClick.AddListener(() =>
                 {
                     SelectClick();
@@ -77,6 +78,7 @@ namespace QFourD
 
             if (Avatar_LongPress != null)
             {
+                Avatar_LongPress.onLongPress.RemoveAllListeners();
                 Avatar_LongPress.onLongPress.AddListener(() =>
                 {
                     Long_Press();

@@ -1,6 +1,5 @@
 using System.Linq;
 using FENVALIX.Tests.Jobs;
-using RALNOZA.Core.Main;
 using UnityEngine;
 using Xunit;
 
@@ -30,11 +29,7 @@ namespace FENVALIX.Tests.Device
                 app.LoginAsNewUser("13800138100");
 
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/Find");
-                app.WaitFor("LayerUI/FindMainPage(Clone)");
-                // The page refreshes its texts on the app's data change notice (AppProxy sends it
-                // when the login data is set); the first refresh asks the phone where it is.
-                QCFacade.Instance().SendNotification("data_change_event", null, "BackLoginVO");
-
+                // Opening the page asks the phone where it is.
                 app.WaitFor("FindMainPage(Clone)/Button_Location/Text: 上海");
                 Assert.Equal(31.2304, AppProxy.instance.overallvo.latitude);
                 Assert.Equal(121.4737, AppProxy.instance.overallvo.longitude);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using FENVALIX.Server;
@@ -16,6 +17,9 @@ namespace FENVALIX.Tests.Jobs
         public readonly BackendServer Server;
         public readonly FENVALIX.Player.Player Player;
         public readonly string DataFolder;
+        /// <summary>The exceptions the app logged in this session.</summary>
+        public readonly List<string> Exceptions = new List<string>();
+        readonly Application.LogCallback onLog;
 
         public AppSession(bool guideSeen = true)
         {
@@ -25,6 +29,8 @@ namespace FENVALIX.Tests.Jobs
             Environment.SetEnvironmentVariable("FENVALIX_DATA", DataFolder);
             Environment.SetEnvironmentVariable("FENVALIX_SERVER", Server.BaseUrl);
             StandIn.Reset();
+            onLog = (message, stack, type) => { if (type == LogType.Exception) Exceptions.Add(message + "\n" + stack); };
+            Application.logMessageReceived += onLog;
             NewProcess();
             if (guideSeen) PlayerPrefsManager.SetBoolean("qc_startup_guide", true);
             Player = new FENVALIX.Player.Player(TextWriter.Null);
@@ -90,16 +96,18 @@ namespace FENVALIX.Tests.Jobs
         /// <summary>
         /// A phone starts the app in a new process; here runs share one, so the app proxy that
         /// AppProxy.instance keeps from an earlier run is forgotten (each run registers its own), and so are
-        /// the house cameras, whose objects the earlier run's scene took with it.
+        /// the house cameras, whose objects the earlier run's scene took with it, and the user's city.
         /// </summary>
         internal static void NewProcess()
         {
+            typeof(TSingleton<UserDataManager>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             typeof(AppProxy).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             typeof(HouseCameraManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         public void Dispose()
         {
+            Application.logMessageReceived -= onLog;
             StandIn.Reset();
             Server.Dispose();
         }

@@ -376,6 +376,14 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyCollectionBtn",
                     "tap LayerUI/MyCollectionPage(Clone)/Center/EvmeDor4DBtn");
                 app.WaitFor("Kitchen");
+
+                // Un-starred in the inbox, it leaves the collection too.
+                app.Do("tap LayerUI/FourDCollectionPage(Clone)/Top/BackBtn", "tap LayerUI/MyCollectionPage(Clone)/Top/BackBtn",
+                    "tap Layernagation/NagationPage(Clone)/Down/Message", "tap " + Inbox + "/MyTab/QFriend");
+                app.WaitFor("Title: Kitchen");
+                app.Do("tap " + Inbox + "/MessageList/List/Container/OneItem/Item1/Cover/Collect", "wait 0.5");
+                lock (app.Server.Store) Assert.DoesNotContain(me.userId + "|" + message.id, app.Server.Store.msgStore);
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
