@@ -86,8 +86,8 @@ namespace SuperScrollView
                 {
                     return null;
                 }
+                // The copy keeps Unity's "<template>(Clone)" name, by which the callers tell templates apart.
                 GameObject go = Instantiate(template, mContent);
-                go.name = itemPrefabName;
                 item = go.GetComponent<LoopListViewItem2>();
                 if (item == null)
                 {

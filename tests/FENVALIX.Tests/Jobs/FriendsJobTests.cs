@@ -109,6 +109,9 @@ namespace FENVALIX.Tests.Jobs
                     app.Server.Store.invites.Add(new Invite { id = app.Server.Store.NextId(), fromId = other.userId, toId = me.userId, content = "hello", appId = 6, updated = System.DateTime.Now, updateTime = Store.Now() });
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/Friend", "tap " + Friends + "/OverTitle/AddQf");
                 app.WaitFor("NickName: " + other.nickName);
+                // The "All" tab fills the list again; its rows stay.
+                app.Do("tap LayerUI/NewQiFriendPage(Clone)/Over/Tab/All", "wait 0.5");
+                app.WaitFor("NickName: " + other.nickName);
                 app.Do("tap LayerUI/NewQiFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/AddNewQiFriend/StateofAdd", "wait 0.5");
 
                 lock (app.Server.Store) Assert.NotNull(app.Server.Store.Relation(me.userId, other.userId));
@@ -413,12 +416,18 @@ namespace FENVALIX.Tests.Jobs
                     "tap LayerUI/QC4DMessageDetailsPage(Clone)/QC4DBtn", "tap LayerUI/QC4DMessageDetailsPage(Clone)/Image/Send4DBtn",
                     "tap LayerUI/Share4DMessagePage(Clone)/Center/SelectFriend/AddFriendBtn");
                 app.WaitFor("NickName: " + app.Server.Store.UserById(message.senderId).nickName);
-                app.Do("tap LayerUI/DToSelectFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend",
+                // The "All" tab fills the picker again; its rows stay.
+                app.Do("tap LayerUI/DToSelectFriendPage(Clone)/OverTitle/QfTab/All", "wait 0.5");
+                app.WaitFor("NickName: " + app.Server.Store.UserById(message.senderId).nickName);
+                const string Receiver = "LayerUI/Share4DMessagePage(Clone)/Center/FriendScroll/Viewport/Content/FriendItem(Clone)/";
+                app.Do("tap LayerUI/DToSelectFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend", "wait 0.5",
+                    "tap " + Receiver + "OpenInput", "type " + Receiver + "ExpandContent hello neighbour",
                     "tap LayerUI/Share4DMessagePage(Clone)/Top/SendBtn");
                 app.WaitFor("消息分享成功");
 
                 lock (app.Server.Store)
-                    Assert.Contains(app.Server.Store.shareRecords, r => r.senderId == me.userId && r.receiverId == message.senderId && r.planIds.SequenceEqual(message.planIds));
+                    Assert.Contains(app.Server.Store.shareRecords, r => r.senderId == me.userId && r.receiverId == message.senderId
+                        && r.planIds.SequenceEqual(message.planIds) && r.chatContent == "hello neighbour");
             }
         }
     }

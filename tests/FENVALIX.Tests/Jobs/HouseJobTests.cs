@@ -85,6 +85,11 @@ namespace FENVALIX.Tests.Jobs
                 app.WaitFor("户型下载成功");
                 app.Do("wait 1");
                 Assert.Equal(new[] { "Bedroom", "Living room" }, Rooms());
+
+                // Loaded again from the MyHome tab in the same run.
+                app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "wait 0.5", "tap Layernagation/NagationPage(Clone)/Down/MyHome", "wait 2");
+                Assert.Equal(new[] { "Bedroom", "Living room" }, Rooms());
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
@@ -174,12 +179,9 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        const string Item = "LayerUI/HouseTypeCollectionPage(Clone)/Center/Center/Scroll View/Viewport/Content/HouseTypeItem";
+        const string Item = "LayerUI/HouseTypeCollectionPage(Clone)/Center/Center/Scroll View/Viewport/Content/HouseTypeItem(Clone)";
 
-        /// <summary>
-        /// Taps a node of the shown cell of a list (its cells keep the hidden template's name, which
-        /// the Player's path finds first).
-        /// </summary>
+        /// <summary>Taps a node of the index-th shown cell of a list (its cells share one name).</summary>
         static void TapInShownCell(AppSession app, string cellPath, string child, int index = 0)
         {
             Transform parent = Node(cellPath.Substring(0, cellPath.LastIndexOf('/')));
