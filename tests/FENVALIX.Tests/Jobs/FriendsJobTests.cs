@@ -92,7 +92,7 @@ namespace FENVALIX.Tests.Jobs
             {
                 var (_, friend) = OnFriendTab(app);
                 app.Do("tap " + Friends + "/OverTitle/Title/Search",
-                    "type LayerPopup/SearchPage(Clone)/Background/Over/InputField " + friend.uid);
+                    "type LayerPopup/SearchPage(Clone)/Background/Over/InputField user");
                 string screen = app.WaitFor("SearchPage(Clone)/SearchList");
                 Assert.Contains(friend.nickName, screen.Substring(screen.IndexOf("SearchPage(Clone)")));
             }
@@ -150,6 +150,13 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/Friend", "tap " + Friends + "/OverTitle/Title/Add",
                     "tap " + AddFriend + "/CenterContect/AddressBook");
                 app.WaitFor("NickName: " + contact.nickName);
+                // The "All" tab fills the list again, and a lower-case search finds the contact.
+                app.Do("tap LayerUI/AddressBookFriendPage(Clone)/OverTitle/QfTab/All", "wait 0.5");
+                app.WaitFor("NickName: " + contact.nickName);
+                app.Do("tap LayerUI/AddressBookFriendPage(Clone)/OverTitle/Search", "wait 0.5",
+                    "type LayerPopup/AddressBookSearchPage(Clone)/Background/Over/InputField user");
+                app.WaitFor("AddressBookSearchPage(Clone)/SearchList/Scroll View/Container/QiFriend/NickName: " + contact.nickName);
+                app.Do("tap LayerPopup/AddressBookSearchPage(Clone)/Background/Cancle", "wait 0.5");
                 app.Do("tap LayerUI/AddressBookFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend/StateofAdd");
                 app.WaitFor(Shows(CheckApply));
                 app.Do("tap " + CheckApply + "/Top/Send", "wait 0.5");
