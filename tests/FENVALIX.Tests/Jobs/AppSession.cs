@@ -58,6 +58,14 @@ namespace FENVALIX.Tests.Jobs
             return null;
         }
 
+        /// <summary>The APIs of the requests the app sends from now on, in order.</summary>
+        public List<string> RecordRequests()
+        {
+            var sent = new List<string>();
+            RALNOZA.Manager.Net.QCNetManager.instance.SetGetData += request => sent.Add(request.api);
+            return sent;
+        }
+
         /// <summary>The last code the backend sent to this phone number or e-mail address.</summary>
         public string CodeSentTo(string to)
         {

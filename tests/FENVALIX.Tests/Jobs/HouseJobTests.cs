@@ -148,6 +148,18 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("tap " + Types + "HouseSelect/Tworesidence", "wait 0.5");
                 Assert.True(Shown(Types + "Content/QCList/Container/OneItem"));
                 Assert.False(Shown(Types + "Content/QCList/Container/TwoItem"));
+
+                // Back from a house type's details no filter is left, and one tap on a refilled
+                // cell asks for the details once.
+                app.Do("tap " + Types + "Content/QCList/Container/OneItem/Item1/Avatar");
+                app.WaitFor("49.5平米");
+                app.Do("wait 0.5", "tap LayerUI/CommunityInfoPage(Clone)/Top/BackBtn", "wait 0.5");
+                app.Do("tap " + Types + "AreaSelect/Area50below", "wait 0.5");
+                Assert.True(Shown(Types + "Content/QCList/Container/TwoItem"));
+                var sent = app.RecordRequests();
+                app.Do("tap " + Types + "Content/QCList/Container/TwoItem/Item1/Avatar");
+                app.WaitFor("40平米");
+                Assert.Single(sent, api => api == "build/house/v1/house/info");
             }
         }
 
