@@ -387,6 +387,13 @@ namespace FENVALIX.Tests.Jobs
                     "tap LayerUI/MyCollectionPage(Clone)/Center/EvmeDor4DBtn");
                 app.WaitFor("Kitchen");
 
+                // Opened again, the collection fills its cells again; one tap on a card opens it once.
+                app.Do("tap LayerUI/FourDCollectionPage(Clone)/Top/BackBtn", "tap LayerUI/MyCollectionPage(Clone)/Center/EvmeDor4DBtn", "wait 0.5");
+                var sent = app.RecordRequests();
+                app.Do("tap LayerUI/FourDCollectionPage(Clone)/Center/ContentHouse/QCList/Container/OneItem/Item1/Avatar", "wait 0.5");
+                Assert.Single(sent, api => api == "build/shareRecord/v1/msg/getById");
+                app.Do("tap LayerUI/QC4DMessageDetailsPage(Clone)/CloseBtn1", "wait 0.5");
+
                 // Un-starred in the inbox, it leaves the collection too.
                 app.Do("tap LayerUI/FourDCollectionPage(Clone)/Top/BackBtn", "tap LayerUI/MyCollectionPage(Clone)/Top/BackBtn",
                     "tap Layernagation/NagationPage(Clone)/Down/Message", "tap " + Inbox + "/MyTab/QFriend");
@@ -407,8 +414,12 @@ namespace FENVALIX.Tests.Jobs
                 ShareRecord shared = Shared(app, me, friend, "Balcony");
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyQC4DBtn");
                 app.WaitFor("Title: 我家|卧室");
+                // The "All" tab fills the list again; one delete on it is one request.
+                app.Do("tap LayerUI/QFourDPage(Clone)/Tab/All", "wait 0.5");
+                var sent = app.RecordRequests();
                 LongPress(app, "LayerUI/QFourDPage(Clone)/Content/QCList/Container/OneItem/Item1/Avatar");
                 app.Do("tap LayerUI/QFourDPage(Clone)/Content/QCList/Container/OneItem/Item1/Mask", "wait 0.5");
+                Assert.Single(sent, api => api == "resource/user/v1/share/data/remove");
                 lock (app.Server.Store) Assert.Equal(1, app.Server.Store.shareData.First(d => d.id == shared.planIds[0]).isDeleted);
             }
         }
