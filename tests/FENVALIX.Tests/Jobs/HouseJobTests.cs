@@ -262,8 +262,12 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("wait 1", "tap Layernagation/NagationPage(Clone)/Down/My", "wait 0.5", "tap LayerUI/MyPage(Clone)/Center/MyOrderBtn");
                 app.WaitFor("StateText: 下载户型");
                 Assert.Contains("Number: N7001", app.Screen());
-                app.Do("wait 0.5", "tap LayerUI/MyPlanPage(Clone)/Down/Viewport/Container/House/Statas");
+                // Opened again, the list fills its cells again; one tap downloads once.
+                app.Do("wait 0.5", "tap LayerUI/MyPlanPage(Clone)/Over/Back", "wait 0.5", "tap LayerUI/MyPage(Clone)/Center/MyOrderBtn", "wait 1");
+                var sent = app.RecordRequests();
+                app.Do("tap LayerUI/MyPlanPage(Clone)/Down/Viewport/Container/House/Statas");
                 app.WaitFor("StateText: 下载完成");
+                Assert.Single(sent, api => api == "build/house/v1/housefile/download");
                 Assert.Contains(app.Server.Store.homeHouses, h => h.ownerId == me.userId && h.houseId == House1);
             }
         }
