@@ -215,6 +215,7 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("type " + form + "Verification/NewEmailVerificationInput " + CodeFor(app, "new@mail.example"), "tap " + form + "NextBtn");
                 app.WaitFor("FixBindEmail/TelNum: new@mail.example");
                 lock (app.Server.Store) Assert.Equal("new@mail.example", me.email);
+                app.WaitFor(form.Substring(8) + "Email/NewEmailInput []");
             }
         }
 
@@ -251,6 +252,8 @@ namespace FENVALIX.Tests.Jobs
                     "type " + form + "NewPassword/InputField 654321", "tap " + form + "OKBtn");
                 app.WaitFor("支付密码修改成功");
                 lock (app.Server.Store) Assert.Equal(Store.Hash("654321"), me.payPwdHash);
+                app.WaitFor(form.Substring(8) + "NewPassword/InputField []");
+                Assert.Contains(form.Substring(8) + "VerificationCode/InputField []", app.Screen());
             }
         }
 
@@ -422,13 +425,14 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        // I5: a user without a phone binds one from the payment, which then starts again.
+        // I5: a user without a phone binds one from the payment, which then starts again; the app
+        // knows the phone at once (I6 by phone).
         [Fact]
         public void PayOrder_BindsAPhoneWhenNoneIsBound()
         {
             using (var app = new AppSession())
             {
-                FENVALIX.Server.User me = Login(app, "", "me@mail.example");
+                FENVALIX.Server.User me = Login(app, "", "me@mail.example", u => u.payPwdHash = Store.Hash("123456"));
                 OpenPayment(app, me);
                 app.Do("type " + PayOrder + "InputPassword/PasswordBox/InputField 123456");
                 app.WaitFor("LayerPopup/PayPOPBindPhonePage(Clone)");
@@ -438,6 +442,8 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("type " + page + "Code/VerificationCodeInput " + CodeFor(app, "13900139000"), "tap " + page + "Confirm");
                 app.WaitFor("PayOrderPage(Clone)/InputPassword/PasswordBox/InputField []");
                 lock (app.Server.Store) Assert.Equal("13900139000", me.mobile);
+                RetrievePayPassword(app, "PhoneFind");
+                app.WaitFor("LayerUI/PayPhoneFindPasswordPage(Clone)");
             }
         }
 
