@@ -188,9 +188,14 @@ namespace FENVALIX.Tests.Jobs
                 ServerUser me = app.LoginAsNewUser("13800138100");
                 ServerUser other = NewUser(app, "13800138001");
                 StandInDevice.ScanText = other.qrCode;
+                // The My page, opened before, leaves the scan to the page that asked for it.
+                app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "wait 0.5");
+                var sent = app.RecordRequests();
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/Friend", "tap " + Friends + "/OverTitle/Title/Add",
                     "tap " + AddFriend + "/CenterContect/Sweep");
                 app.WaitFor("QRCodeAddFriendPage(Clone)/Title/ID: " + other.uid);
+                app.Do("wait 0.5");
+                Assert.Single(sent, api => api == "user/buddy/v1/qrbuddy/invite");
                 app.Do("tap LayerPopup/QRCodeAddFriendPage(Clone)/Down/Demonstration");
                 app.WaitFor(Shows(CheckApply));
                 app.Do("tap " + CheckApply + "/Top/Send", "wait 0.5");
