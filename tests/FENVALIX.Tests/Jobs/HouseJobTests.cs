@@ -226,6 +226,16 @@ namespace FENVALIX.Tests.Jobs
                 OpenHouseTypeCollection(app);
                 Assert.Contains("VillageName: Hillside Court", app.Screen());
 
+                // A free plan not yet downloaded is fetched when it becomes my home; the app then
+                // shows my collection, and its plans again.
+                TapInShownCell(app, Item, "SettingMyHomeBtn", 1);
+                app.Do("tap LayerPopup/IsSettingMyHomePopPage(Clone)/Image/RetrievePassword", "wait 0.5");
+                app.Do("tap LayerPopup/HouseCollectionPOPPage(Clone)/Image/RetrievePassword");
+                app.WaitFor("户型下载成功");
+                Assert.Contains(app.Server.Store.homeHouses, h => h.ownerId == me.userId && h.houseId == House3);
+                app.Do("wait 0.5", "tap LayerUI/MyCollectionPage(Clone)/Center/HotelCollectionBtn", "wait 1");
+
+
                 TapInShownCell(app, Item, "SettingMyHomeBtn");
                 app.Do("tap LayerPopup/IsSettingMyHomePopPage(Clone)/Image/RetrievePassword", "wait 0.5");
                 Assert.Equal("9001", me.homeHouseId);
