@@ -92,6 +92,9 @@ namespace FENVALIX.Tests.Plugins
             ("SelectCity", page => { }, typeof(SelectCityItem)),
         };
 
+        // The friend lists, whose tabs fill them again with a whole list: it keeps its cells.
+        static readonly string[] Refilled = { "NewQiFriend", "AddressBookFriend", "DToSelectFriend", "ShareToSelectFriend", "DemoToSelectFriend" };
+
         // The data a caller shows these views with (their mediators read it on entering).
         static readonly Dictionary<string, object> ShowData = new Dictionary<string, object>
         {
@@ -121,6 +124,11 @@ namespace FENVALIX.Tests.Plugins
                             .First(p => p.name == c.view + "Page(Clone)");
                         c.give(page);
                         app.Player.RunFrames(2);
+                        if (Refilled.Contains(c.view))
+                        {
+                            c.give(page);
+                            app.Player.RunFrames(2);
+                        }
                         // A data cell is an active cell of the case's class (the share pages' trailing add cell is built
                         // from its own template, which carries an AddItem besides).
                         var cells = page.GetComponentsInChildren<Component>(true)
