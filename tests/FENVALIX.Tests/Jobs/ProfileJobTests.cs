@@ -327,7 +327,7 @@ namespace FENVALIX.Tests.Jobs
                 Credit(app, me, "50");
                 OpenMy(app);
                 app.Do("tap " + My + "Center/MyAssetsBtn");
-                string screen = app.WaitFor("BillItem/Money: 50");
+                string screen = app.WaitFor("BillItem(Clone)/Money: 50");
                 Assert.Contains("MyAssetsPage(Clone)/Top/MoneyText: 50", screen);
             }
         }
