@@ -84,6 +84,10 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.owner = go;
             go.components.Add(c);
+            // As in Unity, a new MeshCollider takes the mesh of the object's MeshFilter.
+            MeshCollider meshCollider = c as MeshCollider;
+            MeshFilter meshFilter = go.GetComponent<MeshFilter>();
+            if (meshCollider != null && meshFilter != null) meshCollider.sharedMesh = meshFilter.sharedMesh;
             if (runLifecycle) Lifecycle.ComponentAdded(c);
             return c;
         }
