@@ -86,7 +86,6 @@ namespace SuperScrollView
                 {
                     return null;
                 }
-                // The copy keeps Unity's "<template>(Clone)" name, by which the callers tell templates apart.
                 GameObject go = Instantiate(template, mContent);
                 item = go.GetComponent<LoopListViewItem2>();
                 if (item == null)

@@ -66,6 +66,19 @@ namespace FENVALIX.Tests.Jobs
             return sent;
         }
 
+        /// <summary>Runs frames until the image at the path shows a picture of this width; fails if it never does.</summary>
+        public void WaitForPicture(string path, int width)
+        {
+            int shown = 0;
+            for (int i = 0; i < 50 && shown != width; i++)
+            {
+                Player.Execute("wait 0.1");
+                var image = GameObject.Find("UIRoot").transform.Find(path).GetComponent<UnityEngine.UI.Image>();
+                shown = image.sprite == null ? 0 : image.sprite.texture.width;
+            }
+            Assert.Equal(width, shown);
+        }
+
         /// <summary>The last code the backend sent to this phone number or e-mail address.</summary>
         public string CodeSentTo(string to)
         {
@@ -76,7 +89,8 @@ namespace FENVALIX.Tests.Jobs
 
         /// <summary>
         /// Registers a user with this phone number and password in the backend and logs in with them
-        /// on the login screen (the app must be on QCLogin); ends when the home screen shows.
+        /// on the login screen (the app must be on QCLogin); ends when the home screen shows with its
+        /// bottom bar (the bar comes when the house has loaded).
         /// </summary>
         public FENVALIX.Server.User LoginAsNewUser(string phone = "13800000001", string password = "secret1")
         {
@@ -86,6 +100,7 @@ namespace FENVALIX.Tests.Jobs
                "type LayerUI/QCLoginPage(Clone)/Center/PasswordInputText/PassWordInput " + password,
                "tap LayerUI/QCLoginPage(Clone)/Center/LoginBtn");
             WaitFor("LayerUI/QCHomeUIPage(Clone)");
+            WaitFor("Layernagation/NagationPage(Clone)");
             return user;
         }
 
@@ -104,10 +119,13 @@ namespace FENVALIX.Tests.Jobs
         /// <summary>
         /// A phone starts the app in a new process; here runs share one, so the app proxy that
         /// AppProxy.instance keeps from an earlier run is forgotten (each run registers its own), and so are
-        /// the house cameras, whose objects the earlier run's scene took with it, and the user's city.
+        /// the house cameras, whose objects the earlier run's scene took with it, the picture cache (its
+        /// folder is the earlier phone's, and the backends of earlier runs gave out the same paths), and the
+        /// user's city.
         /// </summary>
         internal static void NewProcess()
         {
+            typeof(TSingleton<ImageCacheManager>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             typeof(TSingleton<UserDataManager>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             typeof(AppProxy).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             typeof(HouseCameraManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);

@@ -171,6 +171,7 @@ namespace FENVALIX.Tests.Jobs
                 var me = app.LoginAsNewUser();
                 OpenFirstHouseType(app);
                 Assert.Contains("HouseWear: 1居室", app.Screen());
+                app.WaitForPicture(Info + "CommunityInfo/HouseImage", 8);   // the backend's picture of the house type
                 app.Do("tap " + Info + "CommunityInfo/HouseImage/Button", "wait 0.5");
                 Assert.True(Node(Info + "CommunityInfo/HouseImage/CB").GetComponent<UnityEngine.UI.Toggle>().isOn);
                 Assert.Contains(me.userId + "|" + House1, app.Server.Store.houseStore);
@@ -191,17 +192,8 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
+        // The list's rows are copies of its hidden template; the Player's "#k" takes the k-th shown one.
         const string Item = "LayerUI/HouseTypeCollectionPage(Clone)/Center/Center/Scroll View/Viewport/Content/HouseTypeItem(Clone)";
-
-        /// <summary>Taps a node of the index-th shown cell of a list (its cells share one name).</summary>
-        static void TapInShownCell(AppSession app, string cellPath, string child, int index = 0)
-        {
-            Transform parent = Node(cellPath.Substring(0, cellPath.LastIndexOf('/')));
-            string name = cellPath.Substring(cellPath.LastIndexOf('/') + 1);
-            Transform cell = parent.Cast<Transform>().Where(c => c.name == name && c.gameObject.activeInHierarchy).ElementAt(index);
-            UnityEngine.EventSystems.StandInPointer.Click(child == null ? cell.gameObject : cell.Find(child).gameObject);
-            app.Do("wait 0.5");
-        }
 
         static void OpenHouseTypeCollection(AppSession app)
         {
@@ -228,27 +220,26 @@ namespace FENVALIX.Tests.Jobs
 
                 // A free plan not yet downloaded is fetched when it becomes my home; the app then
                 // shows my collection, and its plans again.
-                TapInShownCell(app, Item, "SettingMyHomeBtn", 1);
-                app.Do("tap LayerPopup/IsSettingMyHomePopPage(Clone)/Image/RetrievePassword", "wait 0.5");
-                app.Do("tap LayerPopup/HouseCollectionPOPPage(Clone)/Image/RetrievePassword");
+                app.Do("tap " + Item + "#2/SettingMyHomeBtn", "wait 0.5",
+                       "tap LayerPopup/IsSettingMyHomePopPage(Clone)/Image/RetrievePassword", "wait 0.5",
+                       "tap LayerPopup/HouseCollectionPOPPage(Clone)/Image/RetrievePassword");
                 app.WaitFor("户型下载成功");
                 Assert.Contains(app.Server.Store.homeHouses, h => h.ownerId == me.userId && h.houseId == House3);
                 app.Do("wait 0.5", "tap LayerUI/MyCollectionPage(Clone)/Center/HotelCollectionBtn", "wait 1");
 
-
-                TapInShownCell(app, Item, "SettingMyHomeBtn");
+                app.Do("tap " + Item + "/SettingMyHomeBtn", "wait 0.5");
                 app.Do("tap LayerPopup/IsSettingMyHomePopPage(Clone)/Image/RetrievePassword", "wait 0.5");
                 Assert.Equal("9001", me.homeHouseId);
                 app.WaitFor("SettingMyHomeBtn/Text: 我家4D户型");
 
                 app.Do("wait 0.5");
-                TapInShownCell(app, Item, "DeleteBtn", 1);
+                app.Do("tap " + Item + "#2/DeleteBtn", "wait 0.5");
                 app.Do("tap LayerPopup/IsDeletePopPage(Clone)/Image/OkBtn", "wait 0.5");
                 Assert.DoesNotContain(me.userId + "|" + House3, app.Server.Store.houseStore);
                 Assert.Contains(me.userId + "|" + House1, app.Server.Store.houseStore);
 
                 app.Do("wait 0.5");
-                TapInShownCell(app, Item, null);
+                app.Do("tap " + Item + "#1", "wait 0.5");
                 app.WaitFor("HouseNum: 1居室");
                 app.Do("tap LayerUI/HouseDetailsPage(Clone)/Center/CreatCommunity/HouseImage/Btn_4D");
                 app.WaitFor("户型下载成功");
@@ -304,8 +295,8 @@ namespace FENVALIX.Tests.Jobs
         }
 
         /// <summary>
-        /// Without coins the payment sheet offers a recharge; with coins from the backend's
-        /// test route (the only way coins arrive) and a pay password, the plan is bought and listed.
+        /// Without coins the payment sheet offers a recharge; with coins the test credits on the
+        /// backend (recharge stays unpaid) and a pay password, the plan is bought and listed.
         /// </summary>
         [Fact]
         public void G5_APaidPlanIsBoughtWithCoins()
@@ -325,8 +316,7 @@ namespace FENVALIX.Tests.Jobs
                 Assert.Contains("PaymentAmount: 30", app.Screen());
                 Assert.True(Shown(Pay + "ImmediateRecharge/RechargeBtn"));
 
-                using (var http = new System.Net.Http.HttpClient())
-                    Assert.True(http.PostAsync(app.Server.BaseUrl + "/_test/credit?user=" + me.userId + "&amount=100", null).Result.IsSuccessStatusCode);
+                lock (app.Server.Store) app.Server.Store.AddBill(me, 1, 100);
                 app.Do("tap " + Pay + "Top/Back", "wait 0.5", "tap " + Info + "CommunityInfo/DownLoadBtn");
                 app.WaitFor("BalanceAmount: 100个琦创币可用");
                 app.Do("wait 0.5", "type " + Pay + "InputPassword/PasswordBox/InputField 123456");
@@ -365,12 +355,24 @@ namespace FENVALIX.Tests.Jobs
                        "type " + List + "Center/SelectBox/InputField Lakeview", "wait 1",
                        "tap " + List + "Center/Content/QCList/Container/Floor/NotFindBtn", "wait 0.5",
                        "tap LayerUI/CommunityNoCommunityPage(Clone)/Center/NoCommunity/CreatCommunityBtn", "wait 0.5",
+                       "type " + Form + "Adress/CommunityAdressInputField 5 Lake Road, Chaoyang, Beijing", "wait 0.5",
+                       "tap " + Form + "Adress/MapIconBtn");
+                // The map picker lists the communities around the place the address names.
+                app.WaitFor("GdLocationPage(Clone)/Bottom/QCList/Container/AdressTemplate/Name: Riverside Garden");
+                app.Do("tap LayerUI/GdLocationPage(Clone)/Top/Back", "wait 0.5",
                        "type " + Form + "Name/CommunityNameInputField Lakeview Towers",
-                       "type " + Form + "Adress/CommunityAdressInputField 5 Lake Road",
+                       "type " + Form + "Adress/CommunityAdressInputField 5 Lake Road, Chaoyang, Beijing", "wait 0.5",
                        "tap " + Form + "SubmitBtn");
                 app.WaitFor("TipsText: Lakeview Towers已创建");
                 var village = app.Server.Store.villages.Single(v => v.creatorId == me.userId);
-                Assert.Equal(("Lakeview Towers", "5 Lake Road"), (village.name, village.addr));
+                Assert.Equal(("Lakeview Towers", "5 Lake Road, Chaoyang, Beijing"), (village.name, village.addr));
+                // The typed address was placed in its city, so the app's own search there finds the new community.
+                Assert.Equal(("110100", "110105", 116.4431), (village.cityAdcode, village.countyAdcode, village.longitude));
+                app.Do("tap LayerUI/CommunityCreatSuccessPage(Clone)/Top/BackBtn", "wait 0.5",
+                       "tap LayerUI/CommunityCreatCommunityPage(Clone)/Top/BackBtn", "wait 0.5",
+                       "tap LayerUI/CommunityNoCommunityPage(Clone)/Top/BackBtn", "wait 0.5",
+                       "type " + List + "Center/SelectBox/InputField Lakeview");
+                app.WaitFor("Lakeview Towers");
             }
         }
 
