@@ -22,7 +22,6 @@ namespace FENVALIX.Tests.Device
         {
             using (var app = new AppSession())
             {
-                StandInDevice.Load(null);
                 StandInDevice.Location = new StandInDevice.Fix
                 {
                     latitude = 31.2304, longitude = 121.4737, provinceCode = "310000", cityCode = "021", adCode = "310115", city = "上海"
@@ -46,7 +45,6 @@ namespace FENVALIX.Tests.Device
         {
             using (var app = new AppSession())
             {
-                StandInDevice.Load(null);
                 // Two of the made contacts ("13800138001", "139 0013 8002") have accounts.
                 var first = NewUser(app, "13800138001");
                 var second = NewUser(app, "13900138002");
@@ -67,7 +65,6 @@ namespace FENVALIX.Tests.Device
         {
             using (var app = new AppSession())
             {
-                StandInDevice.Load(null);
                 var other = NewUser(app, "13800138200");
                 StandInDevice.ScanText = other.qrCode;
                 app.LoginAsNewUser("13800138100");

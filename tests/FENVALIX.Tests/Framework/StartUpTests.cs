@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using RALNOZA.Core.Main;
+using FENVALIX.Tests.Jobs;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +11,7 @@ namespace FENVALIX.Tests.Framework
         [Fact]
         public void StartUpAddsTheLayersAndRunsTheFirstFlowStep()
         {
-            StandIn.Reset();
+            AppSession.NewProcess();
             try
             {
                 QCFacade.Instance().Startup<StartUpCommand>();
@@ -34,7 +35,7 @@ namespace FENVALIX.Tests.Framework
             }
             finally
             {
-                StandIn.Reset();
+                AppSession.NewProcess();
             }
         }
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FENVALIX.House;
 using FENVALIX.House.VersionConverter;
+using FENVALIX.Tests.Jobs;
 using UnityEngine;
 using Xunit;
 
@@ -14,7 +15,7 @@ namespace FENVALIX.Tests.House
         [Fact]
         public void LoadsTheRoomsWallsAndOpeningsOfAVersion2House()
         {
-            StandIn.Reset();
+            AppSession.NewProcess();
             bool loaded = false;
             HouseDataManager.HouseLoad onLoad = data => loaded = true;
             HouseDataManager.instance.OnHouseLoad += onLoad;

@@ -1,5 +1,6 @@
 using FENVALIX.Common;
 using TMPro;
+using FENVALIX.Tests.Jobs;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -25,7 +26,7 @@ namespace FENVALIX.Tests.House
         [Fact]
         public void MeasuresTheFloorDistanceBetweenTheTwoMarkedPoints()
         {
-            StandIn.Reset();
+            AppSession.NewProcess();
             GameObject ground = new GameObject("Ground");
             ground.AddComponent<BoxCollider>().size = new Vector3(20f, 0.1f, 20f);
             ground.transform.position = new Vector3(0f, -0.05f, 0f);

@@ -2,14 +2,17 @@ using System;
 using System.IO;
 using System.Linq;
 using FENVALIX.Server;
+using RALNOZA.Core.Main;
+using RALNOZA.Manager.UI;
 using UnityEngine;
 using Xunit;
 
 namespace FENVALIX.Tests.Jobs
 {
     /// <summary>
-    /// The program as a person runs it: a fresh phone (data folder), the backend stand-in on a free
-    /// loopback port, and the Player started from Main. Commands are the Player's own.
+    /// The program as a person runs it: a fresh phone (data folder; location, contacts, scan and photo
+    /// as the phone stand-in's made data has them), the backend stand-in on a free loopback port, and
+    /// the Player started from Main. Commands are the Player's own.
     /// </summary>
     public sealed class AppSession : IDisposable
     {
@@ -22,10 +25,8 @@ namespace FENVALIX.Tests.Jobs
             DataFolder = Path.Combine(Path.GetTempPath(), "fenvalix-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataFolder);
             Server = BackendServer.Start(0);
-            Environment.SetEnvironmentVariable("FENVALIX_DATA", DataFolder);
-            Environment.SetEnvironmentVariable("FENVALIX_SERVER", Server.BaseUrl);
-            StandIn.Reset();
-            NewProcess();
+            StandInDevice.Load(null);
+            NewProcess(Server.BaseUrl, DataFolder);
             if (guideSeen) PlayerPrefsManager.SetBoolean("qc_startup_guide", true);
             Player = new FENVALIX.Player.Player(TextWriter.Null);
             Player.Start();
@@ -81,26 +82,39 @@ namespace FENVALIX.Tests.Jobs
         /// </summary>
         public void Restart()
         {
-            StandIn.Reset();
-            NewProcess();
+            NewProcess(Server.BaseUrl, DataFolder);
             new FENVALIX.Player.Player(TextWriter.Null).Start();
             Player.Execute("wait 0.5");
         }
 
+        static readonly string StartServer = Environment.GetEnvironmentVariable("FENVALIX_SERVER");
+        static readonly string StartData = Environment.GetEnvironmentVariable("FENVALIX_DATA");
+
         /// <summary>
-        /// A phone starts the app in a new process; here runs share one, so the app proxy that
-        /// AppProxy.instance keeps from an earlier run is forgotten (each run registers its own), and so are
-        /// the house cameras, whose objects the earlier run's scene took with it.
+        /// A phone starts the app in a new process; here runs and test classes share one, so what an
+        /// earlier one left is put back as a new process has it: the views' mediators, commands and
+        /// proxies (a new UI manager drops them), the scene, the app proxy that AppProxy.instance keeps,
+        /// the house cameras, the house type collection's first-reply flags, the server environment,
+        /// and FENVALIX_SERVER / FENVALIX_DATA (the given ones, or those the test process began with).
         /// </summary>
-        internal static void NewProcess()
+        internal static void NewProcess(string server = null, string data = null)
         {
-            typeof(AppProxy).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-            typeof(HouseCameraManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            Environment.SetEnvironmentVariable("FENVALIX_SERVER", server ?? StartServer);
+            Environment.SetEnvironmentVariable("FENVALIX_DATA", data ?? StartData);
+            new QCUIManager();
+            StandIn.Reset();
+            var statics = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+            typeof(AppProxy).GetField("_instance", statics).SetValue(null, null);
+            typeof(HouseCameraManager).GetField("_instance", statics).SetValue(null, null);
+            typeof(HouseTypeCollectionCommand).GetField("_isInitRequst", statics).SetValue(null, true);
+            typeof(HouseTypeCollectionCommand).GetField("flag", statics).SetValue(null, false);
+            QCConfig.currentEnvironment = default(QCDefaults.ENVIRONMENT_TYPE);
         }
 
         public void Dispose()
         {
-            StandIn.Reset();
+            NewProcess();
+            StandInDevice.Load(null);
             Server.Dispose();
         }
     }

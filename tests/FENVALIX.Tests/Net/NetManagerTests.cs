@@ -24,7 +24,6 @@ namespace FENVALIX.Tests.Net
         private readonly HttpListener listener = new HttpListener();
         private readonly ConcurrentQueue<Seen> seen = new ConcurrentQueue<Seen>();
         private Func<Seen, string> reply;
-        private readonly string oldServer = Environment.GetEnvironmentVariable("FENVALIX_SERVER");
 
         /// <summary>Catches the upload result the app's pages listen for.</summary>
         private class UploadListener : Mediator
@@ -50,11 +49,9 @@ namespace FENVALIX.Tests.Net
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             Task.Run(Serve);
-            Environment.SetEnvironmentVariable("FENVALIX_SERVER", "http://127.0.0.1:" + port);
 
-            StandIn.Reset();
+            FENVALIX.Tests.Jobs.AppSession.NewProcess("http://127.0.0.1:" + port);
             QCFacade facade = QCFacade.Instance();
-            FENVALIX.Tests.Jobs.AppSession.NewProcess();
             facade.RegisterProxy(new AppProxy(AppProxy.NAME));
             // The app's own start-up steps: route parsers, error handler, servers and net hooks.
             facade.RegisterCommand("net_test_register_analysis", typeof(RegisterAnalysisCommand));
@@ -70,7 +67,7 @@ namespace FENVALIX.Tests.Net
         public void Dispose()
         {
             listener.Stop();
-            Environment.SetEnvironmentVariable("FENVALIX_SERVER", oldServer);
+            FENVALIX.Tests.Jobs.AppSession.NewProcess();
         }
 
         /// <summary>
