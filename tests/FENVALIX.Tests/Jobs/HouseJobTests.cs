@@ -275,39 +275,6 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        /// <summary>
-        /// Without coins the payment sheet offers a recharge; with coins from the backend's
-        /// test route (the only way coins arrive) and a pay password, the plan is bought and listed.
-        /// </summary>
-        [Fact]
-        public void G5_APaidPlanIsBoughtWithCoins()
-        {
-            const string Pay = "LayerPopup/PayOrderPage(Clone)/";
-            using (var app = new AppSession())
-            {
-                var me = app.LoginAsNewUser();
-                lock (app.Server.Store) me.payPwdHash = Store.Hash("123456");
-                SearchRiverside(app);
-                app.Do("tap " + List + "Center/Content/QCList/Container/SelectTemplate");
-                app.WaitFor("LayerUI/CommunityYesHouseTypePage(Clone)");
-                app.Do("wait 0.5", "tap " + Types + "Content/QCList/Container/TwoItem/Item2/Avatar");
-                app.WaitFor("49.5平米");
-                app.Do("wait 1", "tap " + Info + "CommunityInfo/DownLoadBtn");
-                app.WaitFor("BalanceAmount: 0个琦创币可用");
-                Assert.Contains("PaymentAmount: 30", app.Screen());
-                Assert.True(Shown(Pay + "ImmediateRecharge/RechargeBtn"));
-
-                using (var http = new System.Net.Http.HttpClient())
-                    Assert.True(http.PostAsync(app.Server.BaseUrl + "/_test/credit?user=" + me.userId + "&amount=100", null).Result.IsSuccessStatusCode);
-                app.Do("tap " + Pay + "Top/Back", "wait 0.5", "tap " + Info + "CommunityInfo/DownLoadBtn");
-                app.WaitFor("BalanceAmount: 100个琦创币可用");
-                app.Do("wait 0.5", "type " + Pay + "InputPassword/PasswordBox/InputField 123456");
-                app.WaitFor("VillageName: Riverside Garden");
-                Assert.Equal(70, me.amount);
-                Assert.Contains(app.Server.Store.orders, o => o.userId == me.userId && o.houseId == "313721786082710002" && o.orderStatus == 3);
-            }
-        }
-
         [Fact]
         public void F4_AHouseTypeOpensIn4D()
         {

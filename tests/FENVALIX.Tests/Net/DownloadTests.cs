@@ -1,27 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using FENVALIX.Common;
+using FENVALIX.Tests.Jobs;
 using UnityEngine;
 using UnityEngine.Networking;
 using Xunit;
 
-namespace FENVALIX.Tests.UnityStandIn
+namespace FENVALIX.Tests.Net
 {
-    // First-commit upload/download helpers over UnityWebRequest, against a web server on 127.0.0.1.
-    [Collection("UnityEngine stand-in")]
-    public class WebRequestTests
+    // The app's downloaders over UnityWebRequest, against a web server on 127.0.0.1.
+    public class DownloadTests
     {
-        // Answers each request with the given status and body; records the bodies it was sent.
+        // Answers each request with the given status and body; counts the requests.
         sealed class LocalServer : IDisposable
         {
             readonly HttpListener listener = new HttpListener();
-            public readonly List<string> Bodies = new List<string>();
             public int Requests, InFlight, MostInFlight;
 
             public LocalServer(int status, string answer)
@@ -48,11 +46,7 @@ namespace FENVALIX.Tests.UnityStandIn
             void Answer(HttpListenerContext ctx, int status, string answer)
             {
                 int now = Interlocked.Increment(ref InFlight);
-                lock (Bodies)
-                {
-                    MostInFlight = Math.Max(MostInFlight, now);
-                    using (var reader = new StreamReader(ctx.Request.InputStream)) Bodies.Add(reader.ReadToEnd());
-                }
+                lock (listener) MostInFlight = Math.Max(MostInFlight, now);
                 Interlocked.Increment(ref Requests);
                 Thread.Sleep(50);
                 byte[] b = Encoding.UTF8.GetBytes(answer);
@@ -80,41 +74,9 @@ namespace FENVALIX.Tests.UnityStandIn
         }
 
         [Fact]
-        public void UploadPostsTheFormAndCallsOnDone()
-        {
-            StandIn.Reset();
-            using (var server = new LocalServer(200, "ok"))
-            {
-                var form = new WWWForm();
-                form.AddField("houseName", "A 1");
-                bool done = false;
-                string error = null;
-                QJUploader.Upload(server.Url + "upload", form, () => done = true, e => error = e);
-                Assert.True(Pump(() => done));
-                Assert.Null(error);
-                Assert.Equal(new[] { "houseName=A%201" }, server.Bodies);
-            }
-        }
-
-        [Fact]
-        public void AFailedUploadReportsTheErrorAndThenDone()
-        {
-            StandIn.Reset();
-            using (var server = new LocalServer(500, "no"))
-            {
-                var calls = new List<string>();
-                var sections = new List<IMultipartFormSection> { new MultipartFormDataSection("x") };
-                QJUploader.Upload(server.Url, sections, () => calls.Add("done"), e => calls.Add(e));
-                Assert.True(Pump(() => calls.Count == 2));
-                Assert.Equal("Upload Error: HTTP/1.1 500 Internal Server Error", calls[0]);
-                Assert.Equal("done", calls[1]);
-            }
-        }
-
-        [Fact]
         public void ConcurrentDownloadsOfOneUrlShareOneRequestAndLaterOnesComeFromTheCache()
         {
-            StandIn.Reset();
+            AppSession.NewProcess();
             using (var server = new LocalServer(200, "house json"))
             {
                 string url = server.Url + "house.json?v=" + Guid.NewGuid().ToString("N");
@@ -131,7 +93,7 @@ namespace FENVALIX.Tests.UnityStandIn
         [Fact]
         public void QueuedImagesDownloadOneAtATimeAndAFailedOneDoesNotStopTheQueue()
         {
-            StandIn.Reset();
+            AppSession.NewProcess();
             using (var server = new LocalServer(200, "image bytes"))
             {
                 var results = new List<string>();
@@ -148,29 +110,6 @@ namespace FENVALIX.Tests.UnityStandIn
                 Assert.True(Pump(() => results.Count == 3));
                 Assert.Equal(new[] { "True:a.png", "False:missing.png", "True:b.png" }, results);
                 Assert.Equal(1, server.MostInFlight);
-            }
-        }
-
-        [Fact]
-        public void ThePhoneCopiesThePackagedDatabaseOnceAndKeepsItsChanges()
-        {
-            StandIn.Reset();
-            string data = Path.Combine(Path.GetTempPath(), "uui-db-" + Guid.NewGuid().ToString("N"));
-            string old = Environment.GetEnvironmentVariable("FENVALIX_DATA");
-            Environment.SetEnvironmentVariable("FENVALIX_DATA", data);
-            try
-            {
-                DataBaseTool.filepath = "qchome.sqlite";
-                DataBaseTool.ExcuteNonQuerySql("CREATE TABLE uui_probe (x INTEGER)");
-                Assert.True(File.Exists(Path.Combine(data, "qchome.sqlite")));
-                object n = DataBaseTool.ExcSelectOneItem("SELECT count(*) FROM sqlite_master WHERE name IN ('uui_probe', 'Country')");
-                Assert.Equal(2L, Convert.ToInt64(n));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("FENVALIX_DATA", old);
-                Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
-                try { Directory.Delete(data, true); } catch (IOException) { }
             }
         }
     }

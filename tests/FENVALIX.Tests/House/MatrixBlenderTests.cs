@@ -1,16 +1,17 @@
+using FENVALIX.Tests.Jobs;
 using UnityEngine;
 using Xunit;
 
-namespace FENVALIX.Tests.UnityStandIn
+namespace FENVALIX.Tests.House
 {
-    // First-commit behaviours driven by coroutines and the frame clock.
-    [Collection("UnityEngine stand-in")]
-    public class CoroutineBehaviourTests
+    // The house camera's switch of projection, eased frame by frame.
+    [Collection("House")]
+    public class MatrixBlenderTests
     {
         [Fact]
         public void MatrixBlenderEasesTheCameraProjectionToTheTarget()
         {
-            StandIn.Reset();
+            AppSession.NewProcess();
             GameObject go = new GameObject("Main Camera");
             Camera cam = go.AddComponent<Camera>();
             MatrixBlender blender = go.AddComponent<MatrixBlender>();

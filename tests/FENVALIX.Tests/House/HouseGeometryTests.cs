@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using FENVALIX.House;
 using FENVALIX.House.Internal;
+using FENVALIX.Tests.Jobs;
 using UnityEngine;
 using Xunit;
 
-namespace FENVALIX.Tests.UnityStandIn
+namespace FENVALIX.Tests.House
 {
     // The house code's plan geometry, picking and curves, computed with the engine stand-in's math.
-    [Collection("UnityEngine stand-in")]
+    [Collection("House")]
     public class HouseGeometryTests
     {
         private static void Near(Vector3 expected, Vector3 actual)
@@ -41,7 +42,7 @@ namespace FENVALIX.Tests.UnityStandIn
         [Fact]
         public void GroundPickFindsThePointUnderThePointer()
         {
-            StandIn.Reset();
+            AppSession.NewProcess();
             GameObject go = new GameObject("Main Camera");
             Camera cam = go.AddComponent<Camera>();
             go.transform.position = new Vector3(0, 10, -10);
@@ -71,7 +72,7 @@ namespace FENVALIX.Tests.UnityStandIn
         [Fact]
         public void CurvePointsAndDirectionsFollowTheObjectsTransform()
         {
-            StandIn.Reset();
+            AppSession.NewProcess();
             GameObject go = new GameObject("curve");
             BezierCurve curve = go.AddComponent<BezierCurve>();
             curve.Reset();
@@ -92,7 +93,7 @@ namespace FENVALIX.Tests.UnityStandIn
         [Fact]
         public void GridViewBuildsItsLineGridOnStart()
         {
-            StandIn.Reset();
+            AppSession.NewProcess();
             GameObject go = new GameObject("grid");
             go.AddComponent<MeshFilter>();
             MeshRenderer renderer = go.AddComponent<MeshRenderer>();

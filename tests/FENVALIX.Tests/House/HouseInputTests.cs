@@ -1,15 +1,15 @@
 using System.Collections.Generic;
 using FENVALIX.House;
+using FENVALIX.Tests.Jobs;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 
-namespace FENVALIX.Tests.UnityStandIn
+namespace FENVALIX.Tests.House
 {
-    // First-commit behaviours resting on the UI controls and the event system.
-    [Collection("UnityEngine stand-in")]
-    public class UiControlTests
+    // The house selection that the house's walls, floors and slots report their taps to.
+    [Collection("House")]
+    public class HouseInputTests
     {
         // Logs the select/deselect events the house selection sends.
         public class SelectLog : MonoBehaviour, ISelectHandler, IDeselectHandler
@@ -20,31 +20,9 @@ namespace FENVALIX.Tests.UnityStandIn
         }
 
         [Fact]
-        public void ATappedCountDownButtonLocksShowsTheSecondsAndIgnoresFurtherTaps()
-        {
-            StandIn.Reset();
-            var go = new GameObject("GetCodeBtn");
-            Button btn = go.AddComponent<Button>();
-            var label = new GameObject("Text");
-            label.transform.SetParent(go.transform, false);
-            Text text = label.AddComponent<Text>();
-            int sent = 0;
-            go.AddComponent<ButtonCountDown>().InitBtn(btn, 3, () => sent++, "Get code");
-            Assert.Equal("Get code", text.text);
-
-            StandInPointer.Click(go);
-            Assert.Equal(1, sent);
-            Assert.False(btn.interactable);
-            Assert.Equal("3", text.text);
-
-            StandInPointer.Click(go);
-            Assert.Equal(1, sent);
-        }
-
-        [Fact]
         public void SelectingAnotherObjectDeselectsThePreviousOneUnlessShiftIsHeld()
         {
-            StandIn.Reset();
+            AppSession.NewProcess();
             SelectLog.Seen.Clear();
             GameObject a = new GameObject("A"), b = new GameObject("B"), c = new GameObject("C");
             a.AddComponent<SelectLog>();

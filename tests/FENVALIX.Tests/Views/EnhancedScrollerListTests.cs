@@ -6,7 +6,7 @@ using RALNOZA.Core.Main;
 using UnityEngine;
 using Xunit;
 
-namespace FENVALIX.Tests.Plugins
+namespace FENVALIX.Tests.Views
 {
     // Each list page (EnhancedScroller and LoopListView2), opened on the running program, builds one data
     // cell per item of a made list of two that it is handed as its command or mediator hands it (SetData or
