@@ -1,6 +1,7 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
+using RALNOZA.Core.Manager;
 
 /// <summary>
 /// Handles the third-party register or login reply. Unlike the other handlers, it does not check

@@ -1,5 +1,6 @@
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
+using RALNOZA.Core.Manager;
 
 /// <summary>
 /// Forwards the parsed upload result to the house-type command, tagged "IsPay". No code check is

@@ -19,6 +19,7 @@ using UnityEngine.UI;
 using RALNOZA.Manager.Net;
 using BestHTTP;
 using LitJson;
+using RALNOZA.Core.Manager;
 
 public class AppProxy : Proxy 
 {  

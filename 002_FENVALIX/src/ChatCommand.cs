@@ -2,6 +2,7 @@ using UnityEngine;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine.UI;
+using RALNOZA.Core.Manager;
 
 /// <summary>
 /// Handles chat actions passed on by ChatMediator, using the notification Type as the action name.

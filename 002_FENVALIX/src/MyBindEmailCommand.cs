@@ -1,5 +1,6 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
+using RALNOZA.Core.Manager;
 
 /// <summary>
 /// Handles this page's notifications, using the notification Type to tell the actions apart; does

@@ -1,6 +1,7 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
+using RALNOZA.Core.Manager;
 
 /// <summary>
 /// Validates the phone number for the chosen country and opens the authentication view with the

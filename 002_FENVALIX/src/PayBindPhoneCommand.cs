@@ -1,5 +1,6 @@
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
+using RALNOZA.Core.Manager;
 
 /// <summary>
 /// 支付绑定手机号码界面的指令类

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using RALNOZA.Core.Main;
 using RALNOZA.Manager.Net;
+using RALNOZA.Core.Manager;
 
 /// <summary>
 /// 图片上传：以 multipart 表单发到 "Upload" 服务器的上传接口（字段 moduleName + 图片）。

@@ -1,4 +1,3 @@
-global using JsonHelper = RALNOZA.Core.Manager.JsonHelper;
 using System;
 using Newtonsoft.Json;
 

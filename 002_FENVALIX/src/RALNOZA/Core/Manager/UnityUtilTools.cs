@@ -1,4 +1,3 @@
-global using UnityUtilTools = RALNOZA.Core.Manager.UnityUtilTools;
 using System;
 using System.IO;
 using System.Security.Cryptography;
