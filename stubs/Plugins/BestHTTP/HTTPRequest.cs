@@ -40,10 +40,6 @@ namespace BestHTTP
         public Exception Exception { get; private set; }
         public HTTPResponse Response { get; private set; }
 
-        public HTTPRequest(Uri uri, OnRequestFinishedDelegate callback) : this(uri, HTTPMethods.Get, callback)
-        {
-        }
-
         public HTTPRequest(Uri uri, HTTPMethods methodType, OnRequestFinishedDelegate callback)
         {
             Uri = uri;
@@ -58,12 +54,6 @@ namespace BestHTTP
         public void SetHeader(string name, string value)
         {
             headers.RemoveAll(h => string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase));
-            headers.Add(new KeyValuePair<string, string>(name, value));
-        }
-
-        /// <summary>Adds a header value, keeping the ones it had.</summary>
-        public void AddHeader(string name, string value)
-        {
             headers.Add(new KeyValuePair<string, string>(name, value));
         }
 

@@ -15,11 +15,6 @@ namespace BestHTTP
         public Dictionary<string, List<string>> Headers { get; internal set; }
         public byte[] Data { get; internal set; }
 
-        public bool IsSuccess
-        {
-            get { return StatusCode >= 200 && StatusCode < 300; }
-        }
-
         public string DataAsText
         {
             get { return Data == null ? null : Encoding.UTF8.GetString(Data); }
@@ -35,14 +30,6 @@ namespace BestHTTP
                 texture.LoadImage(Data);
                 return texture;
             }
-        }
-
-        public string GetFirstHeaderValue(string name)
-        {
-            List<string> values;
-            if (Headers != null && Headers.TryGetValue(name.ToLowerInvariant(), out values) && values.Count > 0)
-                return values[0];
-            return null;
         }
     }
 }

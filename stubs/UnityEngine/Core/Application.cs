@@ -73,13 +73,6 @@ namespace UnityEngine
             get { return "jar:file://" + dataPath + "!/assets"; }
         }
 
-        public static void Quit()
-        {
-            if (StandIn.QuitRequested) return;
-            StandIn.QuitRequested = true;
-            Lifecycle.BroadcastAll("OnApplicationQuit");
-        }
-
         public static void OpenURL(string url)
         {
             Debug.Log("Application.OpenURL: " + url);

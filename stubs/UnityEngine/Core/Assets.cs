@@ -37,23 +37,12 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static ScriptableObject CreateInstance(string className)
-        {
-            Type t = TypeResolver.Find(className);
-            return t == null ? null : CreateInstance(t);
-        }
-
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
             Messages.Call(so, "Awake");
             Messages.Call(so, "OnEnable");
             return so;
-        }
-
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
         }
     }
 }

@@ -164,23 +164,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in running.ToArray())
-                if (c.owner == owner && c.routine == routine) Finish(c);
-        }
-
-        internal static void Stop(MonoBehaviour owner, Coroutine routine)
-        {
-            if (routine != null && routine.owner == owner && !routine.finished) Finish(routine);
-        }
-
-        internal static void Stop(MonoBehaviour owner, string methodName)
-        {
-            foreach (Coroutine c in running.ToArray())
-                if (c.owner == owner && c.methodName == methodName) Finish(c);
-        }
-
         internal static void StopAll(MonoBehaviour owner)
         {
             foreach (Coroutine c in running.ToArray())
@@ -215,11 +198,6 @@ namespace UnityEngine
         internal static void Cancel(MonoBehaviour owner, string method)
         {
             entries.RemoveAll(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return entries.Exists(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
         }
 
         internal static void RunFrame()

@@ -143,22 +143,15 @@ namespace UnityEngine
         public static bool isDebugBuild { get { return true; } }
 
         public static void Log(object message) { logger.Log(LogType.Log, message); }
-        public static void Log(object message, Object context) { logger.Log(LogType.Log, message, context); }
         public static void LogFormat(string format, params object[] args) { logger.LogFormat(LogType.Log, format, args); }
-        public static void LogFormat(Object context, string format, params object[] args) { logger.LogFormat(LogType.Log, format, args); }
 
         public static void LogWarning(object message) { logger.Log(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { logger.Log(LogType.Warning, message, context); }
         public static void LogWarningFormat(string format, params object[] args) { logger.LogFormat(LogType.Warning, format, args); }
-        public static void LogWarningFormat(Object context, string format, params object[] args) { logger.LogFormat(LogType.Warning, format, args); }
 
         public static void LogError(object message) { logger.Log(LogType.Error, message); }
-        public static void LogError(object message, Object context) { logger.Log(LogType.Error, message, context); }
         public static void LogErrorFormat(string format, params object[] args) { logger.LogFormat(LogType.Error, format, args); }
-        public static void LogErrorFormat(Object context, string format, params object[] args) { logger.LogFormat(LogType.Error, format, args); }
 
         public static void LogException(Exception exception) { logger.LogException(exception); }
-        public static void LogException(Exception exception, Object context) { logger.LogException(exception); }
 
         public static void Assert(bool condition)
         {
@@ -169,14 +162,6 @@ namespace UnityEngine
         {
             if (!condition) logger.Log(LogType.Assert, message);
         }
-
-        // No rendering: lines and rays are not drawn.
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
     }
 }

@@ -79,26 +79,11 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
             foreach (Component c in components)
                 if (c is T && !c.destroyed) list.Add((T)(object)c);
-            return list.ToArray();
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in components)
-                if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
             return list.ToArray();
         }
 
@@ -125,16 +110,12 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
             foreach (Component c in GetComponentsInChildren(typeof(T), includeInactive)) list.Add((T)(object)c);
             return list.ToArray();
         }
-
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
@@ -167,16 +148,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = tf; t != null; t = t.parentTransform)
-                if (includeInactive || t.owner.activeInHierarchy)
-                    foreach (Component c in t.owner.components)
-                        if (c is T && !c.destroyed) list.Add((T)(object)c);
-            return list.ToArray();
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -203,22 +174,6 @@ namespace UnityEngine
         // ---- static lookups ----
 
         public static GameObject Find(string name) { return SceneGraph.FindActive(name); }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in SceneGraph.AllSceneObjects(false))
-                if (go.objectTag == tag) list.Add(go);
-            return list.ToArray();
-        }
 
         // Only the cube carries mesh data (a unit cube); the others get an empty mesh.
         public static GameObject CreatePrimitive(PrimitiveType type)

@@ -113,12 +113,6 @@ namespace UnityEngine
                     Messages.Call(mb, method);
         }
 
-        internal static void BroadcastAll(string method)
-        {
-            foreach (MonoBehaviour mb in live.ToArray())
-                if (!mb.destroyed) Messages.Call(mb, method);
-        }
-
         internal static void Reset()
         {
             live.Clear();
@@ -168,13 +162,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal static object Call(object target, string name, object arg)
-        {
-            MethodInfo m = Pick(target.GetType(), name, arg, true);
-            if (m == null) return null;
-            return Invoke(m, target, m.GetParameters().Length == 0 ? null : new[] { arg });
-        }
-
         static MethodInfo Pick(Type type, string name, object arg, bool allowNoArg)
         {
             MethodInfo noArg = null;
@@ -185,17 +172,6 @@ namespace UnityEngine
                 if (ps.Length == 0 && noArg == null) noArg = m;
             }
             return allowNoArg ? noArg : null;
-        }
-
-        internal static object CallByName(object target, string name, object[] args)
-        {
-            MethodInfo m = Pick(target.GetType(), name, args.Length > 0 ? args[0] : null, args.Length == 0);
-            if (m == null)
-            {
-                Debug.LogError("Method '" + name + "' not found on " + target);
-                return null;
-            }
-            return Invoke(m, target, m.GetParameters().Length == 0 ? null : args);
         }
 
         // SendMessage: every MonoBehaviour of the object that has the method gets the call.

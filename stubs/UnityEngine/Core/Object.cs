@@ -27,8 +27,6 @@ namespace UnityEngine
 
         public int GetInstanceID() { return instanceId; }
 
-        internal bool IsAlive { get { return !destroyed; } }
-
         static bool IsNull(Object o)
         {
             return ReferenceEquals(o, null) || o.destroyed;
@@ -71,11 +69,6 @@ namespace UnityEngine
             return SceneGraph.Clone(original, parent, false, null, null);
         }
 
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return SceneGraph.Clone(original, parent, instantiateInWorldSpace, null, null);
-        }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return SceneGraph.Clone(original, null, true, position, rotation);
@@ -94,11 +87,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             return (T)Instantiate((Object)original, parent);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, worldPositionStays);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -122,17 +110,6 @@ namespace UnityEngine
         {
             if (IsNull(obj)) return;
             SceneGraph.ScheduleDestroy(obj, t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (IsNull(obj)) return;
-            SceneGraph.DestroyNow(obj);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            DestroyImmediate(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -160,11 +137,6 @@ namespace UnityEngine
         {
             List<Object> all = SceneGraph.FindObjects(type, false);
             return all.Count > 0 ? all[0] : null;
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            return SceneGraph.FindObjects(type, false).ToArray();
         }
     }
 }

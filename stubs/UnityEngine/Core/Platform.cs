@@ -39,8 +39,6 @@ namespace UnityEngine
             this.className = className;
         }
 
-        public string ClassName { get { return className; } }
-
         object Send(string method, object[] args)
         {
             if (Handler != null) return Handler(className, method, args ?? new object[0]);
@@ -58,11 +56,7 @@ namespace UnityEngine
             }
             return (T)Convert.ChangeType(value, typeof(T));
         }
-
-        public void Call(string methodName, params object[] args) { Send(methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { return As<T>(Send(methodName, args), methodName); }
         public void CallStatic(string methodName, params object[] args) { Send(methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Send(methodName, args), methodName); }
         public T Get<T>(string fieldName) { return As<T>(Send("get:" + fieldName, null), fieldName); }
         public T GetStatic<T>(string fieldName) { return As<T>(Send("get:" + fieldName, null), fieldName); }    }
 

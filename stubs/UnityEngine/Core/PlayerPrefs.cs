@@ -99,12 +99,6 @@ namespace UnityEngine
             if (Values.Remove(key)) Save();
         }
 
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
-
         public static void Save()
         {
             StringBuilder sb = new StringBuilder();

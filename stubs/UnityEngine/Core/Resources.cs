@@ -6,13 +6,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object loaded;
-
-        public Object asset { get { return loaded; } }
-    }
-
     public static class Resources
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>(StringComparer.Ordinal);
@@ -233,23 +226,6 @@ namespace UnityEngine
             }
             list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
             return list.ToArray();
-        }
-
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return LoadAsync(path, typeof(Object));
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object
-        {
-            return LoadAsync(path, typeof(T));
-        }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            ResourceRequest r = new ResourceRequest();
-            StandIn.Post(() => { r.loaded = Load(path, type); r.SetDone(); });
-            return r;
         }
 
         public static AsyncOperation UnloadUnusedAssets()

@@ -16,7 +16,6 @@ namespace UnityEngine.SceneManagement
         internal int index;
 
         public string name { get { return sceneName; } }
-        public int buildIndex { get { return index; } }
     }
 
     public static class SceneManager
@@ -24,8 +23,6 @@ namespace UnityEngine.SceneManagement
         static Scene active = new Scene { sceneName = "StartScene", index = 0 };
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
-        public static Scene GetActiveScene() { return active; }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 

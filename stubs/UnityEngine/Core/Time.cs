@@ -13,12 +13,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; internal set; }
 
-        public static float timeScale
-        {
-            get { return scale; }
-            set { scale = value < 0f ? 0f : value; }
-        }
-
         internal static void Advance(float dt)
         {
             frameCount++;

@@ -49,15 +49,6 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !predicate(); } }
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-
-        public override bool keepWaiting { get { return predicate(); } }
-    }
-
     // An operation the loop finishes later (scene loads, Resources.LoadAsync, web requests).
     public class AsyncOperation : YieldInstruction
     {

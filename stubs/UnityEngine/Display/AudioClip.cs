@@ -20,24 +20,10 @@ namespace UnityEngine
             return clip;
         }
 
-        // A silent clip named after an asset path, for Resources loads.
-        internal static AudioClip Placeholder(string name) { return Create(name, 0, 1, 44100, false); }
-
         public int samples { get; private set; }
         public int channels { get; private set; }
         public int frequency { get; private set; }
         public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
-        public bool preloadAudioData { get { return true; } }
-
-        public bool LoadAudioData() { return true; }
-        public bool UnloadAudioData() { return true; }
-
-        public bool GetData(float[] data, int offsetSamples)
-        {
-            int start = offsetSamples * channels;
-            for (int i = 0; i < data.Length && start + i < m_Data.Length; i++) data[i] = m_Data[start + i];
-            return true;
-        }
 
         public bool SetData(float[] data, int offsetSamples)
         {

@@ -33,36 +33,9 @@ namespace UnityEngine
             }
         }
 
-        public static Camera current { get { return null; } }
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                List<Camera> list = new List<Camera>();
-                foreach (Camera c in Object.FindObjectsOfType<Camera>())
-                    if (c.isActiveAndEnabled) list.Add(c);
-                return list.ToArray();
-            }
-        }
-
-        public static int allCamerasCount { get { return allCameras.Length; } }
-
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
-        public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
-        public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
-        public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(49f / 255f, 77f / 255f, 121f / 255f, 5f / 255f);
         public RenderTexture targetTexture { get; set; }
-        public int targetDisplay { get; set; }
-        public bool useOcclusionCulling { get; set; } = true;
-        public bool allowHDR { get; set; } = true;
-        public bool allowMSAA { get; set; } = true;
 
         // Normalized viewport rectangle on the target.
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
@@ -85,9 +58,6 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth { get { return (int)pixelRect.width; } }
-        public int pixelHeight { get { return (int)pixelRect.height; } }
-
         public float aspect
         {
             get
@@ -98,8 +68,6 @@ namespace UnityEngine
             }
             set { m_Aspect = value; }
         }
-
-        public void ResetAspect() { m_Aspect = -1f; }
 
         // Custom once set, until ResetProjectionMatrix; otherwise made from fov/size, aspect and clip planes.
         public Matrix4x4 projectionMatrix
@@ -139,8 +107,6 @@ namespace UnityEngine
                 m_CustomWorldToCamera = true;
             }
         }
-
-        public void ResetWorldToCameraMatrix() { m_CustomWorldToCamera = false; }
 
         public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
 
@@ -184,22 +150,6 @@ namespace UnityEngine
             far = inverse.MultiplyPoint(new Vector3(nx, ny, 1f));
         }
 
-        // The world point at the viewport position, position.z world units in front of the camera.
-        public Vector3 ViewportToWorldPoint(Vector3 position)
-        {
-            Vector3 near, far;
-            Unproject(position, out near, out far);
-            Vector3 view = near;
-            float dz = far.z - near.z;
-            if (dz != 0f) view = near + (far - near) * ((-position.z - near.z) / dz);
-            return cameraToWorldMatrix.MultiplyPoint3x4(view);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(ScreenToViewportPoint(position));
-        }
-
         // Ray from the near plane through the viewport position.
         public Ray ViewportPointToRay(Vector3 position)
         {
@@ -218,28 +168,6 @@ namespace UnityEngine
         // Nothing is drawn.
         public void Render()
         {
-        }
-
-        public void CopyFrom(Camera other)
-        {
-            m_FieldOfView = other.m_FieldOfView;
-            m_NearClipPlane = other.m_NearClipPlane;
-            m_FarClipPlane = other.m_FarClipPlane;
-            m_OrthographicSize = other.m_OrthographicSize;
-            m_Orthographic = other.m_Orthographic;
-            m_Aspect = other.m_Aspect;
-            m_CustomProjection = other.m_CustomProjection;
-            m_ProjectionMatrix = other.m_ProjectionMatrix;
-            m_CustomWorldToCamera = other.m_CustomWorldToCamera;
-            m_WorldToCameraMatrix = other.m_WorldToCameraMatrix;
-            depth = other.depth;
-            cullingMask = other.cullingMask;
-            clearFlags = other.clearFlags;
-            backgroundColor = other.backgroundColor;
-            targetTexture = other.targetTexture;
-            rect = other.rect;
-            if (transform != null && other.transform != null)
-                transform.SetPositionAndRotation(other.transform.position, other.transform.rotation);
         }
     }
 }

@@ -36,30 +36,6 @@ namespace UnityEngine
         ASTC_4x4 = 48
     }
 
-    public enum FilterMode
-    {
-        Point = 0,
-        Bilinear = 1,
-        Trilinear = 2
-    }
-
-    public enum TextureWrapMode
-    {
-        Repeat = 0,
-        Clamp = 1,
-        Mirror = 2,
-        MirrorOnce = 3
-    }
-
-    public enum CameraClearFlags
-    {
-        Skybox = 1,
-        Color = 2,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
-    }
-
     public enum LightType
     {
         Spot = 0,
@@ -70,24 +46,10 @@ namespace UnityEngine
         Disc = 4
     }
 
-    public enum LightShadows
-    {
-        None = 0,
-        Hard = 1,
-        Soft = 2
-    }
-
     public enum CursorMode
     {
         Auto = 0,
         ForceSoftware = 1
-    }
-
-    public enum CursorLockMode
-    {
-        None = 0,
-        Locked = 1,
-        Confined = 2
     }
 
     public enum AudioType
@@ -105,11 +67,5 @@ namespace UnityEngine
         XMA = 22,
         VAG = 23,
         AUDIOQUEUE = 24
-    }
-
-    public enum LightmapsMode
-    {
-        NonDirectional = 0,
-        CombinedDirectional = 1
     }
 }

@@ -6,9 +6,6 @@ namespace UnityEngine
     public class GUI
     {
         public static Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
-        public static Color backgroundColor { get; set; } = new Color(1f, 1f, 1f, 1f);
-        public static Color contentColor { get; set; } = new Color(1f, 1f, 1f, 1f);
-        public static bool enabled { get; set; } = true;
         public static int depth { get; set; }
 
         public static bool Button(Rect position, string text) { return false; }
@@ -19,10 +16,6 @@ namespace UnityEngine
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static void Label(Rect position, GUIContent content) { }
-        public static void Box(Rect position, string text) { }
-        public static void DrawTexture(Rect position, Texture image) { }
-
-        public static string TextField(Rect position, string text) { return text; }
         public static bool Toggle(Rect position, bool value, string text) { return value; }
     }
 
@@ -31,25 +24,10 @@ namespace UnityEngine
         public static void Label(string text, params GUILayoutOption[] options) { }
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
         public static void Label(Texture image, params GUILayoutOption[] options) { }
-        public static void Box(string text, params GUILayoutOption[] options) { }
 
         public static bool Button(string text, params GUILayoutOption[] options) { return false; }
         public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return false; }
-
-        public static string TextField(string text, params GUILayoutOption[] options) { return text; }
-        public static string TextArea(string text, params GUILayoutOption[] options) { return text; }
         public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return value; }
-
-        public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
-        public static void BeginHorizontal(params GUILayoutOption[] options) { }
-        public static void EndHorizontal() { }
-        public static void BeginVertical(params GUILayoutOption[] options) { }
-        public static void EndVertical() { }
-        public static void BeginArea(Rect screenRect) { }
-        public static void EndArea() { }
-        public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
-        public static void EndScrollView() { }
 
         public static GUILayoutOption Width(float width) { return new GUILayoutOption("Width", width); }
         public static GUILayoutOption Height(float height) { return new GUILayoutOption("Height", height); }
@@ -76,19 +54,6 @@ namespace UnityEngine
         public GUIStyle()
         {
         }
-
-        public GUIStyle(GUIStyle other)
-        {
-            fontSize = other.fontSize;
-            richText = other.richText;
-            wordWrap = other.wordWrap;
-            font = other.font;
-        }
-
-        public int fontSize { get; set; }
-        public bool richText { get; set; }
-        public bool wordWrap { get; set; }
-        public Font font { get; set; }
     }
 
     public class GUIContent
@@ -99,25 +64,8 @@ namespace UnityEngine
             tooltip = string.Empty;
         }
 
-        public GUIContent(string text) : this()
-        {
-            this.text = text;
-        }
-
-        public GUIContent(string text, Texture image) : this(text)
-        {
-            this.image = image;
-        }
-
-        public GUIContent(Texture image) : this()
-        {
-            this.image = image;
-        }
-
         public string text { get; set; }
         public Texture image { get; set; }
         public string tooltip { get; set; }
-
-        public static GUIContent none { get { return new GUIContent(string.Empty); } }
     }
 }

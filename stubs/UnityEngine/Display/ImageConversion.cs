@@ -11,7 +11,5 @@ namespace UnityEngine
         public static byte[] EncodeToPNG(this Texture2D tex) { return tex.EncodePng(); }
 
         public static byte[] EncodeToJPG(this Texture2D tex) { return tex.EncodeJpg(); }
-
-        public static byte[] EncodeToJPG(this Texture2D tex, int quality) { return tex.EncodeJpg(); }
     }
 }

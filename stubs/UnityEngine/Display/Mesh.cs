@@ -39,32 +39,10 @@ namespace UnityEngine
         // Arrays are copied in and out, as in Unity: changing a returned array does not change the mesh.
         public Vector3[] vertices { get { return Copy(m_Vertices); } set { SetVertexArray(Copy(value)); } }
         public Vector3[] normals { get { return Copy(m_Normals); } set { m_Normals = Copy(value); } }
-        public Vector4[] tangents { get { return Copy(m_Tangents); } set { m_Tangents = Copy(value); } }
         public Vector2[] uv { get { return Copy(m_UV); } set { m_UV = Copy(value); } }
         public Vector2[] uv2 { get { return Copy(m_UV2); } set { m_UV2 = Copy(value); } }
-        public Vector2[] uv3 { get { return Copy(m_UV3); } set { m_UV3 = Copy(value); } }
-        public Vector2[] uv4 { get { return Copy(m_UV4); } set { m_UV4 = Copy(value); } }
-        public Color[] colors { get { return Copy(m_Colors); } set { m_Colors = Copy(value); } }
-
-        public Color32[] colors32
-        {
-            get
-            {
-                Color32[] result = new Color32[m_Colors.Length];
-                for (int i = 0; i < result.Length; i++) result[i] = m_Colors[i];
-                return result;
-            }
-            set
-            {
-                Color[] result = new Color[value == null ? 0 : value.Length];
-                for (int i = 0; i < result.Length; i++) result[i] = value[i];
-                m_Colors = result;
-            }
-        }
 
         public int vertexCount { get { return m_Vertices.Length; } }
-
-        public void SetVertices(List<Vector3> inVertices) { SetVertexArray(inVertices.ToArray()); }
 
         // Unity logs and keeps the old vertices when the indices point past the new ones.
         private void SetVertexArray(Vector3[] newVertices)
@@ -82,22 +60,6 @@ namespace UnityEngine
             }
             m_Vertices = newVertices;
         }
-        public void SetNormals(List<Vector3> inNormals) { m_Normals = inNormals.ToArray(); }
-        public void SetColors(List<Color> inColors) { m_Colors = inColors.ToArray(); }
-
-        public void SetUVs(int channel, List<Vector2> uvs)
-        {
-            switch (channel)
-            {
-                case 0: m_UV = uvs.ToArray(); break;
-                case 1: m_UV2 = uvs.ToArray(); break;
-                case 2: m_UV3 = uvs.ToArray(); break;
-                case 3: m_UV4 = uvs.ToArray(); break;
-                default: throw new ArgumentException("Invalid UV channel " + channel);
-            }
-        }
-
-        public void GetVertices(List<Vector3> vertices) { vertices.Clear(); vertices.AddRange(m_Vertices); }
 
         // Triangle indices of every triangle submesh, one after the other.
         public int[] triangles
@@ -135,21 +97,6 @@ namespace UnityEngine
                 throw new IndexOutOfRangeException("Failed getting triangles. Submesh index is out of bounds.");
             return m_SubMeshes[submesh];
         }
-
-        public int[] GetTriangles(int submesh)
-        {
-            SubMesh s = GetSubMesh(submesh);
-            return s.topology == MeshTopology.Triangles ? Copy(s.indices) : new int[0];
-        }
-
-        public void SetTriangles(int[] triangles, int submesh) { SetTriangles(triangles, submesh, true); }
-
-        public void SetTriangles(int[] triangles, int submesh, bool calculateBounds)
-        {
-            SetIndices(triangles, MeshTopology.Triangles, submesh, calculateBounds);
-        }
-
-        public void SetTriangles(List<int> triangles, int submesh) { SetTriangles(triangles.ToArray(), submesh, true); }
 
         public int[] GetIndices(int submesh) { return Copy(GetSubMesh(submesh).indices); }
 
@@ -279,16 +226,6 @@ namespace UnityEngine
             m_Bounds = new Bounds();
         }
 
-        public void MarkDynamic()
-        {
-        }
-
-        public void UploadMeshData(bool markNoLongerReadable)
-        {
-        }
-
-        public bool isReadable { get { return true; } }
-
         // A copy of everything, as Object.Instantiate(mesh) or MeshFilter.mesh make.
         internal Mesh Duplicate(string newName)
         {
@@ -305,41 +242,6 @@ namespace UnityEngine
             m.m_SubMeshes = new List<SubMesh>();
             foreach (SubMesh s in m_SubMeshes) m.m_SubMeshes.Add(new SubMesh { indices = Copy(s.indices), topology = s.topology });
             m.m_Bounds = m_Bounds;
-            return m;
-        }
-
-        // Unit cube centred on the origin, 24 vertices (4 per face) so each face has its own normals and uvs.
-        internal static Mesh CreateCube()
-        {
-            Vector3[] dirs = { Vector3.right, Vector3.left, Vector3.up, Vector3.down, Vector3.forward, Vector3.back };
-            List<Vector3> v = new List<Vector3>();
-            List<Vector3> n = new List<Vector3>();
-            List<Vector2> uv = new List<Vector2>();
-            List<int> tris = new List<int>();
-            foreach (Vector3 d in dirs)
-            {
-                Vector3 up = Math.Abs(d.y) > 0.5f ? Vector3.forward : Vector3.up;
-                Vector3 side = Vector3.Cross(up, d);
-                Vector3 c = d * 0.5f;
-                int start = v.Count;
-                v.Add(c - side * 0.5f - up * 0.5f);
-                v.Add(c - side * 0.5f + up * 0.5f);
-                v.Add(c + side * 0.5f + up * 0.5f);
-                v.Add(c + side * 0.5f - up * 0.5f);
-                for (int i = 0; i < 4; i++) n.Add(d);
-                uv.Add(new Vector2(0f, 0f));
-                uv.Add(new Vector2(0f, 1f));
-                uv.Add(new Vector2(1f, 1f));
-                uv.Add(new Vector2(1f, 0f));
-                // Clockwise seen from outside, so the face's front points along d.
-                tris.AddRange(new[] { start, start + 2, start + 1, start, start + 3, start + 2 });
-            }
-            Mesh m = new Mesh();
-            m.name = "Cube";
-            m.m_Vertices = v.ToArray();
-            m.m_Normals = n.ToArray();
-            m.m_UV = uv.ToArray();
-            m.triangles = tris.ToArray();
             return m;
         }
     }

@@ -24,25 +24,11 @@ namespace UnityEngine
         public override int width { get { return m_Width; } set { m_Width = value; } }
         public override int height { get { return m_Height; } set { m_Height = value; } }
         public int depth { get; set; }
-        public int antiAliasing { get; set; } = 1;
 
         public bool Create()
         {
             m_Created = true;
             return true;
-        }
-
-        public void Release() { m_Created = false; }
-
-        public bool IsCreated() { return m_Created; }
-
-        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
-
-        public static void ReleaseTemporary(RenderTexture temp)
-        {
-            if (temp != null) temp.Release();
         }
 
         // Nothing renders, so every pixel inside is opaque black and outside is clear.

@@ -6,7 +6,6 @@ namespace UnityEngine
     public sealed class Shader : Object
     {
         private static readonly Dictionary<string, Shader> s_ByName = new Dictionary<string, Shader>();
-        private static readonly Dictionary<string, int> s_PropertyIds = new Dictionary<string, int>();
 
         private Shader()
         {
@@ -25,20 +24,5 @@ namespace UnityEngine
             }
             return shader;
         }
-
-        public static int PropertyToID(string name)
-        {
-            int id;
-            if (!s_PropertyIds.TryGetValue(name, out id))
-            {
-                id = s_PropertyIds.Count + 1;
-                s_PropertyIds[name] = id;
-            }
-            return id;
-        }
-
-        public bool isSupported { get { return true; } }
-
-        public int renderQueue { get { return 2000; } }
     }
 }

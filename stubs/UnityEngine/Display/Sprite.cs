@@ -38,23 +38,7 @@ namespace UnityEngine
             return s;
         }
 
-        // A blank sprite named after an asset path, for Resources loads of art.
-        internal static Sprite Placeholder(string name)
-        {
-            Texture2D texture = Texture2D.Placeholder(name);
-            Sprite s = Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-            s.name = name;
-            return s;
-        }
-
         public Texture2D texture { get { return m_Texture; } }
-        public Rect rect { get { return m_Rect; } }
-        public Rect textureRect { get { return m_Rect; } }
-        public Vector2 textureRectOffset { get { return Vector2.zero; } }
-        public Vector2 pivot { get { return m_Pivot; } }
-        public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
-        public Vector4 border { get { return Vector4.zero; } }
-        public bool packed { get { return false; } }
 
         // Local bounds in world units, centred according to the pivot.
         public Bounds bounds

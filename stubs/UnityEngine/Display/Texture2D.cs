@@ -32,45 +32,9 @@ namespace UnityEngine
             name = string.Empty;
         }
 
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear)
-            : this(width, height, textureFormat, mipChain)
-        {
-        }
-
-        // A blank texture named after an asset path, for Resources loads of art.
-        internal static Texture2D Placeholder(string name)
-        {
-            Texture2D t = new Texture2D(4, 4);
-            t.name = name;
-            t.Fill(new Color32(255, 255, 255, 255));
-            return t;
-        }
-
-        public static Texture2D whiteTexture
-        {
-            get
-            {
-                Texture2D t = new Texture2D(4, 4);
-                t.Fill(new Color32(255, 255, 255, 255));
-                return t;
-            }
-        }
-
-        public static Texture2D blackTexture
-        {
-            get
-            {
-                Texture2D t = new Texture2D(4, 4);
-                t.Fill(new Color32(0, 0, 0, 0));
-                return t;
-            }
-        }
-
         public override int width { get { return m_Width; } set { throw new UnityException("Can't set width of a Texture2D"); } }
         public override int height { get { return m_Height; } set { throw new UnityException("Can't set height of a Texture2D"); } }
-        public TextureFormat format { get { return m_Format; } }
         public override int mipmapCount { get { return m_MipChain ? 1 + (int)Math.Floor(Math.Log(Math.Max(1, Math.Max(m_Width, m_Height)), 2)) : 1; } }
-        public bool isReadable { get { return true; } }
 
         private Color32[] Pixels
         {
@@ -81,33 +45,7 @@ namespace UnityEngine
             }
         }
 
-        private void Fill(Color32 c)
-        {
-            Color32[] p = Pixels;
-            for (int i = 0; i < p.Length; i++) p[i] = c;
-        }
-
         private void Changed() { m_Encoded = null; }
-
-        private int Wrap(int v, int size)
-        {
-            if (size <= 0) return 0;
-            if (wrapMode == TextureWrapMode.Repeat) return ((v % size) + size) % size;
-            return v < 0 ? 0 : (v >= size ? size - 1 : v);
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            if (m_Width == 0 || m_Height == 0) return new Color(0f, 0f, 0f, 0f);
-            return Pixels[Wrap(y, m_Height) * m_Width + Wrap(x, m_Width)];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
-            Pixels[y * m_Width + x] = color;
-            Changed();
-        }
 
         public Color[] GetPixels()
         {
@@ -140,14 +78,6 @@ namespace UnityEngine
         {
         }
 
-        public void Apply(bool updateMipmaps)
-        {
-        }
-
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
-        {
-        }
-
         public bool Resize(int width, int height)
         {
             m_Width = width;
@@ -163,8 +93,6 @@ namespace UnityEngine
             m_MipChain = hasMipMap;
             return Resize(width, height);
         }
-
-        public bool Reinitialize(int width, int height) { return Resize(width, height); }
 
         // Copies a block from the active RenderTexture (blank: nothing is rendered) into this texture.
         public void ReadPixels(Rect source, int destX, int destY)

@@ -92,27 +92,6 @@ namespace UnityEngine
             return new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
         }
 
-        public Vector4 GetRow(int index)
-        {
-            return new Vector4(this[index, 0], this[index, 1], this[index, 2], this[index, 3]);
-        }
-
-        public void SetColumn(int index, Vector4 column)
-        {
-            this[0, index] = column.x;
-            this[1, index] = column.y;
-            this[2, index] = column.z;
-            this[3, index] = column.w;
-        }
-
-        public void SetRow(int index, Vector4 row)
-        {
-            this[index, 0] = row.x;
-            this[index, 1] = row.y;
-            this[index, 2] = row.z;
-            this[index, 3] = row.w;
-        }
-
         public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
         {
             Matrix4x4 r = new Matrix4x4();
@@ -164,15 +143,6 @@ namespace UnityEngine
                 m20 * vector.x + m21 * vector.y + m22 * vector.z);
         }
 
-        public static Matrix4x4 Translate(Vector3 vector)
-        {
-            Matrix4x4 m = identity;
-            m.m03 = vector.x;
-            m.m13 = vector.y;
-            m.m23 = vector.z;
-            return m;
-        }
-
         public static Matrix4x4 Scale(Vector3 vector)
         {
             Matrix4x4 m = new Matrix4x4();
@@ -208,8 +178,6 @@ namespace UnityEngine
             return m;
         }
 
-        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
-
         // OpenGL-style orthographic projection (clip z from -1 at near to 1 at far).
         public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
         {
@@ -236,19 +204,6 @@ namespace UnityEngine
             return m;
         }
 
-        public static Matrix4x4 Frustum(float left, float right, float bottom, float top, float zNear, float zFar)
-        {
-            Matrix4x4 m = new Matrix4x4();
-            m.m00 = 2f * zNear / (right - left);
-            m.m02 = (right + left) / (right - left);
-            m.m11 = 2f * zNear / (top - bottom);
-            m.m12 = (top + bottom) / (top - bottom);
-            m.m22 = -(zFar + zNear) / (zFar - zNear);
-            m.m23 = -(2f * zFar * zNear) / (zFar - zNear);
-            m.m32 = -1f;
-            return m;
-        }
-
         public Matrix4x4 transpose
         {
             get
@@ -260,22 +215,6 @@ namespace UnityEngine
                 return r;
             }
         }
-
-        public static Matrix4x4 Transpose(Matrix4x4 m) { return m.transpose; }
-
-        public float determinant
-        {
-            get
-            {
-                double[] a = ToArray();
-                double[] inv;
-                double det;
-                Invert(a, out inv, out det);
-                return (float)det;
-            }
-        }
-
-        public static float Determinant(Matrix4x4 m) { return m.determinant; }
 
         // General inverse by cofactors; a singular matrix gives the zero matrix.
         public Matrix4x4 inverse
@@ -290,10 +229,6 @@ namespace UnityEngine
                 return r;
             }
         }
-
-        public static Matrix4x4 Inverse(Matrix4x4 m) { return m.inverse; }
-
-        public bool isIdentity { get { return this == identity; } }
 
         private double[] ToArray()
         {

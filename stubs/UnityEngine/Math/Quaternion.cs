@@ -23,32 +23,6 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                    case 3: return w;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    case 3: w = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-        }
-
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
         public void Set(float newX, float newY, float newZ, float newW)
@@ -89,13 +63,6 @@ namespace UnityEngine
 
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
-        // Angle in degrees between two rotations.
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return IsEqualUsingDot(dot) ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
-        }
-
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             float mag = axis.magnitude;
@@ -103,21 +70,6 @@ namespace UnityEngine
             double half = angle * Mathf.Deg2Rad * 0.5;
             float s = (float)Math.Sin(half) / mag;
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
-        }
-
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = Normalize(this);
-            if (q.w < 0f) q = new Quaternion(-q.x, -q.y, -q.z, -q.w);
-            double halfAngle = Math.Acos(Math.Min(1.0, q.w));
-            angle = (float)(halfAngle * 2.0 * (180.0 / Math.PI));
-            double s = Math.Sin(halfAngle);
-            if (s < 1e-6)
-            {
-                axis = Vector3.right;
-                return;
-            }
-            axis = new Vector3((float)(q.x / s), (float)(q.y / s), (float)(q.z / s));
         }
 
         public static Quaternion Euler(float x, float y, float z)
@@ -198,9 +150,6 @@ namespace UnityEngine
             return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
         }
 
-        public void Normalize() { this = Normalize(this); }
-        public Quaternion normalized { get { return Normalize(this); } }
-
         // Rotation whose forward (z) axis points along forward and whose up (y) axis lies toward upwards.
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
@@ -214,9 +163,6 @@ namespace UnityEngine
         }
 
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
-        public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
-        public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
 
         // Quaternion of the rotation matrix whose columns are r, u, f.
         private static Quaternion FromBasis(Vector3 r, Vector3 u, Vector3 f)
@@ -261,8 +207,6 @@ namespace UnityEngine
             return Normalize(new Quaternion((float)qx, (float)qy, (float)qz, (float)qw));
         }
 
-        internal static Quaternion FromMatrixColumns(Vector3 r, Vector3 u, Vector3 f) { return FromBasis(r, u, f); }
-
         public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
         {
             Vector3 a = fromDirection.normalized;
@@ -283,8 +227,6 @@ namespace UnityEngine
             return AngleAxis((float)Math.Acos(dot) * Mathf.Rad2Deg, axis.normalized);
         }
 
-        public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) { this = FromToRotation(fromDirection, toDirection); }
-
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
 
         // Component-wise blend along the shorter arc, then normalized.
@@ -298,8 +240,6 @@ namespace UnityEngine
                 a.w + (b.w - a.w) * t);
             return Normalize(r);
         }
-
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
 
         public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
         {
@@ -319,13 +259,6 @@ namespace UnityEngine
                 (float)(wa * a.y + wb * b.y),
                 (float)(wa * a.z + wb * b.z),
                 (float)(wa * a.w + wb * b.w)));
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            if (angle == 0f) return to;
-            return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
         }
 
         public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }

@@ -56,16 +56,6 @@ namespace UnityEngine
             return (int)(minInclusive - NextUInt() % back);
         }
 
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float angle = Range(0f, 2f * Mathf.PI);
-                float r = Mathf.Sqrt(value);
-                return new Vector2(r * Mathf.Cos(angle), r * Mathf.Sin(angle));
-            }
-        }
-
         public static Vector3 onUnitSphere
         {
             get
@@ -91,11 +81,6 @@ namespace UnityEngine
                 float a = Mathf.Sqrt(1f - u1), b = Mathf.Sqrt(u1);
                 return new Quaternion(a * Mathf.Sin(u2), a * Mathf.Cos(u2), b * Mathf.Sin(u3), b * Mathf.Cos(u3));
             }
-        }
-
-        public static Color ColorHSV()
-        {
-            return Color.HSVToRGB(value, value, value);
         }
     }
 }

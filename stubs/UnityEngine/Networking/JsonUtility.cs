@@ -57,16 +57,5 @@ namespace UnityEngine
             if (!IsObjectType(obj.GetType())) return "{}";
             return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? Pretty : Compact);
         }
-
-        public static T FromJson<T>(string json)
-        {
-            return (T)FromJson(json, typeof(T));
-        }
-
-        public static object FromJson(string json, Type type)
-        {
-            if (string.IsNullOrEmpty(json)) return null;
-            return JsonSerializer.Deserialize(json, type, Compact);
-        }
     }
 }

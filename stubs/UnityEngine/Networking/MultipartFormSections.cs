@@ -51,8 +51,6 @@ namespace UnityEngine.Networking
 
         public MultipartFormFileSection(string fileName, byte[] data) : this(null, data, fileName, null) { }
 
-        public MultipartFormFileSection(byte[] data) : this(null, data, null, null) { }
-
         public string sectionName { get { return name; } }
         public byte[] sectionData { get { return data; } }
         public string fileName { get { return file; } }

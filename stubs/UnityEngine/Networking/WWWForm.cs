@@ -29,20 +29,6 @@ namespace UnityEngine
             types.Add("text/plain; charset=\"" + e.WebName + "\"");
         }
 
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null)
-        {
-            containsFiles = true;
-            names.Add(fieldName);
-            values.Add(contents ?? new byte[0]);
-            fileNames.Add(fileName ?? fieldName + ".dat");
-            types.Add(mimeType ?? "application/octet-stream");
-        }
-
         public Dictionary<string, string> headers
         {
             get

@@ -17,8 +17,6 @@ namespace UnityEngine.UI
 
             public OptionData() { }
             public OptionData(string text) { m_Text = text; }
-            public OptionData(Sprite image) { m_Image = image; }
-            public OptionData(string text, Sprite image) { m_Text = text; m_Image = image; }
 
             public string text { get { return m_Text; } set { m_Text = value; } }
             public Sprite image { get { return m_Image; } set { m_Image = value; } }
@@ -54,25 +52,12 @@ namespace UnityEngine.UI
             set { m_CaptionText = value; RefreshShownValue(); }
         }
 
-        public Image captionImage { get { return m_CaptionImage; } set { m_CaptionImage = value; RefreshShownValue(); } }
-
-        public List<OptionData> options
-        {
-            get { return m_Options; }
-            set { m_Options = value; RefreshShownValue(); }
-        }
-
         public DropdownEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
         public int value
         {
             get { return m_Value; }
             set { Set(value, true); }
-        }
-
-        public void SetValueWithoutNotify(int input)
-        {
-            Set(input, false);
         }
 
         // Fires onValueChanged only when the (clamped) index changes.
@@ -110,12 +95,6 @@ namespace UnityEngine.UI
         public void AddOptions(List<string> options)
         {
             foreach (string s in options) m_Options.Add(new OptionData(s));
-            RefreshShownValue();
-        }
-
-        public void AddOptions(List<Sprite> options)
-        {
-            foreach (Sprite s in options) m_Options.Add(new OptionData(s));
             RefreshShownValue();
         }
 

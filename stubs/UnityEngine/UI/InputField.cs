@@ -26,11 +26,8 @@ namespace UnityEngine.UI
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
         bool m_Focused;
-
-        public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
         public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
         public ContentType contentType { get { return m_ContentType; } set { m_ContentType = value; UpdateLabel(); } }
-        public LineType lineType { get { return m_LineType; } set { m_LineType = value; } }
         public bool readOnly { get { return m_ReadOnly; } set { m_ReadOnly = value; } }
         public bool isFocused { get { return m_Focused; } }
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
@@ -50,11 +47,6 @@ namespace UnityEngine.UI
         {
             get { return m_Text; }
             set { SetText(value, true); }
-        }
-
-        public void SetTextWithoutNotify(string value)
-        {
-            SetText(value, false);
         }
 
         // A single line drops line breaks; the character limit cuts the rest off.

@@ -13,6 +13,4 @@ namespace UnityEngine.UI
     }
 
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 }

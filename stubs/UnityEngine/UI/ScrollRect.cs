@@ -13,7 +13,6 @@ namespace UnityEngine.UI
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
         [SerializeField] RectTransform m_Content;
-        [SerializeField] RectTransform m_Viewport;
         [SerializeField] bool m_Horizontal = true;
         [SerializeField] bool m_Vertical = true;
         [SerializeField] float m_ScrollSensitivity = 1f;
@@ -24,12 +23,6 @@ namespace UnityEngine.UI
         bool m_Dragging;
 
         public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-        public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
-        public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
-        public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
-        public float scrollSensitivity { get { return m_ScrollSensitivity; } set { m_ScrollSensitivity = value; } }
-        public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
 
         public Vector2 normalizedPosition
         {
@@ -40,12 +33,6 @@ namespace UnityEngine.UI
                 m_NormalizedPosition = value;
                 m_OnValueChanged.Invoke(m_NormalizedPosition);
             }
-        }
-
-        public float horizontalNormalizedPosition
-        {
-            get { return m_NormalizedPosition.x; }
-            set { normalizedPosition = new Vector2(value, m_NormalizedPosition.y); }
         }
 
         public float verticalNormalizedPosition

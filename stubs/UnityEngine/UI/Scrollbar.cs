@@ -14,7 +14,6 @@ namespace UnityEngine.UI
         [SerializeField] ScrollEvent m_OnValueChanged = new ScrollEvent();
 
         public float size { get { return m_Size; } set { m_Size = Mathf.Clamp01(value); } }
-        public ScrollEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
         // Fires onValueChanged when the (0..1) value changes.
         public float value

@@ -20,7 +20,6 @@ namespace UnityEngine.UI
 
         public Font font { get { return m_Font; } set { m_Font = value; } }
         public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
-        public bool supportRichText { get { return m_RichText; } set { m_RichText = value; } }
 
         string[] Lines()
         {
@@ -42,11 +41,6 @@ namespace UnityEngine.UI
                 }
                 return max;
             }
-        }
-
-        public virtual float preferredHeight
-        {
-            get { return m_Text.Length == 0 ? 0 : Lines().Length * m_FontSize; }
         }
     }
 }
