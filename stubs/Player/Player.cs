@@ -100,23 +100,25 @@ namespace FENVALIX.Player
             throw new ArgumentException("no node " + text);
         }
 
+        // A finger reaches the app within the next frame, after the Start of what the last frame
+        // showed (a page adds its listeners there), as Unity's event system delivers it from an Update.
         private static void Tap(GameObject target)
         {
-            StandInPointer.Click(target);
+            StandIn.Post(() => StandInPointer.Click(target));
         }
 
         private static void Type(GameObject target, string text)
         {
             var input = target.GetComponent<InputField>();
             if (input == null) throw new ArgumentException(target.name + " is no InputField");
-            StandInKeyboard.Type(input, text);
+            StandIn.Post(() => StandInKeyboard.Type(input, text));
         }
 
         private static void Select(GameObject target, int index)
         {
             var dropdown = target.GetComponent<Dropdown>();
             if (dropdown == null) throw new ArgumentException(target.name + " is no Dropdown");
-            dropdown.value = index;
+            StandIn.Post(() => dropdown.value = index);
         }
 
         /// <summary>Every active view under UIRoot, with the texts of its active Text and InputField nodes.</summary>
