@@ -1,6 +1,5 @@
 using System.Linq;
 using FENVALIX.Tests.Jobs;
-using RALNOZA.Core.Main;
 using UnityEngine;
 using Xunit;
 
@@ -22,7 +21,6 @@ namespace FENVALIX.Tests.Device
         {
             using (var app = new AppSession())
             {
-                StandInDevice.Load(null);
                 StandInDevice.Location = new StandInDevice.Fix
                 {
                     latitude = 31.2304, longitude = 121.4737, provinceCode = "310000", cityCode = "021", adCode = "310115", city = "上海"
@@ -30,11 +28,7 @@ namespace FENVALIX.Tests.Device
                 app.LoginAsNewUser("13800138100");
 
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/Find");
-                app.WaitFor("LayerUI/FindMainPage(Clone)");
-                // The page refreshes its texts on the app's data change notice (AppProxy sends it
-                // when the login data is set); the first refresh asks the phone where it is.
-                QCFacade.Instance().SendNotification("data_change_event", null, "BackLoginVO");
-
+                // Opening the page asks the phone where it is.
                 app.WaitFor("FindMainPage(Clone)/Button_Location/Text: 上海");
                 Assert.Equal(31.2304, AppProxy.instance.overallvo.latitude);
                 Assert.Equal(121.4737, AppProxy.instance.overallvo.longitude);
@@ -46,7 +40,6 @@ namespace FENVALIX.Tests.Device
         {
             using (var app = new AppSession())
             {
-                StandInDevice.Load(null);
                 // Two of the made contacts ("13800138001", "139 0013 8002") have accounts.
                 var first = NewUser(app, "13800138001");
                 var second = NewUser(app, "13900138002");
@@ -67,7 +60,6 @@ namespace FENVALIX.Tests.Device
         {
             using (var app = new AppSession())
             {
-                StandInDevice.Load(null);
                 var other = NewUser(app, "13800138200");
                 StandInDevice.ScanText = other.qrCode;
                 app.LoginAsNewUser("13800138100");

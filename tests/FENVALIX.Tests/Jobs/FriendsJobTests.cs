@@ -99,7 +99,7 @@ namespace FENVALIX.Tests.Jobs
             {
                 var (_, friend) = OnFriendTab(app);
                 app.Do("tap " + Friends + "/OverTitle/Title/Search",
-                    "type LayerPopup/SearchPage(Clone)/Background/Over/InputField " + friend.uid);
+                    "type LayerPopup/SearchPage(Clone)/Background/Over/InputField user");
                 string screen = app.WaitFor("SearchPage(Clone)/SearchList");
                 Assert.Contains(friend.nickName, screen.Substring(screen.IndexOf("SearchPage(Clone)")));
             }
@@ -115,6 +115,9 @@ namespace FENVALIX.Tests.Jobs
                 lock (app.Server.Store)
                     app.Server.Store.invites.Add(new Invite { id = app.Server.Store.NextId(), fromId = other.userId, toId = me.userId, content = "hello", appId = 6, updated = System.DateTime.Now, updateTime = Store.Now() });
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/Friend", "tap " + Friends + "/OverTitle/AddQf");
+                app.WaitFor("NickName: " + other.nickName);
+                // The "All" tab fills the list again; its rows stay.
+                app.Do("tap LayerUI/NewQiFriendPage(Clone)/Over/Tab/All", "wait 0.5");
                 app.WaitFor("NickName: " + other.nickName);
                 app.Do("tap LayerUI/NewQiFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/AddNewQiFriend/StateofAdd", "wait 0.5");
 
@@ -154,6 +157,13 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/Friend", "tap " + Friends + "/OverTitle/Title/Add",
                     "tap " + AddFriend + "/CenterContect/AddressBook");
                 app.WaitFor("NickName: " + contact.nickName);
+                // The "All" tab fills the list again, and a lower-case search finds the contact.
+                app.Do("tap LayerUI/AddressBookFriendPage(Clone)/OverTitle/QfTab/All", "wait 0.5");
+                app.WaitFor("NickName: " + contact.nickName);
+                app.Do("tap LayerUI/AddressBookFriendPage(Clone)/OverTitle/Search", "wait 0.5",
+                    "type LayerPopup/AddressBookSearchPage(Clone)/Background/Over/InputField user");
+                app.WaitFor("AddressBookSearchPage(Clone)/SearchList/Scroll View/Container/QiFriend/NickName: " + contact.nickName);
+                app.Do("tap LayerPopup/AddressBookSearchPage(Clone)/Background/Cancle", "wait 0.5");
                 app.Do("tap LayerUI/AddressBookFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend/StateofAdd");
                 app.WaitFor(Shows(CheckApply));
                 app.Do("tap " + CheckApply + "/Top/Send", "wait 0.5");
@@ -185,9 +195,14 @@ namespace FENVALIX.Tests.Jobs
                 ServerUser me = app.LoginAsNewUser("13800138100");
                 ServerUser other = NewUser(app, "13800138001");
                 StandInDevice.ScanText = other.qrCode;
+                // The My page, opened before, leaves the scan to the page that asked for it.
+                app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "wait 0.5");
+                var sent = app.RecordRequests();
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/Friend", "tap " + Friends + "/OverTitle/Title/Add",
                     "tap " + AddFriend + "/CenterContect/Sweep");
                 app.WaitFor("QRCodeAddFriendPage(Clone)/Title/ID: " + other.uid);
+                app.Do("wait 0.5");
+                Assert.Single(sent, api => api == "user/buddy/v1/qrbuddy/invite");
                 app.Do("tap LayerPopup/QRCodeAddFriendPage(Clone)/Down/Demonstration");
                 app.WaitFor(Shows(CheckApply));
                 app.Do("tap " + CheckApply + "/Top/Send", "wait 0.5");
@@ -383,6 +398,21 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyCollectionBtn",
                     "tap LayerUI/MyCollectionPage(Clone)/Center/EvmeDor4DBtn");
                 app.WaitFor("Kitchen");
+
+                // Opened again, the collection fills its cells again; one tap on a card opens it once.
+                app.Do("tap LayerUI/FourDCollectionPage(Clone)/Top/BackBtn", "tap LayerUI/MyCollectionPage(Clone)/Center/EvmeDor4DBtn", "wait 0.5");
+                var sent = app.RecordRequests();
+                app.Do("tap LayerUI/FourDCollectionPage(Clone)/Center/ContentHouse/QCList/Container/OneItem/Item1/Avatar", "wait 0.5");
+                Assert.Single(sent, api => api == "build/shareRecord/v1/msg/getById");
+                app.Do("tap LayerUI/QC4DMessageDetailsPage(Clone)/CloseBtn1", "wait 0.5");
+
+                // Un-starred in the inbox, it leaves the collection too.
+                app.Do("tap LayerUI/FourDCollectionPage(Clone)/Top/BackBtn", "tap LayerUI/MyCollectionPage(Clone)/Top/BackBtn",
+                    "tap Layernagation/NagationPage(Clone)/Down/Message", "tap " + Inbox + "/MyTab/QFriend");
+                app.WaitFor("Title: Kitchen");
+                app.Do("tap " + Inbox + "/MessageList/List/Container/OneItem/Item1/Cover/Collect", "wait 0.5");
+                lock (app.Server.Store) Assert.DoesNotContain(me.userId + "|" + message.id, app.Server.Store.msgStore);
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
@@ -396,8 +426,12 @@ namespace FENVALIX.Tests.Jobs
                 ShareRecord shared = Shared(app, me, friend, "Balcony");
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyQC4DBtn");
                 app.WaitFor("Title: 我家|卧室");
+                // The "All" tab fills the list again; one delete on it is one request.
+                app.Do("tap LayerUI/QFourDPage(Clone)/Tab/All", "wait 0.5");
+                var sent = app.RecordRequests();
                 LongPress(app, "LayerUI/QFourDPage(Clone)/Content/QCList/Container/OneItem/Item1/Avatar");
                 app.Do("tap LayerUI/QFourDPage(Clone)/Content/QCList/Container/OneItem/Item1/Mask", "wait 0.5");
+                Assert.Single(sent, api => api == "resource/user/v1/share/data/remove");
                 lock (app.Server.Store) Assert.Equal(1, app.Server.Store.shareData.First(d => d.id == shared.planIds[0]).isDeleted);
             }
         }
@@ -412,12 +446,18 @@ namespace FENVALIX.Tests.Jobs
                     "tap LayerUI/QC4DMessageDetailsPage(Clone)/QC4DBtn", "tap LayerUI/QC4DMessageDetailsPage(Clone)/Image/Send4DBtn",
                     "tap LayerUI/Share4DMessagePage(Clone)/Center/SelectFriend/AddFriendBtn");
                 app.WaitFor("NickName: " + app.Server.Store.UserById(message.senderId).nickName);
-                app.Do("tap LayerUI/DToSelectFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend",
+                // The "All" tab fills the picker again; its rows stay.
+                app.Do("tap LayerUI/DToSelectFriendPage(Clone)/OverTitle/QfTab/All", "wait 0.5");
+                app.WaitFor("NickName: " + app.Server.Store.UserById(message.senderId).nickName);
+                const string Receiver = "LayerUI/Share4DMessagePage(Clone)/Center/FriendScroll/Viewport/Content/FriendItem(Clone)/";
+                app.Do("tap LayerUI/DToSelectFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend", "wait 0.5",
+                    "tap " + Receiver + "OpenInput", "type " + Receiver + "ExpandContent hello neighbour",
                     "tap LayerUI/Share4DMessagePage(Clone)/Top/SendBtn");
                 app.WaitFor("消息分享成功");
 
                 lock (app.Server.Store)
-                    Assert.Contains(app.Server.Store.shareRecords, r => r.senderId == me.userId && r.receiverId == message.senderId && r.planIds.SequenceEqual(message.planIds));
+                    Assert.Contains(app.Server.Store.shareRecords, r => r.senderId == me.userId && r.receiverId == message.senderId
+                        && r.planIds.SequenceEqual(message.planIds) && r.chatContent == "hello neighbour");
             }
         }
     }

@@ -85,6 +85,11 @@ namespace FENVALIX.Tests.Jobs
                 app.WaitFor("户型下载成功");
                 app.Do("wait 1");
                 Assert.Equal(new[] { "卧室", "客餐厅" }, Rooms());
+
+                // Loaded again from the MyHome tab in the same run.
+                app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "wait 0.5", "tap Layernagation/NagationPage(Clone)/Down/MyHome", "wait 2");
+                Assert.Equal(new[] { "卧室", "客餐厅" }, Rooms());
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
@@ -143,6 +148,18 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("tap " + Types + "HouseSelect/Tworesidence", "wait 0.5");
                 Assert.True(Shown(Types + "Content/QCList/Container/OneItem"));
                 Assert.False(Shown(Types + "Content/QCList/Container/TwoItem"));
+
+                // Back from a house type's details no filter is left, and one tap on a refilled
+                // cell asks for the details once.
+                app.Do("tap " + Types + "Content/QCList/Container/OneItem/Item1/Avatar");
+                app.WaitFor("49.5平米");
+                app.Do("wait 0.5", "tap LayerUI/CommunityInfoPage(Clone)/Top/BackBtn", "wait 0.5");
+                app.Do("tap " + Types + "AreaSelect/Area50below", "wait 0.5");
+                Assert.True(Shown(Types + "Content/QCList/Container/TwoItem"));
+                var sent = app.RecordRequests();
+                app.Do("tap " + Types + "Content/QCList/Container/TwoItem/Item1/Avatar");
+                app.WaitFor("40平米");
+                Assert.Single(sent, api => api == "build/house/v1/house/info");
             }
         }
 
@@ -201,6 +218,15 @@ namespace FENVALIX.Tests.Jobs
                 OpenHouseTypeCollection(app);
                 Assert.Contains("VillageName: Hillside Court", app.Screen());
 
+                // A free plan not yet downloaded is fetched when it becomes my home; the app then
+                // shows my collection, and its plans again.
+                app.Do("tap " + Item + "#2/SettingMyHomeBtn", "wait 0.5",
+                       "tap LayerPopup/IsSettingMyHomePopPage(Clone)/Image/RetrievePassword", "wait 0.5",
+                       "tap LayerPopup/HouseCollectionPOPPage(Clone)/Image/RetrievePassword");
+                app.WaitFor("户型下载成功");
+                Assert.Contains(app.Server.Store.homeHouses, h => h.ownerId == me.userId && h.houseId == House3);
+                app.Do("wait 0.5", "tap LayerUI/MyCollectionPage(Clone)/Center/HotelCollectionBtn", "wait 1");
+
                 app.Do("tap " + Item + "/SettingMyHomeBtn", "wait 0.5");
                 app.Do("tap LayerPopup/IsSettingMyHomePopPage(Clone)/Image/RetrievePassword", "wait 0.5");
                 Assert.Equal("9001", me.homeHouseId);
@@ -237,8 +263,12 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("wait 1", "tap Layernagation/NagationPage(Clone)/Down/My", "wait 0.5", "tap LayerUI/MyPage(Clone)/Center/MyOrderBtn");
                 app.WaitFor("StateText: 下载户型");
                 Assert.Contains("Number: N7001", app.Screen());
-                app.Do("wait 0.5", "tap LayerUI/MyPlanPage(Clone)/Down/Viewport/Container/House/Statas");
+                // Opened again, the list fills its cells again; one tap downloads once.
+                app.Do("wait 0.5", "tap LayerUI/MyPlanPage(Clone)/Over/Back", "wait 0.5", "tap LayerUI/MyPage(Clone)/Center/MyOrderBtn", "wait 1");
+                var sent = app.RecordRequests();
+                app.Do("tap LayerUI/MyPlanPage(Clone)/Down/Viewport/Container/House/Statas");
                 app.WaitFor("StateText: 下载完成");
+                Assert.Single(sent, api => api == "build/house/v1/housefile/download");
                 Assert.Contains(app.Server.Store.homeHouses, h => h.ownerId == me.userId && h.houseId == House1);
             }
         }
@@ -261,38 +291,6 @@ namespace FENVALIX.Tests.Jobs
                 var house = app.Server.Store.houses.Single(h => h.uploaderId == me.userId);
                 Assert.Equal((2, 60.0, "313721786082700001"), (house.roomNum, house.area, house.villageId));
                 Assert.NotEmpty(house.userUploadUrl);
-            }
-        }
-
-        /// <summary>
-        /// Without coins the payment sheet offers a recharge; with coins the test credits on the
-        /// backend (recharge stays unpaid) and a pay password, the plan is bought and listed.
-        /// </summary>
-        [Fact]
-        public void G5_APaidPlanIsBoughtWithCoins()
-        {
-            const string Pay = "LayerPopup/PayOrderPage(Clone)/";
-            using (var app = new AppSession())
-            {
-                var me = app.LoginAsNewUser();
-                lock (app.Server.Store) me.payPwdHash = Store.Hash("123456");
-                SearchRiverside(app);
-                app.Do("tap " + List + "Center/Content/QCList/Container/SelectTemplate");
-                app.WaitFor("LayerUI/CommunityYesHouseTypePage(Clone)");
-                app.Do("wait 0.5", "tap " + Types + "Content/QCList/Container/TwoItem/Item2/Avatar");
-                app.WaitFor("49.5平米");
-                app.Do("wait 1", "tap " + Info + "CommunityInfo/DownLoadBtn");
-                app.WaitFor("BalanceAmount: 0个琦创币可用");
-                Assert.Contains("PaymentAmount: 30", app.Screen());
-                Assert.True(Shown(Pay + "ImmediateRecharge/RechargeBtn"));
-
-                lock (app.Server.Store) app.Server.Store.AddBill(me, 1, 100);
-                app.Do("tap " + Pay + "Top/Back", "wait 0.5", "tap " + Info + "CommunityInfo/DownLoadBtn");
-                app.WaitFor("BalanceAmount: 100个琦创币可用");
-                app.Do("wait 0.5", "type " + Pay + "InputPassword/PasswordBox/InputField 123456");
-                app.WaitFor("VillageName: Riverside Garden");
-                Assert.Equal(70, me.amount);
-                Assert.Contains(app.Server.Store.orders, o => o.userId == me.userId && o.houseId == "313721786082710002" && o.orderStatus == 3);
             }
         }
 

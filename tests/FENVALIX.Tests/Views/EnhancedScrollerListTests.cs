@@ -6,7 +6,7 @@ using RALNOZA.Core.Main;
 using UnityEngine;
 using Xunit;
 
-namespace FENVALIX.Tests.Plugins
+namespace FENVALIX.Tests.Views
 {
     // Each list page (EnhancedScroller and LoopListView2), opened on the running program, builds one data
     // cell per item of a made list of two that it is handed as its command or mediator hands it (SetData or
@@ -92,6 +92,9 @@ namespace FENVALIX.Tests.Plugins
             ("SelectCity", page => { }, typeof(SelectCityItem)),
         };
 
+        // The friend lists, whose tabs fill them again with a whole list: it keeps its cells.
+        static readonly string[] Refilled = { "NewQiFriend", "AddressBookFriend", "DToSelectFriend", "ShareToSelectFriend", "DemoToSelectFriend" };
+
         // The data a caller shows these views with (their mediators read it on entering).
         static readonly Dictionary<string, object> ShowData = new Dictionary<string, object>
         {
@@ -121,6 +124,11 @@ namespace FENVALIX.Tests.Plugins
                             .First(p => p.name == c.view + "Page(Clone)");
                         c.give(page);
                         app.Player.RunFrames(2);
+                        if (Refilled.Contains(c.view))
+                        {
+                            c.give(page);
+                            app.Player.RunFrames(2);
+                        }
                         // A data cell is an active cell of the case's class (the share pages' trailing add cell is built
                         // from its own template, which carries an AddItem besides).
                         var cells = page.GetComponentsInChildren<Component>(true)
