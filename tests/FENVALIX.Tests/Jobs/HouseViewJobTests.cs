@@ -104,6 +104,7 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("tap " + My + "Group/Back", "wait 5");
                 Assert.Equal(StateID.QCHomeUINavigationPage, HouseModelController.instance.statid);
                 Assert.True(Shown(UI + "QCHomeUINavigationPage(Clone)"));
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
@@ -141,6 +142,7 @@ namespace FENVALIX.Tests.Jobs
                 Assert.Equal(StateID.QCHomeUINavigationPage, HouseModelController.instance.statid);
                 Assert.True(Shown(UI + "QCHomeUINavigationPage(Clone)/CreateMyHome"));
                 Assert.True(Shown("Layernagation/NagationPage(Clone)/Down/MyHome"));
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
@@ -184,6 +186,7 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("tap " + Group + "Back", "wait 0.5");
                 Assert.False(tape.gameObject.activeSelf);
                 Assert.Equal(StateID.QCHomeUIMyHomePage_Indoor, HouseModelController.instance.statid);
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
@@ -216,6 +219,7 @@ namespace FENVALIX.Tests.Jobs
                     Assert.Equal((1, 1, "9001"), (view.roomType, view.status, view.homeHouseId));
                     Assert.StartsWith("(8.0, 0.9, 2.0)_", view.extendData);
                 }
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
@@ -244,6 +248,7 @@ namespace FENVALIX.Tests.Jobs
                     ShareData saved = app.Server.Store.shareData.Single();
                     Assert.Equal(("Morning light", 1, 0), (saved.title, saved.roomType, saved.status));
                 }
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
@@ -290,6 +295,7 @@ namespace FENVALIX.Tests.Jobs
                         string pose = Camera().housePosData(Camera().player.position, Camera().player.rotation, Camera().cameraRootTf.rotation, Camera().cameraTf.position, Camera().cameraTf.rotation, Camera().playerCamera.GetComponent<UnityEngine.Camera>().projectionMatrix, false);
                         invitee.WaitFor(app, 110, Camera().player.rotation.ToString());
                     }
+                    Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
                 }
             }
             finally { Environment.SetEnvironmentVariable("FENVALIX_IS_TEST", null); }
@@ -377,6 +383,7 @@ namespace FENVALIX.Tests.Jobs
                     Assert.Equal(StateID.QCHomeUIDemoShowPage, HouseModelController.instance.statid);
                     Assert.True((Camera().player.position - new Vector3(3, 0.9f, 2)).magnitude < 0.1f, Camera().player.position.ToString());
                 }
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
     }
