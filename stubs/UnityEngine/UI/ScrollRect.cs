@@ -6,7 +6,8 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     // Keeps its scroll position (0..1 per axis, 1 = top/right as in Unity) and fires onValueChanged
-    // when it changes; a drag moves the content by the pointer delta and keeps the last delta as velocity.
+    // when it changes; a drag moves the content by the pointer delta and keeps the last delta as velocity. Elastic,
+    // vertically: the content may be pulled past its ends while dragged, and springs back once let go.
     public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
     {
         [Serializable]
@@ -54,6 +55,34 @@ namespace UnityEngine.UI
             set { normalizedPosition = new Vector2(m_NormalizedPosition.x, value); }
         }
 
+        // Unity's elastic spring-back: once the finger is up, content pulled past an end moves back to it.
+        protected virtual void LateUpdate()
+        {
+            if (m_Dragging || m_Content == null || m_Viewport == null || !m_Vertical) return;
+            float offset = VerticalOffset();
+            if (offset == 0) return;
+            Vector2 position = m_Content.anchoredPosition;
+            float target = position.y + offset;
+            position.y = Mathf.Abs(offset) < 0.5f ? target : Mathf.SmoothDamp(position.y, target, ref m_Velocity.y, Elasticity, float.PositiveInfinity, Time.deltaTime);
+            m_Content.anchoredPosition = position;
+            m_OnValueChanged.Invoke(m_NormalizedPosition);
+        }
+
+        const float Elasticity = 0.1f;
+
+        // How far the content must move up (above 0) or down to fill the viewport again; content shorter than the
+        // viewport is held at its top.
+        float VerticalOffset()
+        {
+            Rect view = m_Viewport.rect;
+            Rect rect = m_Content.rect;
+            float height = Mathf.Max(rect.height, view.height);
+            float top = m_Content.localPosition.y + rect.yMax;
+            if (top < view.yMax) return view.yMax - top;
+            if (top - height > view.yMin) return view.yMin - (top - height);
+            return 0;
+        }
+
         public void StopMovement()
         {
             m_Velocity = Vector2.zero;
@@ -80,6 +109,7 @@ namespace UnityEngine.UI
         public virtual void OnEndDrag(PointerEventData eventData)
         {
             m_Dragging = false;
+            m_Velocity = Vector2.zero;
         }
 
         public virtual void OnScroll(PointerEventData data)

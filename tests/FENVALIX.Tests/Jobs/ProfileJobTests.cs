@@ -320,7 +320,8 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
-        // I1: the assets page shows the balance and the bill of the coins that came in.
+        // I1: the assets page shows the balance and the newest page of bills; pulling the list up past its
+        // last bill and letting go loads the next page, which holds the bill of the first coins that came in.
         [Fact]
         public void Assets_ShowTheBalanceAndTheBills()
         {
@@ -328,10 +329,19 @@ namespace FENVALIX.Tests.Jobs
             {
                 FENVALIX.Server.User me = app.LoginAsNewUser(Mobile, Password);
                 Credit(app, me, "50");
+                for (int i = 0; i < 10; i++)
+                {
+                    Credit(app, me, "2");
+                    lock (app.Server.Store) app.Server.Store.AddBill(me, 2, -2);
+                }
                 OpenMy(app);
                 app.Do("tap " + My + "Center/MyAssetsBtn");
-                string screen = app.WaitFor("BillItem(Clone)/Money: 50");
+                string screen = app.WaitFor("BillItem(Clone)/Money: 2");
                 Assert.Contains("MyAssetsPage(Clone)/Top/MoneyText: 50", screen);
+                Assert.DoesNotContain("BillItem(Clone)/Money: 50", screen);
+                const string list = "LayerUI/MyAssetsPage(Clone)/Center/BillList/Scroll View";
+                app.Do("drag " + list + " 0 1600", "drag " + list + " 0 300", "wait 1");
+                Assert.Contains("BillItem(Clone)/Money: 50", app.Screen());
             }
         }
 
