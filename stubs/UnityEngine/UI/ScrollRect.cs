@@ -14,6 +14,7 @@ namespace UnityEngine.UI
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
         [SerializeField] RectTransform m_Content;
+        [SerializeField] RectTransform m_Viewport;
         [SerializeField] bool m_Horizontal = true;
         [SerializeField] bool m_Vertical = true;
         [SerializeField] float m_ScrollSensitivity = 1f;
@@ -42,15 +43,15 @@ namespace UnityEngine.UI
             set { normalizedPosition = new Vector2(m_NormalizedPosition.x, value); }
         }
 
-        // Unity's elastic spring-back: once the finger is up, content pulled past an end moves back to it.
+        // Elastic spring-back: once the finger is up, content pulled past an end moves back to it within about
+        // Elasticity seconds.
         protected virtual void LateUpdate()
         {
             if (m_Dragging || m_Content == null || m_Viewport == null || !m_Vertical) return;
             float offset = VerticalOffset();
             if (offset == 0) return;
             Vector2 position = m_Content.anchoredPosition;
-            float target = position.y + offset;
-            position.y = Mathf.Abs(offset) < 0.5f ? target : Mathf.SmoothDamp(position.y, target, ref m_Velocity.y, Elasticity, float.PositiveInfinity, Time.deltaTime);
+            position.y += Mathf.Abs(offset) < 0.5f ? offset : offset * Mathf.Min(1f, Time.deltaTime / Elasticity);
             m_Content.anchoredPosition = position;
             m_OnValueChanged.Invoke(m_NormalizedPosition);
         }
@@ -96,7 +97,6 @@ namespace UnityEngine.UI
         public virtual void OnEndDrag(PointerEventData eventData)
         {
             m_Dragging = false;
-            m_Velocity = Vector2.zero;
         }
 
         public virtual void OnScroll(PointerEventData data)
