@@ -56,12 +56,6 @@ namespace DG.Tweening
         {
             return TweenManager.Pause(target);
         }
-
-        /// <summary>Kills the tweens on target, completing them first if complete; returns how many.</summary>
-        public static int DOKill(this Component target, bool complete = false)
-        {
-            return TweenManager.Kill(target, complete);
-        }
     }
 
     public static class DOTweenModuleUI

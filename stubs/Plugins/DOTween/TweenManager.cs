@@ -28,22 +28,6 @@ namespace DG.Tweening
             tweens.Remove(tween);
         }
 
-        /// <summary>Kills (optionally completing first) every tween on target; returns how many.</summary>
-        internal static int Kill(object target, bool complete)
-        {
-            List<Tween> found = tweens.FindAll(t => t.target == target);
-            foreach (Tween t in found)
-            {
-                if (complete && t is Tweener)
-                {
-                    ((Tweener)t).Complete();
-                }
-                t.isKilled = true;
-                tweens.Remove(t);
-            }
-            return found.Count;
-        }
-
         internal static int Pause(object target)
         {
             List<Tween> found = tweens.FindAll(t => t.target == target && t.isPlaying);

@@ -152,16 +152,6 @@ namespace UnityEngine
         public static void LogErrorFormat(string format, params object[] args) { logger.LogFormat(LogType.Error, format, args); }
 
         public static void LogException(Exception exception) { logger.LogException(exception); }
-
-        public static void Assert(bool condition)
-        {
-            if (!condition) logger.Log(LogType.Assert, "Assertion failed");
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition) logger.Log(LogType.Assert, message);
-        }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 }

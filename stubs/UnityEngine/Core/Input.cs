@@ -30,16 +30,12 @@ namespace UnityEngine
         static Touch[] touchList = new Touch[0];
 
         public static Vector3 mousePosition { get; internal set; }
-
-        public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
         public static int touchCount { get { return touchList.Length; } }
 
         public static Touch GetTouch(int index)
         {
             return touchList[index];
         }
-
-        public static bool anyKey { get { return held.Count > 0; } }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
@@ -65,8 +61,6 @@ namespace UnityEngine
             }
             else if (held.Remove(key)) up.Add(key);
         }
-
-        internal static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 
         internal static void SetTouches(Touch[] list) { touchList = list ?? new Touch[0]; }
 

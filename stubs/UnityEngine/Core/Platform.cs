@@ -57,7 +57,6 @@ namespace UnityEngine
             return (T)Convert.ChangeType(value, typeof(T));
         }
         public void CallStatic(string methodName, params object[] args) { Send(methodName, args); }
-        public T Get<T>(string fieldName) { return As<T>(Send("get:" + fieldName, null), fieldName); }
         public T GetStatic<T>(string fieldName) { return As<T>(Send("get:" + fieldName, null), fieldName); }    }
 
     public class AndroidJavaClass : AndroidJavaObject

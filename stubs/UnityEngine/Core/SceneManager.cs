@@ -14,8 +14,6 @@ namespace UnityEngine.SceneManagement
     {
         internal string sceneName;
         internal int index;
-
-        public string name { get { return sceneName; } }
     }
 
     public static class SceneManager

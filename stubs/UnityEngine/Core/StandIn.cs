@@ -34,12 +34,6 @@ namespace UnityEngine
             set { resourcesRoot = value; Resources.ClearCache(); }
         }
 
-        // The real folder behind Application.streamingAssetsPath (jar:file://<dataPath>!/assets).
-        public static string StreamingAssetsFolder
-        {
-            get { return Path.Combine(Application.dataPath, "StreamingAssets"); }
-        }
-
         // Every URL the app asked the phone to open (Application.OpenURL).
         public static readonly List<string> OpenedUrls = new List<string>();
 
@@ -82,11 +76,6 @@ namespace UnityEngine
             }
         }
 
-        public static void RunFrames(int n)
-        {
-            for (int i = 0; i < n; i++) Tick();
-        }
-
         public static void RunFor(float seconds)
         {
             float end = Time.unscaledTime + seconds;
@@ -111,8 +100,6 @@ namespace UnityEngine
         public static void SetMouseButton(int button, bool pressed) { Input.SetKey(KeyCode.Mouse0 + button, pressed); }
 
         public static void SetMousePosition(Vector3 position) { Input.mousePosition = position; }
-
-        public static void SetAxis(string axisName, float value) { Input.SetAxis(axisName, value); }
 
         public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
 

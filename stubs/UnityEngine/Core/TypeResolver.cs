@@ -33,11 +33,6 @@ namespace UnityEngine
             return 2;
         }
 
-        internal static Type Find(string name)
-        {
-            return Find(name, typeof(object));
-        }
-
         internal static Type Find(string name, Type baseType)
         {
             string key = baseType.FullName + "|" + name;

@@ -34,7 +34,6 @@ namespace UnityEngine
         }
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-        public float depth { get; set; }
         public RenderTexture targetTexture { get; set; }
 
         // Normalized viewport rectangle on the target.

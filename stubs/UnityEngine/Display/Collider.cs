@@ -6,12 +6,9 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public float contactOffset { get; set; } = 0.01f;
 
         // World-space axis-aligned box around the shape.
         public virtual Bounds bounds { get { return new Bounds(transform == null ? Vector3.zero : transform.position, Vector3.zero); } }
-
-        public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
 
         // Hit of this collider alone, ignoring its layer and whether it is enabled.
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
@@ -91,7 +88,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
 
         public override Bounds bounds
         {

@@ -1,5 +1,4 @@
-// Stand-in for Unity's display enums (UnityEngine.MeshTopology, TextureFormat, FilterMode, TextureWrapMode,
-// CameraClearFlags, LightType, LightShadows, CursorMode, CursorLockMode, AudioType, LightmapsMode) (see README).
+// Stand-in for Unity's display enums (UnityEngine.MeshTopology, TextureFormat, CursorMode, AudioType) (see README).
 namespace UnityEngine
 {
     public enum MeshTopology
@@ -34,16 +33,6 @@ namespace UnityEngine
         ETC2_RGB = 45,
         ETC2_RGBA8 = 47,
         ASTC_4x4 = 48
-    }
-
-    public enum LightType
-    {
-        Spot = 0,
-        Directional = 1,
-        Point = 2,
-        Area = 3,
-        Rectangle = 3,
-        Disc = 4
     }
 
     public enum CursorMode

@@ -6,6 +6,5 @@ namespace UnityEngine
         public Font()
         {
         }
-        public Material material { get; set; }
     }
 }

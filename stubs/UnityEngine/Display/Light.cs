@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public sealed class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
-        public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
     }
 
     public sealed class LightmapData

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         private int m_Width;
         private int m_Height;
-        private bool m_Created;
 
         private RenderTexture()
         {
@@ -24,12 +23,6 @@ namespace UnityEngine
         public override int width { get { return m_Width; } set { m_Width = value; } }
         public override int height { get { return m_Height; } set { m_Height = value; } }
         public int depth { get; set; }
-
-        public bool Create()
-        {
-            m_Created = true;
-            return true;
-        }
 
         // Nothing renders, so every pixel inside is opaque black and outside is clear.
         internal Color32 GetPixel32(int x, int y)

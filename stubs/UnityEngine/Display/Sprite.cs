@@ -39,16 +39,5 @@ namespace UnityEngine
         }
 
         public Texture2D texture { get { return m_Texture; } }
-
-        // Local bounds in world units, centred according to the pivot.
-        public Bounds bounds
-        {
-            get
-            {
-                Vector2 size = m_Rect.size / m_PixelsPerUnit;
-                Vector2 center = (m_Rect.size * 0.5f - m_Pivot) / m_PixelsPerUnit;
-                return new Bounds(center, new Vector3(size.x, size.y, 0f));
-            }
-        }
     }
 }

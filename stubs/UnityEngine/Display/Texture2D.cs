@@ -87,13 +87,6 @@ namespace UnityEngine
             return true;
         }
 
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-        {
-            m_Format = format;
-            m_MipChain = hasMipMap;
-            return Resize(width, height);
-        }
-
         // Copies a block from the active RenderTexture (blank: nothing is rendered) into this texture.
         public void ReadPixels(Rect source, int destX, int destY)
         {
@@ -136,27 +129,6 @@ namespace UnityEngine
                 }
             }
             return data;
-        }
-
-        public void LoadRawTextureData(byte[] data)
-        {
-            int bpp = BytesPerPixel(m_Format);
-            if (data == null || data.Length < m_Width * m_Height * bpp)
-                throw new UnityException("LoadRawTextureData: not enough data provided (will result in overread).");
-            Color32[] p = Pixels;
-            for (int i = 0; i < p.Length; i++)
-            {
-                int o = i * bpp;
-                switch (m_Format)
-                {
-                    case TextureFormat.Alpha8: p[i] = new Color32(255, 255, 255, data[o]); break;
-                    case TextureFormat.RGB24: p[i] = new Color32(data[o], data[o + 1], data[o + 2], 255); break;
-                    case TextureFormat.ARGB32: p[i] = new Color32(data[o + 1], data[o + 2], data[o + 3], data[o]); break;
-                    case TextureFormat.BGRA32: p[i] = new Color32(data[o + 2], data[o + 1], data[o], data[o + 3]); break;
-                    default: p[i] = new Color32(data[o], data[o + 1], data[o + 2], data[o + 3]); break;
-                }
-            }
-            Changed();
         }
 
         private static int BytesPerPixel(TextureFormat format)

@@ -67,17 +67,5 @@ namespace UnityEngine.EventSystems
         {
             return pointerOverGameObject != null && pointerOverGameObject.activeInHierarchy;
         }
-
-        public bool IsPointerOverGameObject(int pointerId)
-        {
-            return IsPointerOverGameObject();
-        }
-
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-        {
-            raycastResults.Clear();
-            if (IsPointerOverGameObject())
-                raycastResults.Add(new RaycastResult { gameObject = pointerOverGameObject, screenPosition = eventData.position });
-        }
     }
 }

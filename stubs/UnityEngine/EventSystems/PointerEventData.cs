@@ -6,40 +6,28 @@ namespace UnityEngine.EventSystems
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
         public Vector2 scrollDelta { get; set; }
         public InputButton button { get; set; }
         public int clickCount { get; set; }
-        public float clickTime { get; set; }
         public bool dragging { get; set; }
         public bool eligibleForClick { get; set; }
-        public bool useDragThreshold { get; set; }
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
         public GameObject pointerClick { get; set; }
         public GameObject pointerDrag { get; set; }
         public GameObject rawPointerPress { get; set; }
-        public GameObject lastPress { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
-        public Camera enterEventCamera { get; set; }
         public Camera pressEventCamera { get; set; }
     }
 
     public struct RaycastResult
     {
         public GameObject gameObject;
-        public float distance;
-        public int index;
-        public int depth;
         public Vector3 worldPosition;
-        public Vector3 worldNormal;
         public Vector2 screenPosition;
-
-        public bool isValid { get { return gameObject != null; } }
     }
 }

@@ -39,12 +39,6 @@ namespace UnityEngine
             Encapsulate(bounds.center + bounds.extents);
         }
 
-        public Vector3 ClosestPoint(Vector3 point)
-        {
-            Vector3 lo = min, hi = max;
-            return new Vector3(Mathf.Clamp(point.x, lo.x, hi.x), Mathf.Clamp(point.y, lo.y, hi.y), Mathf.Clamp(point.z, lo.z, hi.z));
-        }
-
         // Entry and exit parameters of the line origin + t*direction through the box; false when the
         // line misses the box or the box lies wholly behind the origin.
         internal static bool RaySlabs(Vector3 origin, Vector3 direction, Vector3 lo, Vector3 hi, out float tNear, out float tFar)

@@ -15,9 +15,6 @@ namespace UnityEngine
             m_Distance = -Vector3.Dot(m_Normal, inPoint);
         }
 
-        public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
-
         // enter is the distance along the ray to the plane; true only when it lies ahead of the origin.
         // A ray parallel to the plane gives false and enter 0; a plane behind gives false and a negative enter.
         public bool Raycast(Ray ray, out float enter)

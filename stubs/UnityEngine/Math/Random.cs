@@ -71,16 +71,5 @@ namespace UnityEngine
         {
             get { return onUnitSphere * (float)Math.Pow(value, 1.0 / 3.0); }
         }
-
-        public static Quaternion rotation
-        {
-            get
-            {
-                // Uniform random rotation from three uniform numbers.
-                float u1 = value, u2 = Range(0f, 2f * Mathf.PI), u3 = Range(0f, 2f * Mathf.PI);
-                float a = Mathf.Sqrt(1f - u1), b = Mathf.Sqrt(u1);
-                return new Quaternion(a * Mathf.Sin(u2), a * Mathf.Cos(u2), b * Mathf.Sin(u3), b * Mathf.Cos(u3));
-            }
-        }
     }
 }

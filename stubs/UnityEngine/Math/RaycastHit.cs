@@ -19,10 +19,7 @@ namespace UnityEngine
         }
 
         public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-        public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
         public float distance { get { return m_Distance; } set { m_Distance = value; } }
-        public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-        public int triangleIndex { get { return m_Collider == null ? -1 : m_TriangleIndex; } }
     }
 }

@@ -17,15 +17,6 @@ namespace UnityEngine
 
         public int x { get { return m_X; } set { m_X = value; } }
         public int y { get { return m_Y; } set { m_Y = value; } }
-        public static Vector2Int one { get { return new Vector2Int(1, 1); } }
-
-        public void Set(int x, int y)
-        {
-            m_X = x;
-            m_Y = y;
-        }
-
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 
         public static Vector2Int operator +(Vector2Int a, Vector2Int b) { return new Vector2Int(a.x + b.x, a.y + b.y); }
         public static Vector2Int operator -(Vector2Int a, Vector2Int b) { return new Vector2Int(a.x - b.x, a.y - b.y); }

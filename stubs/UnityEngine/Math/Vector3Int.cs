@@ -46,16 +46,6 @@ namespace UnityEngine
         }
 
         public static Vector3Int zero { get { return new Vector3Int(0, 0, 0); } }
-        public static Vector3Int one { get { return new Vector3Int(1, 1, 1); } }
-
-        public void Set(int x, int y, int z)
-        {
-            m_X = x;
-            m_Y = y;
-            m_Z = z;
-        }
-
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
         public static Vector3Int operator +(Vector3Int a, Vector3Int b) { return new Vector3Int(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3Int operator -(Vector3Int a, Vector3Int b) { return new Vector3Int(a.x - b.x, a.y - b.y, a.z - b.z); }

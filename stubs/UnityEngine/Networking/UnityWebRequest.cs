@@ -31,8 +31,6 @@ namespace UnityEngine.Networking
 
         public UnityWebRequest() : this(null, kHttpVerbGET) { }
 
-        public UnityWebRequest(string url) : this(url, kHttpVerbGET) { }
-
         public UnityWebRequest(string url, string method) : this(url, method, null, null) { }
 
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
@@ -67,20 +65,9 @@ namespace UnityEngine.Networking
             return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
         }
 
-        public static UnityWebRequest GetAssetBundle(string uri, uint crc)
-        {
-            return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerAssetBundle(uri, crc), null);
-        }
-
         public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc)
         {
             return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerAssetBundle(uri, version, crc), null);
-        }
-
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            var upload = new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" };
-            return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), upload);
         }
 
         public static UnityWebRequest Post(string uri, WWWForm formData)
@@ -129,26 +116,10 @@ namespace UnityEngine.Networking
             return ms.ToArray();
         }
 
-        public void SetRequestHeader(string name, string value)
-        {
-            requestHeaders[name] = value;
-        }
-
         public string GetRequestHeader(string name)
         {
             string v;
             return requestHeaders.TryGetValue(name, out v) ? v : null;
-        }
-
-        public string GetResponseHeader(string name)
-        {
-            string v;
-            return responseHeaders != null && responseHeaders.TryGetValue(name, out v) ? v : null;
-        }
-
-        public Dictionary<string, string> GetResponseHeaders()
-        {
-            return responseHeaders;
         }
 
         public UnityWebRequestAsyncOperation SendWebRequest()

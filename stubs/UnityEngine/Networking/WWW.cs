@@ -20,32 +20,11 @@ namespace UnityEngine
             request.SendWebRequest();
         }
 
-        public WWW(string url, WWWForm form)
-        {
-            requestUrl = url;
-            request = UnityWebRequest.Post(url, form);
-            request.SendWebRequest();
-        }
-
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-        {
-            requestUrl = url;
-            UploadHandler upload = postData == null ? null : new UploadHandlerRaw(postData) { contentType = "application/x-www-form-urlencoded" };
-            request = new UnityWebRequest(url, postData == null ? UnityWebRequest.kHttpVerbGET : UnityWebRequest.kHttpVerbPOST, new DownloadHandlerBuffer(), upload);
-            if (headers != null)
-                foreach (KeyValuePair<string, string> h in headers) request.SetRequestHeader(h.Key, h.Value);
-            request.SendWebRequest();
-        }
-
         public override bool keepWaiting { get { return !request.isDone; } }
 
         public string url { get { return requestUrl; } }
 
         public bool isDone { get { return request.isDone; } }
-
-        public float progress { get { return request.downloadProgress; } }
 
         bool WaitUntilDoneIfPossible()
         {
@@ -93,15 +72,6 @@ namespace UnityEngine
             }
         }
 
-        public Dictionary<string, string> responseHeaders
-        {
-            get
-            {
-                if (!isDone) return new Dictionary<string, string>();
-                return request.GetResponseHeaders() ?? new Dictionary<string, string>();
-            }
-        }
-
         // A new texture from the received image each time; a blank 2x2 one when there is none.
         public Texture2D texture
         {
@@ -117,15 +87,6 @@ namespace UnityEngine
         {
             byte[] data = bytes;
             if (data.Length > 0) texture.LoadImage(data);
-        }
-
-        public AssetBundle assetBundle
-        {
-            get
-            {
-                byte[] data = bytes;
-                return data.Length == 0 ? null : AssetBundle.Open(requestUrl, data);
-            }
         }
 
         public void Dispose()

@@ -7,11 +7,9 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] protected Color m_Color = Color.white;
-        [SerializeField] protected Material m_Material;
         [SerializeField] bool m_RaycastTarget = true;
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public virtual Material material { get { return m_Material; } set { m_Material = value; } }
         public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
 
         public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }

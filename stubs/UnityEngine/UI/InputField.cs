@@ -26,7 +26,6 @@ namespace UnityEngine.UI
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
         bool m_Focused;
-        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
         public ContentType contentType { get { return m_ContentType; } set { m_ContentType = value; UpdateLabel(); } }
         public bool readOnly { get { return m_ReadOnly; } set { m_ReadOnly = value; } }
         public bool isFocused { get { return m_Focused; } }

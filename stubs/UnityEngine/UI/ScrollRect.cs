@@ -22,8 +22,6 @@ namespace UnityEngine.UI
         Vector2 m_Velocity;
         bool m_Dragging;
 
-        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-
         public Vector2 normalizedPosition
         {
             get { return m_NormalizedPosition; }
