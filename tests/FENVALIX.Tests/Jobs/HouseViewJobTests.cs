@@ -194,7 +194,8 @@ namespace FENVALIX.Tests.Jobs
 
         /// <summary>
         /// F6: from the bedroom, a screenshot shared with a friend: a first send is cancelled, the
-        /// second, exclusive for 5 days with a message, lands in the friend's inbox.
+        /// second, exclusive for 5 days with a message, lands in the friend's inbox,
+        /// where the friend, logged in on the phone, sees it under the 琦友 tab with no error toast.
         /// </summary>
         [Fact]
         public void F6_AViewpointIsSharedWithAFriend()
@@ -218,7 +219,16 @@ namespace FENVALIX.Tests.Jobs
                     Assert.Equal((me.userId, 1, 5, "look at this room"), (sent.senderId, sent.type, sent.periodDays, sent.chatContent));
                     Assert.Equal((1, 1, "9001"), (view.roomType, view.status, view.homeHouseId));
                     Assert.StartsWith("(8.0, 0.9, 2.0)_", view.extendData);
+                    app.Server.Store.sessions.Clear();
                 }
+                app.Restart();
+                app.WaitFor("LayerUI/QCLoginPage(Clone)");
+                app.Do("type LayerUI/QCLoginPage(Clone)/Center/UserInputText/UserNameInput 13800000009",
+                       "type LayerUI/QCLoginPage(Clone)/Center/PasswordInputText/PassWordInput secret1",
+                       "tap LayerUI/QCLoginPage(Clone)/Center/LoginBtn");
+                app.WaitFor("Layernagation/NagationPage(Clone)");
+                app.Do("tap Layernagation/NagationPage(Clone)/Down/Message", "tap LayerUI/MainMessagePage(Clone)/MyTab/QFriend");
+                Assert.DoesNotContain("数据解析失败", app.WaitFor(me.nickName));
                 Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
