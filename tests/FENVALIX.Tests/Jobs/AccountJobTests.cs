@@ -175,39 +175,29 @@ namespace FENVALIX.Tests.Jobs
         [Fact]
         public void PhoneRegistration_CreatesTheAccountAndOpensHome()
         {
-            var exceptions = new List<string>();
-            Application.LogCallback log = (text, stack, type) => { if (type == LogType.Exception) exceptions.Add(text); };
-            Application.logMessageReceived += log;
-            try
+            using (var app = new AppSession())
             {
-                using (var app = new AppSession())
-                {
-                    const string page = "LayerUI/QCTelRegistPage(Clone)/Center/";
-                    app.Do("tap " + Login + "VerificationCodeLoginBtn", "tap LayerUI/QCVerificationCodeLoginPage(Clone)/Center/CommonLoginBtn");
-                    app.Do("tap " + Login + "RegistBtn", "tap " + page + "Other/EmailRegistBtn");
-                    app.WaitFor("QCEmailRegistPage(Clone)");
-                    app.Do("tap LayerUI/QCEmailRegistPage(Clone)/Center/Other/TelRegistBtn");
-                    app.WaitFor("QCTelRegistPage(Clone)");
-                    app.Do("tap " + page + "Other/UserAgreementBtn");
-                    app.WaitFor("LayerPopup/UserAgreementPage(Clone)");
-                    app.Do("tap LayerPopup/UserAgreementPage(Clone)/GameObject/Back");
-                    Assert.DoesNotContain("UserAgreementPage(Clone)", app.Screen());
-                    app.Do("type " + page + "Tel/TelInput " + Phone, "tap " + page + "VerificationCode/GetCodeBtn", "wait 1");
-                    app.Do("type " + page + "VerificationCode/VerificationCodeInput " + app.CodeSentTo(Phone),
-                           "type " + page + "SettingPassword/SettingPasswordInput secret1",
-                           "type " + page + "ConfirmPassword/ConfirmPasswordInput secret1",
-                           "tap " + page + "Other/RegistBtn");
-                    app.WaitFor("请勾选用户协议后继续");
-                    app.Do("tap " + page + "Other/UserAgreementToggle", "tap " + page + "Other/RegistBtn");
-                    app.WaitFor(Home);
-                    app.Do("wait 2");
-                    lock (app.Server.Store) Assert.NotNull(app.Server.Store.UserByMobile(Phone));
-                    Assert.Empty(exceptions);
-                }
-            }
-            finally
-            {
-                Application.logMessageReceived -= log;
+                const string page = "LayerUI/QCTelRegistPage(Clone)/Center/";
+                app.Do("tap " + Login + "VerificationCodeLoginBtn", "tap LayerUI/QCVerificationCodeLoginPage(Clone)/Center/CommonLoginBtn");
+                app.Do("tap " + Login + "RegistBtn", "tap " + page + "Other/EmailRegistBtn");
+                app.WaitFor("QCEmailRegistPage(Clone)");
+                app.Do("tap LayerUI/QCEmailRegistPage(Clone)/Center/Other/TelRegistBtn");
+                app.WaitFor("QCTelRegistPage(Clone)");
+                app.Do("tap " + page + "Other/UserAgreementBtn");
+                app.WaitFor("LayerPopup/UserAgreementPage(Clone)");
+                app.Do("tap LayerPopup/UserAgreementPage(Clone)/GameObject/Back");
+                Assert.DoesNotContain("UserAgreementPage(Clone)", app.Screen());
+                app.Do("type " + page + "Tel/TelInput " + Phone, "tap " + page + "VerificationCode/GetCodeBtn", "wait 1");
+                app.Do("type " + page + "VerificationCode/VerificationCodeInput " + app.CodeSentTo(Phone),
+                       "type " + page + "SettingPassword/SettingPasswordInput secret1",
+                       "type " + page + "ConfirmPassword/ConfirmPasswordInput secret1",
+                       "tap " + page + "Other/RegistBtn");
+                app.WaitFor("请勾选用户协议后继续");
+                app.Do("tap " + page + "Other/UserAgreementToggle", "tap " + page + "Other/RegistBtn");
+                app.WaitFor(Home);
+                app.Do("wait 2");
+                lock (app.Server.Store) Assert.NotNull(app.Server.Store.UserByMobile(Phone));
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
