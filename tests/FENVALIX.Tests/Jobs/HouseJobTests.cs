@@ -40,7 +40,7 @@ namespace FENVALIX.Tests.Jobs
         }
 
         /// <summary>As SearchRiverside, then the community's house types and the first one's details.</summary>
-        static void OpenFirstHouseType(AppSession app)
+        internal static void OpenFirstHouseType(AppSession app)
         {
             SearchRiverside(app);
             app.Do("tap " + List + "Center/Content/QCList/Container/SelectTemplate");

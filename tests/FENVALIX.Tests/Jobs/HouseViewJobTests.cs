@@ -120,16 +120,8 @@ namespace FENVALIX.Tests.Jobs
             using (var app = new AppSession())
             {
                 app.LoginAsNewUser();
-                app.Do("wait 1", "tap Layernagation/NagationPage(Clone)/Down/Find", "wait 0.5",
-                       "tap LayerUI/FindMainPage(Clone)/Button_Find", "wait 0.5",
-                       "tap LayerUI/CommunitySelectMapPage(Clone)/SelectBox/SelectBtn", "wait 0.5",
-                       "type LayerUI/CommunitySelectListPage(Clone)/Center/SelectBox/InputField Riverside");
-                app.WaitFor("Riverside Garden");
-                app.Do("tap LayerUI/CommunitySelectListPage(Clone)/Center/Content/QCList/Container/SelectTemplate");
-                app.WaitFor("LayerUI/CommunityYesHouseTypePage(Clone)");
-                app.Do("wait 0.5", "tap LayerUI/CommunityYesHouseTypePage(Clone)/Center/YesHouseImage/Content/QCList/Container/TwoItem/Item1/Avatar");
-                app.WaitFor("40平米");
-                app.Do("wait 1", "tap LayerUI/CommunityInfoPage(Clone)/Center/CommunityInfo/HouseImage/FourDBtn");
+                HouseJobTests.OpenFirstHouseType(app);
+                app.Do("tap LayerUI/CommunityInfoPage(Clone)/Center/CommunityInfo/HouseImage/FourDBtn");
                 app.WaitFor("户型下载成功");
                 app.Do("wait 5");
                 Assert.Equal(StateID.QCHomeUILook4DPage_AerialView, HouseModelController.instance.statid);
