@@ -40,10 +40,12 @@ INSERT INTO TextData VALUES
  (80001, '忘记密码怎么办?', 'What if I forget my password?'),
  (80002, '如何添加琦友?', 'How do I add a friend?'),
  (80003, '如何查看4D户型?', 'How do I view a 4D house?'),
+ (80004, '如何充值?', 'How do I recharge?'),
  (85000, '在登录页点击注册,用手机号或邮箱获取验证码后设置密码即可。', 'Tap Register on the login page, get a code by phone or e-mail, then set a password.'),
  (85001, '在登录页点击忘记密码,通过手机号或邮箱验证后重设密码。', 'Tap Forgot password on the login page and reset it after a phone or e-mail check.'),
  (85002, '在琦友页点击添加,可搜索账号、扫描二维码或从通讯录添加。', 'On the Friends tab tap Add: search an account, scan a QR code or pick from the address book.'),
  (85003, '在我的家或发现页选择户型,即可进入4D视图。', 'Choose a house type under My home or Find to open the 4D view.'),
+ (85004, '在我的页打开资产,点击充值,选择金额和支付方式即可。', 'Open Assets on the My tab, tap Recharge, then choose an amount and a way to pay.'),
  -- country names
  (1001, '中国大陆', 'Mainland China'),
  (1002, '中国香港', 'Hong Kong, China'),

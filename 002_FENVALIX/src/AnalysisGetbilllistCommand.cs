@@ -3,7 +3,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using RALNOZA.Core.Manager;
 /// <summary>
-/// Replaces the stored bill list on success. With a totalCount of zero the earlier list is kept and
+/// Adds the page to the stored bill list on success. With a totalCount of zero the earlier list is kept and
 /// no success message is sent.
 /// </summary>
 public class AnalysisGetbilllistCommand : SimpleCommand {
@@ -25,9 +25,6 @@ public class AnalysisGetbilllistCommand : SimpleCommand {
             if (backDto.totalCount > 0)
             {
                 MyAssetsProxy tmpHousehold=(MyAssetsProxy)Facade.RetrieveProxy("MyAssetsProxy");
-                // Clearing first means SaveMoreBillVO fills an empty list instead of adding to the
-                // old page.
-                tmpHousehold.ClearBillVO();
                 tmpHousehold.SaveMoreBillVO(backDto);
                 QCMessageManager.instance.Dispatch("net_api_succeedasset/account/v1/balance/bill/list", null);
             }

@@ -45,8 +45,8 @@ public class UserHelpDetailsPage : UIViewBase
     }
 
     /// <summary>
-    /// The data must be a string. Another type throws on the cast. An unmatched value such as "5"
-    /// leaves the texts unchanged.
+    /// The data must be a string. Another type throws on the cast. An unmatched value leaves the
+    /// texts unchanged.
     /// </summary>
     public override void SetData(object data)
     {
@@ -70,6 +70,10 @@ public class UserHelpDetailsPage : UIViewBase
             case "4":
                 Title.text = TextDataManager.Instance.GetText(80003);
                 Content.text = TextDataManager.Instance.GetText(85003);
+                break;
+            case "5":
+                Title.text = TextDataManager.Instance.GetText(80004);
+                Content.text = TextDataManager.Instance.GetText(85004);
                 break;
         }
 

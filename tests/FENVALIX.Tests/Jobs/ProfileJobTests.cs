@@ -292,8 +292,8 @@ namespace FENVALIX.Tests.Jobs
             {
                 app.LoginAsNewUser(Mobile, Password);
                 OpenMy(app);
-                app.Do("tap " + My + "Center/UserHelpBtn", "tap LayerUI/UserHelpPage(Clone)/Center/question2");
-                string answer = TextDataManager.Instance.GetText(85001);
+                app.Do("tap " + My + "Center/UserHelpBtn", "tap LayerUI/UserHelpPage(Clone)/Center/question5");
+                string answer = TextDataManager.Instance.GetText(85004);
                 Assert.False(string.IsNullOrEmpty(answer));
                 app.WaitFor("UserHelpDetailsPage(Clone)/Center/Text: " + answer);
             }
@@ -324,7 +324,8 @@ namespace FENVALIX.Tests.Jobs
         }
 
         // I1: the assets page shows the balance and the newest page of bills; pulling the list up past its
-        // last bill and letting go loads the next page, which holds the bill of the first coins that came in.
+        // last bill and letting go loads the next page, which holds the bill of the first coins that came in,
+        // below the first page's twenty.
         [Fact]
         public void Assets_ShowTheBalanceAndTheBills()
         {
@@ -344,7 +345,9 @@ namespace FENVALIX.Tests.Jobs
                 Assert.DoesNotContain("BillItem(Clone)/Money: 50", screen);
                 const string list = "LayerUI/MyAssetsPage(Clone)/Center/BillList/Scroll View";
                 app.Do("drag " + list + " 0 1600", "drag " + list + " 0 300", "wait 1");
-                Assert.Contains("BillItem(Clone)/Money: 50", app.Screen());
+                screen = app.Screen();
+                Assert.Contains("BillItem(Clone)/Money: 50", screen);
+                Assert.Equal(21, System.Text.RegularExpressions.Regex.Matches(screen, @"BillItem\(Clone\)/Money: ").Count);
             }
         }
 
