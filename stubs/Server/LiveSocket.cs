@@ -17,8 +17,9 @@ namespace FENVALIX.Server
 
         /// <summary>
         /// A connected user gets the handshake 0. Each message goes on to the user named by its
-        /// buddyUserId, whose buddyUserId then names the sender. For a user not connected, the call
-        /// (100) leaves an invite for their heartbeat and any other message ends it.
+        /// buddyUserId, whose buddyUserId then names the sender; a hang-up (102) is followed by the
+        /// server's "demo ended" (202). For a user not connected, the call (100) leaves an invite for
+        /// their heartbeat and any other message ends it.
         /// </summary>
         async Task LiveSocket(HttpListenerContext ctx)
         {
@@ -47,7 +48,11 @@ namespace FENVALIX.Server
                     WebSocket target;
                     lock (liveSockets) liveSockets.TryGetValue(to, out target);
                     Console.WriteLine("ws " + s.userId + " -> " + to + ": " + message["cmdType"] + (target == null ? " (not connected)" : ""));
-                    if (target != null) Send(target, message);
+                    if (target != null)
+                    {
+                        Send(target, message);
+                        if ((int?)message["cmdType"] == 102) Send(target, new JObject { ["cmdType"] = 202, ["data"] = "", ["buddyUserId"] = s.userId });
+                    }
                     else lock (Store)
                     {
                         if ((int?)message["cmdType"] == 100) Store.liveInvites[to] = new LiveInvite { fromUserId = s.userId, cameraStatus = "" };

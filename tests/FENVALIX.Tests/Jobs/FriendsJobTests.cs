@@ -436,6 +436,31 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
+        // E8: a saved view is shared from My QC4D; the share switch starts as a share (分享).
+        [Fact]
+        public void E8_ASavedViewIsSharedFromMyQC4D()
+        {
+            const string Share = "LayerUI/ShareMessagePage(Clone)/";
+            using (var app = new AppSession())
+            {
+                ServerUser me = app.LoginAsNewUser("13800138100");
+                ServerUser friend = NewUser(app, "13800138001");
+                MakeFriends(app, me, friend);
+                ShareRecord shared = Shared(app, me, friend, "Balcony");
+                app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyQC4DBtn");
+                app.WaitFor("Title: 我家|卧室");
+                app.Do("tap LayerUI/QFourDPage(Clone)/Content/QCList/Container/OneItem/Item1/Avatar", "wait 0.5",
+                    "tap LayerUI/QC4DDetailsPage(Clone)/QC4DBtn", "tap LayerUI/QC4DDetailsPage(Clone)/Image/Send4DBtn");
+                app.WaitFor("ShareMessagePage(Clone)/Center/Share/ShareText: 分享");
+                app.Do("tap " + Share + "Center/SelectFriend/AddFriendBtn");
+                app.WaitFor("NickName: " + friend.nickName);
+                app.Do("tap LayerUI/DToSelectFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend", "wait 0.5", "tap " + Share + "Top/SendBtn");
+                app.WaitFor("消息分享成功");
+                lock (app.Server.Store)
+                    Assert.Equal(2, app.Server.Store.shareRecords.Count(r => r.senderId == me.userId && r.receiverId == friend.userId && r.planIds.SequenceEqual(shared.planIds)));
+            }
+        }
+
         [Fact]
         public void E5_ForwardingA4DMessageSendsItToTheChosenFriend()
         {

@@ -257,7 +257,8 @@ namespace FENVALIX.Tests.Jobs
         /// <summary>
         /// F8 (the scene's Main.IsTest set): from the bedroom, a live demo for a friend; a first
         /// call is cancelled while dialing, the second is accepted on the friend's phone, which is
-        /// sent the house and then each new pose of this camera.
+        /// sent the house and then each new pose of this camera. A third, to the friend running the
+        /// app, is hung up: the friend's app is back on the overview with the bottom bar.
         /// </summary>
         [Fact]
         public void F8_ALiveDemoSendsMyHouseAndCameraToTheFriend()
@@ -296,6 +297,24 @@ namespace FENVALIX.Tests.Jobs
                         app.Do("rotate 300 0", "wait 0.5");
                         string pose = Camera().housePosData(Camera().player.position, Camera().player.rotation, Camera().cameraRootTf.rotation, Camera().cameraTf.position, Camera().cameraTf.rotation, Camera().playerCamera.GetComponent<UnityEngine.Camera>().projectionMatrix, false);
                         invitee.WaitFor(app, 110, Camera().player.rotation.ToString());
+                    }
+                    app.Do("tap " + UI + "QCHomeUIControllerPage(Clone)/Group/Cancel");
+                    app.WaitFor("演示已挂断");
+
+                    using (var phone = new SecondPhone(app))
+                    {
+                        const string L = "LayerUI/QCLoginPage(Clone)/Center/";
+                        phone.Do("tap LayerUI/StartGuidePage(Clone)/Jump", "wait 1", "type " + L + "UserInputText/UserNameInput " + friend.mobile,
+                                 "type " + L + "PasswordInputText/PassWordInput secret1", "tap " + L + "LoginBtn");
+                        phone.WaitFor(app, "Layernagation/NagationPage(Clone)");
+                        call();
+                        phone.WaitFor(app, me.nickName + "邀请您演示");
+                        phone.Do("tap " + UI + "QCHomeUIWaitingPage(Clone)/Waiting/Confirm");
+                        phone.WaitFor(app, "QCHomeUIDemoShowPage(Clone)/Group/Player/Info/friendState: 演示进行中");
+                        app.WaitFor("QCHomeUIControllerPage(Clone)/Group/Player/Info/friendState: 演示进行中");
+                        app.Do("wait 3", "tap " + UI + "QCHomeUIControllerPage(Clone)/Group/Cancel");
+                        Assert.DoesNotContain("QCHomeUIDemoShowPage", phone.WaitFor(app, "Layernagation/NagationPage(Clone)"));
+                        Assert.Empty(phone.Exceptions);
                     }
                     Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
                 }
@@ -349,6 +368,64 @@ namespace FENVALIX.Tests.Jobs
             }
 
             public void Dispose() { socket.Dispose(); }
+        }
+
+        /// <summary>
+        /// A second phone running the app: the Player as a process of its own on this backend, with
+        /// its own data folder, keeping every line it prints.
+        /// </summary>
+        sealed class SecondPhone : IDisposable
+        {
+            readonly string data = System.IO.Directory.CreateTempSubdirectory("fenvalix-").FullName;
+            readonly System.Diagnostics.Process process;
+            readonly System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
+
+            public SecondPhone(AppSession app)
+            {
+                var start = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + System.IO.Path.Combine(AppContext.BaseDirectory, "FENVALIX.Player.dll") + "\"")
+                {
+                    RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false, StandardOutputEncoding = Encoding.UTF8,
+                };
+                start.Environment["FENVALIX_SERVER"] = app.Server.BaseUrl;
+                start.Environment["FENVALIX_DATA"] = data;
+                start.Environment["FENVALIX_IS_TEST"] = null;
+                process = System.Diagnostics.Process.Start(start);
+                process.OutputDataReceived += (sender, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };
+                process.BeginOutputReadLine();
+            }
+
+            public string[] Exceptions { get { lock (lines) return lines.Where(l => l.StartsWith("[Exception]")).ToArray(); } }
+
+            public void Do(params string[] commands) { foreach (string c in commands) process.StandardInput.WriteLine(c); }
+
+            /// <summary>Runs this app's frames until the phone's screen shows the text; returns that screen.</summary>
+            public string WaitFor(AppSession app, string text)
+            {
+                string screen = "";
+                for (int i = 0; i < 40; i++)
+                {
+                    int from;
+                    lock (lines) from = lines.Count;
+                    // The Player answers an unknown command with a line of its own, after the screen.
+                    Do("screen", "end");
+                    for (int end = -1, j = 0; end < 0 && j < 100; j++)
+                    {
+                        app.Do("wait 0.1");
+                        lock (lines) if ((end = lines.FindIndex(from, l => l == "unknown command: end")) >= 0) screen = string.Join("\n", lines.GetRange(from, end - from));
+                    }
+                    if (screen.Contains(text)) return screen;
+                    app.Do("wait 0.5");
+                }
+                Assert.Fail("never shown on the second phone: " + text + "\n" + screen);
+                return null;
+            }
+
+            public void Dispose()
+            {
+                Do("quit");
+                if (!process.WaitForExit(10000)) process.Kill();
+                System.IO.Directory.Delete(data, true);
+            }
         }
 
         /// <summary>
