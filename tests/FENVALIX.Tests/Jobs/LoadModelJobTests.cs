@@ -47,6 +47,15 @@ namespace FENVALIX.Tests.Jobs
                         Assert.All(slotViews, v => Assert.True(v.GetComponentInChildren<QJOSceneTag>() != null && !v.slotPrefab.activeSelf, v.name));
                         Assert.All(house.GetControllers<Floor>().Select(f => f.GetModel<FloorModel>()), f => Assert.Equal(
                             f.roomModel.type is "Bathroom" or "Balcony" ? "FloorTileGrey" : "FloorWoodOak", f.currentMaterial.name));
+                        if (button == "默认户型")
+                        {
+                            // A room's inner area lies inside its walls: its corners' extent less half a
+                            // wall's thickness on each side (the living room: 3.8 x 2.8).
+                            RoomModel living = house.GetControllers<Room>().Select(r => r.GetModel<RoomModel>()).Single(r => r.displayName == "客餐厅");
+                            List<Vector3> corners = living.GetChildren<PointModel>().Select(p => p.vec).ToList();
+                            float thickness = living.GetChildren<WallModel>()[0].size.z;
+                            Assert.Equal((corners.Max(c => c.x) - corners.Min(c => c.x) - thickness) * (corners.Max(c => c.z) - corners.Min(c => c.z) - thickness), living.areaInnerSize, 3);
+                        }
 
                         app.Do("key Q");
                         Assert.Contains("Log " + area, log);
