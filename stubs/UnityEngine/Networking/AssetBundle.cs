@@ -7,8 +7,9 @@ namespace UnityEngine
     // There are no real bundles here. A bundle is a placeholder named after its file or URL. One opened
     // from a folder holds its files as text assets. A downloaded one is a text listing the art it holds,
     // one "<asset name> <Material|Mesh|GameObject>" a line, and gives a blank placeholder for each (names
-    // without case, as in Unity). Any other asset is the Resources asset of the same name (tried under a
-    // folder named after the bundle first).
+    // without case, as in Unity); a line "<prefab>.prefab/<node> <GameObject|component type>" gives the
+    // prefab listed above it a child node, empty or with that blank component (e.g. MeshRenderer). Any
+    // other asset is the Resources asset of the same name (tried under a folder named after the bundle first).
     public class AssetBundle : Object
     {
         string folder;
@@ -29,10 +30,30 @@ namespace UnityEngine
                 foreach (string line in System.Text.Encoding.UTF8.GetString(data).Split('\n'))
                 {
                     string[] entry = line.Trim().Split(' ');
-                    Object blank = entry.Length == 2 ? Blank(entry[1], entry[0]) : null;
+                    if (entry.Length != 2) continue;
+                    int node = entry[0].IndexOf(".prefab/", StringComparison.OrdinalIgnoreCase);
+                    if (node > 0) { AddNode(bundle, entry[0].Substring(0, node + 7), entry[0].Substring(node + 8), entry[1]); continue; }
+                    Object blank = Blank(entry[1], entry[0]);
                     if (blank != null) bundle.art[entry[0]] = blank;
                 }
             return bundle;
+        }
+
+        // A child node of a listed prefab: empty ("GameObject") or with one blank component.
+        static void AddNode(AssetBundle bundle, string prefab, string node, string kind)
+        {
+            Object asset;
+            Type component = kind == "GameObject" ? null : TypeResolver.Find(kind, typeof(Component));
+            if (!bundle.art.TryGetValue(prefab, out asset) || !(asset is GameObject) || (component == null && kind != "GameObject")) return;
+            bool saved = SceneGraph.BuildingAsset;
+            SceneGraph.BuildingAsset = true;
+            try
+            {
+                GameObject child = new GameObject(node);
+                child.transform.SetParent(((GameObject)asset).transform, false);
+                if (component != null) child.AddComponent(component);
+            }
+            finally { SceneGraph.BuildingAsset = saved; }
         }
 
         // A blank asset of the kind a downloaded bundle lists; a prefab stays out of the scene.

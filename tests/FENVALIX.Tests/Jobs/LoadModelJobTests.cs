@@ -55,6 +55,11 @@ namespace FENVALIX.Tests.Jobs
                             List<Vector3> corners = living.GetChildren<PointModel>().Select(p => p.vec).ToList();
                             float thickness = living.GetChildren<WallModel>()[0].size.z;
                             Assert.Equal((corners.Max(c => c.x) - corners.Min(c => c.x) - thickness) * (corners.Max(c => c.z) - corners.Min(c => c.z) - thickness), living.areaInnerSize, 3);
+                            // The default door's QJO (ME090020210A) puts its material part's chosen material
+                            // on that node and its part in its slot.
+                            List<QJOSceneTag> tags = slotViews.SelectMany(v => v.GetComponentsInChildren<QJOSceneTag>()).ToList();
+                            Assert.Equal("DoorWoodOak", tags.Single(g => g.displayName == "M_DoorLeaf").GetComponent<Renderer>().sharedMaterial.name);
+                            Assert.Equal("S_HD01", tags.Single(g => g.displayName == "DoorHandleA").transform.parent.name);
                         }
 
                         app.Do("key Q");
