@@ -416,16 +416,24 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
+        /// <summary>Me logged in, with a friend and a saved view of mine, on My QC4D.</summary>
+        private static (ServerUser me, ServerUser friend, ShareRecord shared) InMyQC4D(AppSession app)
+        {
+            ServerUser me = app.LoginAsNewUser("13800138100");
+            ServerUser friend = NewUser(app, "13800138001");
+            MakeFriends(app, me, friend);
+            ShareRecord shared = Shared(app, me, friend, "Balcony");
+            app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyQC4DBtn");
+            app.WaitFor("Title: 我家|卧室");
+            return (me, friend, shared);
+        }
+
         [Fact]
         public void E7_MyQC4DListsMySavedViewsAndDeletesOne()
         {
             using (var app = new AppSession())
             {
-                ServerUser me = app.LoginAsNewUser("13800138100");
-                ServerUser friend = NewUser(app, "13800138001");
-                ShareRecord shared = Shared(app, me, friend, "Balcony");
-                app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyQC4DBtn");
-                app.WaitFor("Title: 我家|卧室");
+                var (_, _, shared) = InMyQC4D(app);
                 // The "All" tab fills the list again; one delete on it is one request.
                 app.Do("tap LayerUI/QFourDPage(Clone)/Tab/All", "wait 0.5");
                 var sent = app.RecordRequests();
@@ -443,12 +451,7 @@ namespace FENVALIX.Tests.Jobs
             const string Share = "LayerUI/ShareMessagePage(Clone)/";
             using (var app = new AppSession())
             {
-                ServerUser me = app.LoginAsNewUser("13800138100");
-                ServerUser friend = NewUser(app, "13800138001");
-                MakeFriends(app, me, friend);
-                ShareRecord shared = Shared(app, me, friend, "Balcony");
-                app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyQC4DBtn");
-                app.WaitFor("Title: 我家|卧室");
+                var (me, friend, shared) = InMyQC4D(app);
                 app.Do("tap LayerUI/QFourDPage(Clone)/Content/QCList/Container/OneItem/Item1/Avatar", "wait 0.5",
                     "tap LayerUI/QC4DDetailsPage(Clone)/QC4DBtn", "tap LayerUI/QC4DDetailsPage(Clone)/Image/Send4DBtn");
                 app.WaitFor("ShareMessagePage(Clone)/Center/Share/ShareText: 分享");

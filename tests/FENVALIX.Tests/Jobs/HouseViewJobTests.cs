@@ -388,7 +388,6 @@ namespace FENVALIX.Tests.Jobs
                 };
                 start.Environment["FENVALIX_SERVER"] = app.Server.BaseUrl;
                 start.Environment["FENVALIX_DATA"] = data;
-                start.Environment["FENVALIX_IS_TEST"] = null;
                 process = System.Diagnostics.Process.Start(start);
                 process.OutputDataReceived += (sender, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };
                 process.BeginOutputReadLine();
