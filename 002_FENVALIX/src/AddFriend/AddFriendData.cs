@@ -26,6 +26,7 @@ namespace AddFriend {
             BlogApp = transform.Find ("BackGroup/APP").GetComponent<Text> ();
             AppGroup = transform.Find ("BackGroup").GetComponent<Image> ();
             StateofAdd_Btn = transform.Find ("StateofAdd").GetComponent<Button> ();
+            sprite = AvatarIcon_Btn.image.sprite;
             // The identifier must match the one EnhancedScroller uses to recycle this prefab.
             cellIdentifier = "AddFriend";
         }
@@ -69,9 +70,11 @@ namespace AddFriend {
                 StateofAdd_Btn.onClick.AddListener (() => { AddFriend_Click (); });
             }
 
-            // Without an avatar path, the recycled cell keeps the previous row's avatar.
+            // Without an avatar path, the cell shows the prefab's default avatar.
             if (!string.IsNullOrEmpty (_qifrienddata.UserAvatarSpritePath)) {
                 QCResourceManager.Instance.SetSprite (_qifrienddata.UserAvatarSpritePath, AvatarIcon_Btn.image, false);
+            } else {
+                AvatarIcon_Btn.image.sprite = sprite;
             }
         }
 

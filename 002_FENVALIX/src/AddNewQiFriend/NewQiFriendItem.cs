@@ -132,6 +132,7 @@ namespace AddNewQiFriend
         void Awake()
         {
             AvatarIcon_Btn = transform.Find("AvatarGroup/Avatar").GetComponent<Button>();
+            sprite = AvatarIcon_Btn.image.sprite;
             Name = transform.Find("NickName").GetComponent<Text>();
             Title = transform.Find("Title").GetComponent<Text>();
             BlogApp = transform.Find("BackGroup/APP").GetComponent<Text>();
@@ -181,11 +182,14 @@ namespace AddNewQiFriend
             }
 
             ReshButtonUI();
-            // An empty avatar URL leaves the previous sprite, so a recycled cell can show another
-            // user's avatar.
+            // An empty avatar URL shows the prefab's default avatar.
             if (!string.IsNullOrEmpty(_addnewqifrienddata.AvatarUrl))
             {
                 QCResourceManager.Instance.SetSprite(_addnewqifrienddata.AvatarUrl, AvatarIcon_Btn.image, false);
+            }
+            else
+            {
+                AvatarIcon_Btn.image.sprite = sprite;
             }
             // Cells are recycled by the scroller, so old listeners are cleared before one is added
             // for this data.

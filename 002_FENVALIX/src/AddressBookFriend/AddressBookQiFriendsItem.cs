@@ -23,6 +23,7 @@ namespace AddressBookFriend {
         System.Action<string> AddFriend_Event;
         private void Awake() {
             AvatarIcon_Btn = transform.Find("AvtarGroup/Avatar").GetComponent<Button>();
+            sprite = AvatarIcon_Btn.image.sprite;
             Name = transform.Find("NickName").GetComponent<Text>();
             ID = transform.Find("ID").GetComponent<Text>();
             AppGroup = transform.Find("BackGroup").GetComponent<Image>();
@@ -76,6 +77,10 @@ namespace AddressBookFriend {
             if(!string.IsNullOrEmpty(_qifrienddata.UserAvatarSpritePath))
             {
                 QCResourceManager.Instance.SetSprite(_qifrienddata.UserAvatarSpritePath, AvatarIcon_Btn.image, false);
+            }
+            else
+            {
+                AvatarIcon_Btn.image.sprite = sprite;
             }
         }
 

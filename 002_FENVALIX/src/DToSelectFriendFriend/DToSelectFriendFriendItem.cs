@@ -94,6 +94,7 @@ namespace DToSelectFriendFriend
         private void Awake()
         {
             AvatarIcon = transform.Find("AvtarGroup/Avatar").GetComponent<Image>();
+            sprite = AvatarIcon.sprite;
             Name = transform.Find("NickName").GetComponent<Text>();
             ID = transform.Find("ID").GetComponent<Text>();
             AppGroup = transform.Find("BackGroup").GetComponent<Image>();
@@ -132,10 +133,14 @@ namespace DToSelectFriendFriend
                 AppGroup.GetComponent<Image>().sprite = QCResourceManager.Load<Sprite>("Textrue/button_yuanjiao2px_03");
                 BlogApp.text = TextDataManager.Instance.GetText(30006);
             }
-            // With an empty path the avatar image is not touched.
+            // With an empty path the avatar image goes back to the cell's original picture.
             if (!string.IsNullOrEmpty(_qifrienddata.UserAvatarSpritePath))
             {
                 TMonoSingleton<QCResourceManager>.Instance.SetSprite(_qifrienddata.UserAvatarSpritePath, AvatarIcon, false);
+            }
+            else
+            {
+                AvatarIcon.sprite = sprite;
             }
             
             SelectFriend_Btn.onClick.AddListener(()=>{AddFriendClick();});

@@ -28,6 +28,7 @@ namespace DemoToSelectFriend
         void Awake()
         {
             AvatarIcon = transform.Find("AvtarGroup/Avatar").GetComponent<Image>();
+            sprite = AvatarIcon.sprite;
             Name = transform.Find("NickName").GetComponent<Text>();
             ID = transform.Find("ID").GetComponent<Text>();
             AppGroup = transform.Find("BackGroup").GetComponent<Image>();
@@ -75,11 +76,14 @@ namespace DemoToSelectFriend
                 BlogApp.text = TextDataManager.Instance.GetText(30006);
             }
 
-            // With an empty path the avatar image keeps whatever sprite the reused cell already
-            // had.
+            // With an empty path the avatar image goes back to the cell's original picture.
             if (!string.IsNullOrEmpty(_qifrienddata.UserAvatarSpritePath))
             {
                 TMonoSingleton<QCResourceManager>.Instance.SetSprite(_qifrienddata.UserAvatarSpritePath, AvatarIcon, false);
+            }
+            else
+            {
+                AvatarIcon.sprite = sprite;
             }
 
             // Cells are recycled by the scroller, so old listeners are cleared first. Without

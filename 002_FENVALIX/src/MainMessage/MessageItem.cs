@@ -9,6 +9,7 @@ namespace MainMessage
     public class MessageItem : Item
     {
         private Image Avatar;
+        private Sprite sprite;
         private Image Cover;
         private Image Collect;
         private Image NewMessage;
@@ -37,6 +38,7 @@ namespace MainMessage
             Collect_Btn = transform.Find("Cover/Collect").GetComponent<Button>();
             Collect = transform.Find("Cover/Collect/Collect").GetComponent<Image>();
             Avatar = transform.Find("AppGround/AvatarMask/Avatar").GetComponent<Image>();
+            sprite = Avatar.sprite;
             Name = transform.Find("Name").GetComponent<Text>();
             Title = transform.Find("Title").GetComponent<Text>();
             Mask_Btn = transform.Find("Mask").GetComponent<Button>();
@@ -66,6 +68,10 @@ namespace MainMessage
             if (!string.IsNullOrEmpty(data.avatar))
             {
                 TMonoSingleton<QCResourceManager>.Instance.SetSprite(data.avatar, Avatar, false);
+            }
+            else
+            {
+                Avatar.sprite = sprite;
             }
             if (!string.IsNullOrEmpty(data.coverUrl))
             {

@@ -14,6 +14,7 @@ namespace QFamily
     public class SysTemItem : Item
     {
         private Image Avatar_Image;
+        private Sprite sprite;
         private Text Details;
         private Text Time;
 
@@ -22,6 +23,7 @@ namespace QFamily
         private void Awake()
         {
             Avatar_Image = transform.Find("Avatar").GetComponent<Image>();
+            sprite = Avatar_Image.sprite;
             Details = transform.Find("Details").GetComponent<Text>();
             Time = transform.Find("Time").GetComponent<Text>();
             // The identifier must match the one the scroller uses to recycle these cells.
@@ -39,6 +41,8 @@ namespace QFamily
             Time.text = HandleTime(data.creatTime);
             if(!string.IsNullOrEmpty(data.avatar))
             TMonoSingleton<QCResourceManager>.Instance.SetSprite(data.avatar,Avatar_Image);
+            else
+            Avatar_Image.sprite = sprite;
         }
 
         /// <summary>

@@ -121,6 +121,7 @@ namespace QiFriends
         private void Awake()
         {
             this.AvatarIcon_Btn = this.transform.Find("AvatarBackGround/Avatar").GetComponent<Button>();
+            this.sprite = this.AvatarIcon_Btn.image.sprite;
             this.Message_Btn = this.transform.Find("Message").GetComponent<Button>();
             this.Drop_Btn = this.transform.Find("Drop").GetComponent<Button>();
             this.Name = this.transform.Find("NickName").GetComponent<Text>();
@@ -186,6 +187,10 @@ namespace QiFriends
             if (!string.IsNullOrEmpty(this._qifrienddata.UserAvatarSpritePath))
             {
                 TMonoSingleton<QCResourceManager>.Instance.SetSprite(this._qifrienddata.UserAvatarSpritePath, this.AvatarIcon_Btn.image);
+            }
+            else
+            {
+                this.AvatarIcon_Btn.image.sprite = this.sprite;
             }
             ReshMessage();
             // Cells are reused by the scroller, so old listeners are removed before new ones are

@@ -106,6 +106,7 @@ namespace SeleQFamily
     public class SysTemItem : Item
     {
         private Image Avatar_Image;
+        private Sprite sprite;
         private Text Details;
         private Text Time;
         private SysTemMessageData data;
@@ -117,6 +118,7 @@ namespace SeleQFamily
         void Awake()
         {
             Avatar_Image = transform.Find("Avatar").GetComponent<Image>();
+            sprite = Avatar_Image.sprite;
             Details = transform.Find("Details").GetComponent<Text>();
             Time = transform.Find("Time").GetComponent<Text>();
             cellIdentifier = "SysTemItem";
@@ -130,6 +132,10 @@ namespace SeleQFamily
             if (!string.IsNullOrEmpty(data.avatar))
             {
                 TMonoSingleton<QCResourceManager>.Instance.SetSprite(data.avatar, Avatar_Image, false);
+            }
+            else
+            {
+                Avatar_Image.sprite = sprite;
             }
 
         }
