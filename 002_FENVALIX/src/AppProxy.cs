@@ -1743,7 +1743,7 @@ public class AppProxy : Proxy
 			ReceiverID = this.WYIM_Need_FriendData.buddyUserId ,
 			SessionType = NIMSessionType.kNIMSessionTypeP2P,
 			TimeStamp = UnityUtilTools.GetNowMilliseconds(),
-			ClientMsgID = this.getalluserinfoVO.userId,
+			ClientMsgID = System.Guid.NewGuid().ToString(),
 			TextContent = message,
 			Roaming = true,
 			SavedOffline = true,
@@ -1760,7 +1760,7 @@ public class AppProxy : Proxy
 		message.ReceiverID = this.WYIM_Need_FriendData.buddyUserId;
 		message.SessionType = NIMSessionType.kNIMSessionTypeP2P;
 		message.TimeStamp = UnityUtilTools.GetNowMilliseconds();
-		message.ClientMsgID = this.getalluserinfoVO.userId;
+		message.ClientMsgID = System.Guid.NewGuid().ToString();
 		message.LocalFilePath = imgData.imgPath;
 
 		NIM.NIMImageAttachment att = new NIM.NIMImageAttachment();
@@ -1787,7 +1787,7 @@ public class AppProxy : Proxy
 		message.ReceiverID = this.WYIM_Need_FriendData.buddyUserId;
 		message.SessionType = NIMSessionType.kNIMSessionTypeP2P;
 		message.TimeStamp = UnityUtilTools.GetNowMilliseconds();
-		message.ClientMsgID = this.getalluserinfoVO.userId;
+		message.ClientMsgID = System.Guid.NewGuid().ToString();
 		message.LocalFilePath = audioData.audioPath;
 
 		NIM.NIMAudioAttachment att = new NIM.NIMAudioAttachment();
