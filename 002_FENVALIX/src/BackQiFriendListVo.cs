@@ -265,7 +265,7 @@ public class QiFriend {
         if ((iCnChar >= 52698) && (iCnChar <= 52979)) {
             return 'W';
         }
-        if ((iCnChar >= 52980) && (iCnChar <= 53640)) {
+        if ((iCnChar >= 52980) && (iCnChar <= 53688)) {
             return 'X';
         }
         if ((iCnChar >= 53689) && (iCnChar <= 54480)) {

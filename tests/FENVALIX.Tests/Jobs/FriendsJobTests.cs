@@ -77,11 +77,15 @@ namespace FENVALIX.Tests.Jobs
             {
                 ServerUser me = app.LoginAsNewUser("13800138100"), friend = NewUser(app, "13800138001"), merchant;
                 lock (app.Server.Store) merchant = app.Server.Store.NewUser("13800138002", "86", "", "secret1", 7);   // registered in the 琦商 app
+                friend.nickName = "雪梨";
+                merchant.nickName = "Zoe";
                 MakeFriends(app, me, friend);
                 MakeFriends(app, me, merchant);
                 app.Do("tap Layernagation/NagationPage(Clone)/Down/Friend");
-                app.WaitFor(Shows(FriendRow) + "/NickName: " + merchant.nickName);
-                Assert.Contains(Shows(FriendRow) + "/ID: " + friend.uid, app.Screen());
+                string screen = app.WaitFor(Shows(FriendRow) + "/NickName: " + merchant.nickName);
+                Assert.Contains(Shows(FriendRow) + "/ID: " + friend.uid, screen);
+                // Friends are listed by the initial of their name: 雪 is an X, so 雪梨 comes before Zoe.
+                Assert.True(screen.IndexOf("NickName: 雪梨") < screen.IndexOf("NickName: Zoe"), screen);
 
                 app.Do("tap " + Friends + "/OverTitle/QfTab/Passengerflow", "wait 0.5");
                 Assert.DoesNotContain(friend.nickName, app.Screen());
