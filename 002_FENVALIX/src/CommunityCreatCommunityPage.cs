@@ -2,6 +2,7 @@ using RALNOZA.Core.Manager;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -105,10 +106,12 @@ public class CommunityCreatCommunityPage : UIViewBase
         // such as '&' or '#' change the request.
         WWW www = new WWW($"https://restapi.amap.com/v3/geocode/geo?parameters&key=YOUR_AMAP_KEY&address={address}");
         yield return www;
-        // An error is only logged; parsing still goes on below with whatever text came back.
+        // An error is logged and the user is told the address could not be found.
         if (www.error != null)
         {
             DebugConsole.LogError(www.error);
+            QCMessageManager.instance.Dispatch("communitycreatcommunity_noaddress");
+            yield break;
         }
 
         if(www.text == null)
@@ -116,9 +119,13 @@ public class CommunityCreatCommunityPage : UIViewBase
             QCMessageManager.instance.Dispatch("communitycreatcommunity_noaddress");
             yield break;
         }
-        // geocodes[0] is read without a length check, so a reply with no matches throws here and
-        // the fields keep their previous values.
+        // A reply with no matches tells the user the address could not be found.
         BackgdVO result = JsonHelper.DeSerialize<BackgdVO>(www.text);
+        if (result == null || result.geocodes == null || !result.geocodes.Any())
+        {
+            QCMessageManager.instance.Dispatch("communitycreatcommunity_noaddress");
+            yield break;
+        }
         DebugConsole.Log(result.geocodes[0].location);
 
         // The location comes back as "longitude,latitude", so index 0 is longitude and index 1 is

@@ -307,7 +307,9 @@ namespace FENVALIX.Tests.Jobs
                        "type " + List + "Center/SelectBox/InputField Lakeview", "wait 1",
                        "tap " + List + "Center/Content/QCList/Container/Floor/NotFindBtn", "wait 0.5",
                        "tap LayerUI/CommunityNoCommunityPage(Clone)/Center/NoCommunity/CreatCommunityBtn", "wait 0.5",
-                       "type " + Form + "Adress/CommunityAdressInputField 5 Lake Road, Chaoyang, Beijing", "wait 0.5",
+                       "type " + Form + "Adress/CommunityAdressInputField Nowhere");
+                app.WaitFor("请填写详细地址");
+                app.Do("type " + Form + "Adress/CommunityAdressInputField 5 Lake Road, Chaoyang, Beijing", "wait 0.5",
                        "tap " + Form + "Adress/MapIconBtn");
                 // The map picker lists the communities around the place the address names.
                 app.WaitFor("GdLocationPage(Clone)/Bottom/QCList/Container/AdressTemplate/Name: Riverside Garden");
