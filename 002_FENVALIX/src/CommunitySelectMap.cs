@@ -202,8 +202,8 @@ public class CommunitySelectMapProxy : Proxy
 
 
 /// <summary>
-/// Location state shared through AppProxy; citycode starts non-empty, so a located adcode never
-/// replaces it unless it is cleared.
+/// Location state shared through AppProxy; citycode starts at a default that the first located
+/// adcode replaces; a picked city is kept.
 /// </summary>
 public class OverallVO
 {
@@ -211,6 +211,8 @@ public class OverallVO
     public double latitude;
     public string city;
     public string citycode = "110000";
+    /// <summary>True once a located adcode or a picked city has replaced the default citycode.</summary>
+    public bool citycodeSet;
 
     public OverallVO()
     {
@@ -295,7 +297,7 @@ public class CommunitySelectMapPage : UIViewBase
 
     /// <summary>
     /// Coordinates are always overwritten; the city only when the fix names one, and the code only
-    /// while it is still empty.
+    /// until it is located or picked.
     /// </summary>
     public void ReceiveLocation(Location location)
     {
@@ -305,9 +307,10 @@ public class CommunitySelectMapPage : UIViewBase
         {
             AppProxy.instance.overallvo.city = location.city;
         }
-        if (string.IsNullOrEmpty(AppProxy.instance.overallvo.citycode))
+        if (!AppProxy.instance.overallvo.citycodeSet && !string.IsNullOrEmpty(location.adcode))
         {
             AppProxy.instance.overallvo.citycode = location.adcode;
+            AppProxy.instance.overallvo.citycodeSet = true;
         }
 
 

@@ -154,6 +154,7 @@ public class SelectCityPage : UIViewBase,IEnhancedScrollerDelegate
         // The selected city's district code, not its city code, is stored as the overall city
         // code.
         AppProxy.instance.overallvo.citycode = rData.districtCode.ToString();
+        AppProxy.instance.overallvo.citycodeSet = true;
         DebugConsole.Log(rData.sort + "  " + rData.id);
         DebugConsole.Log(rData.sort + "  " + rData.id + string.Empty + rData.cityCode);
         QCMessageManager.instance.Dispatch(SelectCityMediator.SELECTCITY_CLICK_SELECTED, rData);

@@ -15,10 +15,11 @@ public class UserDataManager : TSingleton<UserDataManager>
     {
         AppProxy.instance.overallvo.longitude = location.longitude;
         AppProxy.instance.overallvo.latitude = location.latitude;
-        // The city code is filled only if empty, so an earlier value is kept.
-        if (string.IsNullOrEmpty(AppProxy.instance.overallvo.citycode))
+        // The city code is filled only until it is located or picked, so an earlier value is kept.
+        if (!AppProxy.instance.overallvo.citycodeSet && !string.IsNullOrEmpty(location.adcode))
         {
             AppProxy.instance.overallvo.citycode = location.adcode;
+            AppProxy.instance.overallvo.citycodeSet = true;
         }
         mMyLocation = location.city;
         if (string.IsNullOrEmpty(mMyLocation))

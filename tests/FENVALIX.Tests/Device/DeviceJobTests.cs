@@ -32,6 +32,11 @@ namespace FENVALIX.Tests.Device
                 app.WaitFor("FindMainPage(Clone)/Button_Location/Text: 上海");
                 Assert.Equal(31.2304, AppProxy.instance.overallvo.latitude);
                 Assert.Equal(121.4737, AppProxy.instance.overallvo.longitude);
+                // The community search runs where the phone is.
+                app.Do("tap LayerUI/FindMainPage(Clone)/Button_Find", "wait 0.5",
+                       "tap LayerUI/CommunitySelectMapPage(Clone)/SelectBox/SelectBtn", "wait 0.5",
+                       "type LayerUI/CommunitySelectListPage(Clone)/Center/SelectBox/InputField Hillside");
+                app.WaitFor("Hillside Court");
             }
         }
 

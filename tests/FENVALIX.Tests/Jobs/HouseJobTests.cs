@@ -119,6 +119,9 @@ namespace FENVALIX.Tests.Jobs
                 app.WaitFor("当前城市: 北京");
                 app.Do("tap LayerUI/SelectCityPage(Clone)/Center/Scroller/Container/01/CityBtn", "wait 0.5");
                 Assert.Equal("上海", TextOf(Map + "SelectBox/SelectCityBtn/Image/CityName"));
+                // The search then runs in the picked city, though the phone is in Beijing.
+                app.Do("tap " + Map + "SelectBox/SelectBtn", "wait 0.5", "type " + List + "Center/SelectBox/InputField Hillside");
+                app.WaitFor("Hillside Court");
             }
         }
 
