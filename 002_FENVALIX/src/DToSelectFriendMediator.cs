@@ -79,12 +79,12 @@ public class DToSelectFriendMediator : Mediator
                 break;
             case "view_enter_event":
                 // The view is initialised only when this mediator is the one being entered. A
-                // non-null body is forwarded whatever the type.
+                // non-null body is forwarded only for that same type.
                 if(notification.Type == NAME)
                 {
                     view.Init();
                 }
-                if(notification.Body != null)
+                if(notification.Type == NAME && notification.Body != null)
                 SendNotification("DToSelectFriendCommand",notification.Body,"view_enter_event");
                 break;
         }

@@ -91,8 +91,9 @@ public class SharePopMediator : Mediator
                 SendNotification(SharePopCommand.NAME, notification.Body, SATTOFRIEND);
                 break;
             case UIViewBase.EVENT_VIEW_ENTER:
-                // Entering with no body is ignored, so InitData never runs with a null body.
-                if (notification.Body != null) {
+                // Entering with no body, or another view's entering, is ignored, so InitData never
+                // runs with a null or foreign body.
+                if (notification.Type == NAME && notification.Body != null) {
                    SendNotification(SharePopCommand.NAME, notification.Body, UIViewBase.EVENT_VIEW_ENTER);
                 }
                 break;
