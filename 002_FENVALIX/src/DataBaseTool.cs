@@ -75,13 +75,14 @@ public static class DataBaseTool
 
             Debug.Log(DownLoadPath);
 
-            if (www.error != null)
-            {
-                Debug.Log(www.error);
-            }
             // Blocks the calling thread until the copy has downloaded. The copy is made only once,
             // because later calls find the file at Path.
             while (!www.isDone) { }
+            if (www.error != null)
+            {
+                Debug.Log(www.error);
+                throw new IOException(www.error);
+            }
             File.WriteAllBytes(path, www.bytes);
         }
         string connectionString = "Data Source =" + path;
