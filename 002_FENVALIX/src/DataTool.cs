@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -74,7 +75,7 @@ public static class DataTool
             string v = string.Empty;
             if (value != null)
             {
-                v = fs[i].GetValue(targe).ToString();
+                v = Convert.ToString(value, CultureInfo.InvariantCulture);
 
             }
 
@@ -150,7 +151,7 @@ public static class DataTool
         for (int i = 0; i < findfs.Count; i++)
         {
             string type = findfs[i].FieldType.ToString();
-            string tableValue = findfs[i].GetValue(target).ToString();
+            string tableValue = Convert.ToString(findfs[i].GetValue(target), CultureInfo.InvariantCulture);
             string value = AddQuotes(type, tableValue);
             string cmd1 = string.Format("{0}={1} And ", findfs[i].Name, value);
             sb.Append(cmd1);
@@ -160,8 +161,7 @@ public static class DataTool
         sb.Remove(sb.Length - 4, 4);
         string cmd = string.Format("Select {0} From {1} where {2}", filed, tablename, sb);
         object id = DataBaseTool.ExcSelectOneItem(cmd);
-        // "as string" gives null when the selected column holds a number or NULL, not text.
-        return id as string;
+        return id == null || id is DBNull ? null : Convert.ToString(id, CultureInfo.InvariantCulture);
     }
     //得到可以查询的信息
     public static string FindTable<T>(string fileld, SearchCondition<T> findcondition) where T: SqliteTable
@@ -178,7 +178,7 @@ public static class DataTool
     public static string FindTable(string sqlcmd)
     {
         object obj= DataBaseTool.ExcSelectOneItem(sqlcmd);
-        return obj as string;
+        return obj == null || obj is DBNull ? null : Convert.ToString(obj, CultureInfo.InvariantCulture);
     }
 
     public static string FindTable<T>(string field,int Id) where T: SqliteTable
@@ -186,7 +186,7 @@ public static class DataTool
         string tablename = typeof(T).Name;
         string cmd = string.Format("Select {0} From {1} where id={2}", field, tablename, Id);
         object id = DataBaseTool.ExcSelectOneItem(cmd);
-        return id as string;
+        return id == null || id is DBNull ? null : Convert.ToString(id, CultureInfo.InvariantCulture);
     }
 
     public static string FindTable(string field,string tablename, int Id)
@@ -247,7 +247,7 @@ public static class DataTool
         {
             
             string type1 = findfs[i].FieldType.ToString();
-            string tableValue = findfs[i].GetValue(t).ToString();
+            string tableValue = Convert.ToString(findfs[i].GetValue(t), CultureInfo.InvariantCulture);
             string value =AddQuotes(type1, tableValue);
             string cmd1 = string.Format("{0}={1} And ", findfs[i].Name, value);
             searchsb.Append(cmd1);
@@ -290,7 +290,7 @@ public static class DataTool
         for (int i = 0; i < updatefs.Count; i++)
         {
             string updateType = updatefs[i].FieldType.ToString();
-            string tableValue = updatefs[i].GetValue(target).ToString();
+            string tableValue = Convert.ToString(updatefs[i].GetValue(target), CultureInfo.InvariantCulture);
             string value = AddQuotes(updateType,tableValue);
             string cmd1 = string.Format("{0}={1},", updatefs[i].Name, value);
             updatesb.Append(cmd1);
@@ -352,7 +352,7 @@ public static class DataTool
         {
 
             string type1 = findfs[i].FieldType.ToString();
-            string tableValue = findfs[i].GetValue(target).ToString();
+            string tableValue = Convert.ToString(findfs[i].GetValue(target), CultureInfo.InvariantCulture);
             string value =AddQuotes(type1, tableValue);
             string cmd1 = string.Format("{0}={1},", findfs[i].Name, value);
             sb.Append(cmd1);
@@ -476,9 +476,9 @@ public static class DataTool
 
         Type t = typeof(T);
         string tablename = t.Name;
-        // The float is formatted with the current culture. A comma decimal separator would make
-        // "1,5" here.
-        string cmd = string.Format("select * from {0} where {1}={2}", tablename, field, value);
+        // The float is formatted with the invariant culture, so the decimal separator is always a
+        // dot.
+        string cmd = string.Format(CultureInfo.InvariantCulture, "select * from {0} where {1}={2}", tablename, field, value);
         Debug.Log(cmd);
         List<ArrayList> list = DataBaseTool.ExcSelectMoreSql(cmd);
         List<T> Checklist = new List<T>();
@@ -576,6 +576,9 @@ public class Person : SqliteTable
 {
     public float age;
     public string name;
+    public Person()
+    {
+    }
     public Person(float _age,string _name)
     {
         age = _age;
@@ -593,6 +596,9 @@ public class Man : SqliteTable
     public int id;
     public float age;
     public string name;
+    public Man()
+    {
+    }
     public Man(float _age, string _name,int _id)
     {
         age = _age;
