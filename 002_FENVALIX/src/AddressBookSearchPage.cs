@@ -70,8 +70,7 @@ public class AddressBookSearchPage : UIViewBase, IEnhancedScrollerDelegate
     }
 
     /// <summary>
-    /// A null body leaves the list empty and does not reload the scroller, so the last drawn rows
-    /// may stay on screen.
+    /// A null body leaves the list empty and reloads the scroller, so the last drawn rows go.
     /// </summary>
     public override void SetData(object data)
     {
@@ -86,6 +85,10 @@ public class AddressBookSearchPage : UIViewBase, IEnhancedScrollerDelegate
         if (data != null)
         {
             ReshListContect(data as List<QiFriend>);
+        }
+        else
+        {
+            Scroller.ReloadData();
         }
     }
 

@@ -86,11 +86,15 @@ public class DToSelectSearchPage : UIViewBase,IEnhancedScrollerDelegate
         {
             AllData.Clear();
         }
-        // With null data AllData stays empty and ReloadData is not called, so the scroller keeps
-        // its earlier cells until it reloads.
+        // With null data AllData stays empty and the scroller is reloaded, so its earlier cells
+        // go.
         if (data!=null)
         {
             ReshListContect(data as List<QiFriend>);
+        }
+        else
+        {
+            Scroller.ReloadData();
         }
        
     }

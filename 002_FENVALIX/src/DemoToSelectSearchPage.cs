@@ -70,7 +70,7 @@ public class DemoToSelectSearchPage : UIViewBase, IEnhancedScrollerDelegate
     }
 
     /// <summary>
-    /// Always clears the old results. With null data the list stays empty and is not reloaded.
+    /// Always clears the old results. With null data the list stays empty and the scroller is reloaded.
     /// </summary>
     public override void SetData(object data)
     {
@@ -85,6 +85,10 @@ public class DemoToSelectSearchPage : UIViewBase, IEnhancedScrollerDelegate
         if (data!=null)
         {
             ReshListContect(data as List<QiFriend>);
+        }
+        else
+        {
+            Scroller.ReloadData();
         }
         
     }

@@ -84,8 +84,8 @@ public class NewFriendSearchPage : UIViewBase, IEnhancedScrollerDelegate
     }
 
     /// <summary>
-    /// Rebuilds the list from scratch; a null or non-List&lt;QiFriend&gt; payload leaves the list
-    /// empty and the scroller unreloaded.
+    /// Rebuilds the list from scratch; a null payload leaves the list empty and reloads the
+    /// scroller.
     /// </summary>
     public override void SetData(object data)
     {
@@ -97,6 +97,8 @@ public class NewFriendSearchPage : UIViewBase, IEnhancedScrollerDelegate
 
         if (data != null)
             ReshListContect(data as List<QiFriend>);
+        else
+            Scroller.ReloadData();
     }
 
 

@@ -96,8 +96,8 @@ public class SearchPage : UIViewBase,IEnhancedScrollerDelegate
     }
 
     /// <summary>
-    /// Always clears the old rows first, so a null body leaves the list empty and nothing is
-    /// reloaded.
+    /// Always clears the old rows first, so a null body leaves the list empty and reloads the
+    /// scroller.
     /// </summary>
     public override void SetData(object data)
     {
@@ -112,6 +112,10 @@ public class SearchPage : UIViewBase,IEnhancedScrollerDelegate
         if (data != null)
         {
             ReshListContect(data as List<QiFriend>);
+        }
+        else
+        {
+            Scroller.ReloadData();
         }
     }
 

@@ -63,8 +63,7 @@ public class ShareToSelectSearchPage : UIViewBase,IEnhancedScrollerDelegate
     }
 
     /// <summary>
-    /// Every call replaces the whole list; a null body leaves it empty without reloading the
-    /// scroller.
+    /// Every call replaces the whole list; a null body leaves it empty and reloads the scroller.
     /// </summary>
     public override void SetData(object data)
     {
@@ -79,6 +78,10 @@ public class ShareToSelectSearchPage : UIViewBase,IEnhancedScrollerDelegate
         if(data != null)
         {
             ReshListContect(data as List<QiFriend>);
+        }
+        else
+        {
+            Scroller.ReloadData();
         }
     }
     #endregion
