@@ -54,7 +54,13 @@ namespace FENVALIX.Common.Demo
             var tex = new Texture2D(textureFile.width, textureFile.height, TextureFormat.RGBA32, false);
             // EncodeToJPG needs a readable texture, so the pixels are copied into a fresh RGBA32
             // texture first; the serialized asset itself may not be readable on the CPU.
-            tex.SetPixels32(textureFile.GetPixels32());
+            var rt = RenderTexture.GetTemporary(textureFile.width, textureFile.height, 0, RenderTextureFormat.ARGB32);
+            Graphics.Blit(textureFile, rt);
+            var previousActive = RenderTexture.active;
+            RenderTexture.active = rt;
+            tex.ReadPixels(new Rect(0, 0, textureFile.width, textureFile.height), 0, 0);
+            RenderTexture.active = previousActive;
+            RenderTexture.ReleaseTemporary(rt);
 
             FileUtility.SaveToDisk
             (
