@@ -155,7 +155,7 @@ namespace FENVALIX.Common
 			// The file is first written into a temp folder beside the target and moved in only
 			// after every byte is written, so a cancelled or failed save leaves any existing file
 			// untouched.
-			string tempDir = dir + "/temp";
+			string tempDir = dir + "/temp_" + Guid.NewGuid().ToString("N");
 			string tempFile = tempDir + "/" + filename;
 
 			//Create new directory if not exist
@@ -389,7 +389,7 @@ namespace FENVALIX.Common
 			//Path must start from the base directory
 			if (path[0] != '\\' && path[0] != '/')
 			{
-				path = "\\" + path;
+				path = "/" + path;
 			}
 			path = Application.persistentDataPath + path;
 
