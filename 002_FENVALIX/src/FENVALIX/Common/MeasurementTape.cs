@@ -74,8 +74,8 @@ namespace FENVALIX.Common
                 {
                     Vector3 point = hit.point;
                     // Per-axis snap to the start point: with threshold 0.005, start x 1.000 and
-                    // hit x 1.003 give x 1.000. Needs startPoint set, since Value throws on null.
-                    for (int i = 0; i < 3; i++)
+                    // hit x 1.003 give x 1.000. Skipped while startPoint is unset.
+                    for (int i = 0; startPoint.HasValue && i < 3; i++)
                     {
                         if (Mathf.Abs(startPoint.Value[i] - point[i]) <= _instance.snapThreshold)
                         {
