@@ -225,10 +225,9 @@ namespace FENVALIX.Common
 
 			//This checking method is valid for all types of classes
 			var type = asset.GetType();
-			// Only types that derive directly from UnityEngine.Object get the destroyed check;
-			// deeper subclasses such as MonoBehaviour types are treated as present once they are
-			// non-null.
-			if (type.BaseType == typeof(UnityEngine.Object))
+			// Every type that derives from UnityEngine.Object, directly or through a subclass such as
+			// MonoBehaviour or Texture, gets the destroyed check.
+			if (typeof(UnityEngine.Object).IsAssignableFrom(type))
 			{
 				//If it throws error, it means the class is no more existed
 				//Because GameObject it self is a class type, thus this method
@@ -402,7 +401,7 @@ namespace FENVALIX.Common
 				var pair = cachedAsset.ElementAt(i);
 				// Only Unity objects are destroyed; strings and byte arrays are simply dropped
 				// from the cache.
-				if (pair.Value.asset.GetType().BaseType == typeof(UnityEngine.Object))
+				if (pair.Value.asset is UnityEngine.Object)
 				{
 					UnityEngine.Object.Destroy(pair.Value.asset as UnityEngine.Object);
 				}
