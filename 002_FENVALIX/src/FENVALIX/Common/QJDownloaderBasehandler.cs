@@ -22,7 +22,7 @@ namespace FENVALIX.Common
         /// Reading asset stamps lastAccessed, so any cache hit counts as a use for eviction;
         /// lastAccessed alone does not.
         /// </summary>
-        protected struct CachedAsset
+        protected class CachedAsset
         {
             public CachedAsset(U asset)
             {
