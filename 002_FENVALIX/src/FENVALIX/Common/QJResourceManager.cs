@@ -168,7 +168,7 @@ namespace FENVALIX.Common {
 		public static void UnloadAsset<T>(UnityEngine.Object referencer, ref T asset) {
 			// An asset that was never cached is only nulled out and not destroyed. The caller's
 			// reference is cleared either way.
-			if (!cachedKey.ContainsKey(asset.GetHashCode())) { asset = default(T); return; }
+			if (asset == null || !cachedKey.ContainsKey(asset.GetHashCode())) { asset = default(T); return; }
 			
 			string url = cachedKey[asset.GetHashCode()];
 			
@@ -234,7 +234,7 @@ namespace FENVALIX.Common {
 							(assetBundleSource.Target as AssetBundle).Unload(true);
 						}
 					}
-				} else if (asset.GetType().BaseType == typeof(UnityEngine.Object)) {
+				} else if (asset is UnityEngine.Object) {
 					UnityEngine.Object.Destroy(asset as UnityEngine.Object);
 				}
 				asset = null;
@@ -298,9 +298,16 @@ namespace FENVALIX.Common {
 				return false;
 			}
 			
-			// On a version mismatch the stale entry stays in the cache, and SaveToCache will then
-			// keep returning the old entry for this url.
-			if (cached[url].version != version ){ return false; }
+			// On a version mismatch the stale entry is purged, so SaveToCache can store the new
+			// version for this url.
+			if (cached[url].version != version ){
+				if (cachedKey.ContainsKey(cached[url].asset.GetHashCode())) {
+					cachedKey.Remove(cached[url].asset.GetHashCode());
+				}
+				cached[url].Clear();
+				cached.Remove(url);
+				return false;
+			}
 			cacheAsset = cached[url];
 			return true;
 		}
