@@ -27,7 +27,10 @@ namespace FENVALIX.Common {
 			worker.RunWorkerCompleted += (sender, e) => {
 				// The DoWork handler must set e.Result to a Response. A null result fires no
 				// callback at all, and any other type throws on the cast.
-				if (e.Result != null) {
+				if (e.Error != null || e.Cancelled) {
+					if (onError != null) { onError(e.Error); }
+					if (onDone != null) { onDone(null); }
+				} else if (e.Result != null) {
 					Response response = (Response)e.Result;
 					switch (response.code) {
 						case ResultCode.Canceled:
