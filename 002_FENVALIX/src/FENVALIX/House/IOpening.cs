@@ -142,8 +142,8 @@ namespace FENVALIX.House
             var model = GetModel<IHouseContainerModel>(); 
             List<Guid> parentIdList = model.parentIdList;
             
-            // True when at least one given wall is not yet a parent; if all are already parents
-            // nothing is changed.
+            // True when at least one given wall is not yet a parent; if the given walls are
+            // exactly the current parents nothing is changed.
             bool same = false;
             foreach (var wall in parentWalls)
             {
@@ -155,7 +155,7 @@ namespace FENVALIX.House
                 }
             }
             
-            if (!same)
+            if (!same && parentIdList.Count == parentWalls.Select(w => w.GetModel<WallModel>().guid).Distinct().Count())
             {
                 return; 
             }
