@@ -108,7 +108,7 @@ namespace FENVALIX.House.Internal
 
         public void SetControlPointMode(int index, BezierControlPointMode mode)
         {
-            int modeIndex = (index + 1) / 3;
+            int modeIndex = m_Points.Count == 3 ? 0 : (index + 1) / 3;
             m_Modes[modeIndex] = mode;
             // In a loop, the first and last modes belong to the same anchor and are kept equal.
             if (_loop)
@@ -270,6 +270,12 @@ namespace FENVALIX.House.Internal
         /// </summary>
         public void AddCurve()
         {
+            if (m_Points.Count == 3)
+            {
+                m_Points.Insert(2, 0.6666667f * m_Points[1] + 0.33333334f * m_Points[2]);
+                m_Points[1] = 0.33333334f * m_Points[0] + 0.6666667f * m_Points[1];
+                m_Modes.Add(m_Modes[0]);
+            }
             Vector3 point = m_Points[m_Points.Count - 1];
             point.x += 1f;
             m_Points.Add(point);
@@ -352,7 +358,7 @@ namespace FENVALIX.House.Internal
                     m_Points.Insert(pointIndex + i, newPoints[i]);
                 }
                 //处理Modes
-                int modeIndex = curveIndex * 2;
+                int modeIndex = curveIndex + 1;
                 BezierControlPointMode newMode;
                 if (modeIndex >= m_Modes.Count)
                 {
@@ -398,8 +404,8 @@ namespace FENVALIX.House.Internal
                 RangeInt range = GetDeleteCPIndexRange(pointIndex);
                 // RangeInt.end is start + length, so this removes 3 points.
                 m_Points.RemoveRange(range.start, range.end - range.start);
-                // After the removal, CurveCount + 1 is the last index of m_Modes.
-                int nowModeIndex = CurveCount + 1;
+                // The deleted anchor's mode is removed with it.
+                int nowModeIndex = (pointIndex + 1) / 3;
                 m_Modes.RemoveAt(nowModeIndex);
             }
             if (OnChanged != null) OnChanged();
