@@ -48,5 +48,10 @@ namespace FENVALIX.House.Internal
         {
             Attach();
         }
+
+        private void OnDisable()
+        {
+            m_SplineCurve.OnChanged -= Draw;
+        }
     }
 }

@@ -58,6 +58,11 @@ namespace FENVALIX.House.Internal
             
             Attach();
         }
+
+        private void OnDisable()
+        {
+            m_SplineCurve.OnChanged -= Draw;
+        }
         void InitLightmap()//添加lightmapping组件
         {
             gameObject.AddComponent<PrefabLightBaker>();
