@@ -261,12 +261,11 @@ namespace FENVALIX.House
                 PointModel otherPoint1 = GetOtherPoint(wall1);
                 PointModel otherPoint2 = GetOtherPoint(wall2);
                 if (otherPoint1 == null || otherPoint2 == null)
-                    return Int32.MaxValue;
-                // Signed angle from world forward around up; the comparer casts the difference to
-                // int, so walls within one degree compare equal.
+                    return (otherPoint1 == null).CompareTo(otherPoint2 == null);
+                // Signed angle from world forward around up; walls are ordered by descending angle.
                 float angle1 = Vector3.SignedAngle(otherPoint1.vec - vec, Vector3.forward, Vector3.up);
                 float angle2 = Vector3.SignedAngle(otherPoint2.vec - vec, Vector3.forward, Vector3.up);
-                return (int)(angle2 - angle1);
+                return angle2.CompareTo(angle1);
             });
         }
         /// <summary>
