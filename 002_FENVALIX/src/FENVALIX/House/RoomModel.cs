@@ -577,8 +577,9 @@ namespace FENVALIX.House
 				bool? isBackSide = wallModel.IsBackSide( point1.guid, point2.guid );
 
 				// A null side means the wall cannot tell the direction for this pair; the edge is
-				// skipped and lastIdx is not advanced.
+				// skipped and lastIdx still moves on to this point.
 				if( isBackSide.HasValue == false ) {
+					lastIdx = i;
 					continue;
 				}
 
