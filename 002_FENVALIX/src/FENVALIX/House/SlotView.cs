@@ -80,11 +80,11 @@ namespace FENVALIX.House
                     var scale = prefabTransform.localScale;
                     if (slotModel.isMirrorHorizontally)
                     {
-                        scale.x = -scale.x;
+                        scale.x = -Mathf.Abs(scale.x);
                     }
                     if (slotModel.isMirrorVertically)
                     {
-                        scale.z = -scale.z;
+                        scale.z = -Mathf.Abs(scale.z);
                     }
                     prefabTransform.localScale = scale;
                 }
