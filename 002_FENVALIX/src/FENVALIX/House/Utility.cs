@@ -20,7 +20,7 @@ namespace FENVALIX.House
                 Match match = Regex.Match(stringInfo, @"([\d]){6,9}");
                 Vector3 size = Vector3.one;
                 List<float> digitList = new List<float>();
-                for (int i = 0; i < match.Value.Length; i += 3)
+                for (int i = 0; i + 3 <= match.Value.Length; i += 3)
                 {
                     float result = float.Parse(match.Value.Substring(i, 3)) * 0.01f;
                     digitList.Add(result);
