@@ -882,12 +882,11 @@ namespace FENVALIX.House.VersionConverter
                 for (int i = 0; i < pointModels.Count; i++)
                 {
                     int next = (i + 1) % pointModels.Count;
-                    float angle = Vector3.Angle(Vector3.forward, pointModels[next].vec - pointModels[i].vec);
+                    float angle = Vector3.SignedAngle(Vector3.forward, pointModels[next].vec - pointModels[i].vec, Vector3.up);
                     // A run of points continues while the edge heading changes by 5 degrees or
                     // less. A larger turn closes the run and straightens it onto the line from its
-                    // first point to the corner. The starting value of 360 forces the first edge
-                    // to begin a run.
-                    if (Mathf.Abs(lastAngle - angle) > 5f)
+                    // first point to the corner. The first edge always begins a run.
+                    if (i == 0 || Mathf.Abs(Mathf.DeltaAngle(lastAngle, angle)) > 5f)
                     {
                         //When the angle changes straighten out the wall
                         StraightenWall(pointLine, pointModels[i].vec);
@@ -940,12 +939,21 @@ namespace FENVALIX.House.VersionConverter
             PointModel lastPoint = startPoint;
             WallModel last = null;
             Dictionary<WallModel, WallModel> visited = new Dictionary<WallModel, WallModel>();
+            // The wall at whose end each stacked wall was found.
+            Dictionary<WallModel, WallModel> foundAt = new Dictionary<WallModel, WallModel>();
             List<WallModel> stack = new List<WallModel>();
             stack.Add(walls[0]);
             while (stack.Count > 0)
             {
                 WallModel currentWall = stack.Last();
                 stack.Remove(currentWall);
+                // After a dead end, however long, the walk goes on from the wall this one was
+                // found at.
+                if (last != null && foundAt[currentWall] != last)
+                {
+                    last = foundAt[currentWall];
+                    lastPoint = last.GetSharedPoint(currentWall);
+                }
 
                 if (visited.ContainsKey(currentWall))
                 {
@@ -964,16 +972,11 @@ namespace FENVALIX.House.VersionConverter
                 }
 
                 List<WallModel> neighbors = walls.FindAll(w => w.Contains(lastPoint) && !visited.ContainsKey(w));
-                if (neighbors.Count == 0)
+                foreach (WallModel neighbor in neighbors)
                 {
-                    // At a dead end, the walk steps back to the previous wall before popping the
-                    // next candidate.
-                    last = visited[last];
+                    foundAt[neighbor] = currentWall;
                 }
-                else
-                {
-                    stack.AddRange(neighbors);
-                }
+                stack.AddRange(neighbors);
 
             }
 
@@ -1015,11 +1018,11 @@ namespace FENVALIX.House.VersionConverter
             if (anchorIndex > 0)
             {
                 pointSequence.Reverse();
-                PointModel[] part1 = pointSequence.Take(anchorIndex).ToArray();
-                PointModel[] part2 = pointSequence.Skip(anchorIndex).ToArray();
+                PointModel[] part1 = pointSequence.Take(pointSequence.Count - 1 - anchorIndex).ToArray();
+                PointModel[] part2 = pointSequence.Skip(pointSequence.Count - 1 - anchorIndex).ToArray();
                 pointSequence.Clear();
-                pointSequence.AddRange(part1);
                 pointSequence.AddRange(part2);
+                pointSequence.AddRange(part1);
             }
             return pointSequence;
         }
