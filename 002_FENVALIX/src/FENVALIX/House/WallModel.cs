@@ -35,7 +35,7 @@ namespace FENVALIX.House
         /// Start and end are attached without refreshing neighbours; length stays 0 until Refresh
         /// computes it from the points.
         /// </summary>
-        public WallModel(PointModel start, PointModel end, float thickness, float height, Material mat = null) {
+        public WallModel(PointModel start, PointModel end, float thickness, float height, Material mat = null) : this() {
             // size.x as length
             // size.y as height
             // size.z as thickness
