@@ -233,7 +233,7 @@ namespace FENVALIX.ObjectBuilder
                     // other name or to the first remaining material.
                     if (activeMatName == mat.MatName)
                     {
-                        activeMatName = null;
+                        activeMatName = string.Empty;
                     }
                     if (defaultMatName == mat.MatName)
                     {
