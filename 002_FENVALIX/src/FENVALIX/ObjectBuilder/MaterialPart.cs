@@ -76,7 +76,7 @@ namespace FENVALIX.ObjectBuilder
 
         private void RemoveSelfFromExistingGroup(IQJMainObject context)
         {
-            IQJGroup exts = GetGroup();
+            IQJGroup exts = IsGrouped() ? GetGroup() : null;
             if (exts != null)
             {
                 // The group is told first, which can lead a MaterialGroup to delete itself once

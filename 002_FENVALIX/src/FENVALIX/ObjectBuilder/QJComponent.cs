@@ -692,7 +692,7 @@ namespace FENVALIX.ObjectBuilder
 
         private void RemoveSlotFromExistingGroup(IQJMainObject context)
         {
-            IQJGroup prevGrp = GetGroup();
+            IQJGroup prevGrp = IsGrouped() ? GetGroup() : null;
             if (prevGrp != null)
             {
                 prevGrp.RemoveComponent(this);
