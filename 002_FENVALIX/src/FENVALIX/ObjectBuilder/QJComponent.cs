@@ -69,7 +69,7 @@ namespace FENVALIX.ObjectBuilder
                 }
             }
 
-            Init(t, grp, context, null);
+            Init(t, grp, context, objName);
         }
 
         /// <summary>
