@@ -143,6 +143,7 @@ namespace FENVALIX.QJO.Utility
             if (_part != null)
             {
                 //Cleanup all tagged children of parent
+                if (_parent != null)
                 foreach (Transform child in _parent)
                 {
                     // Only objects tagged by an earlier assembly are removed, so other children of
@@ -192,7 +193,7 @@ namespace FENVALIX.QJO.Utility
 
                     // Every Light under the parent is switched off, including those in the newly
                     // attached sub-parts.
-                    Light[] lights = _parent.GetComponentsInChildren<Light>();
+                    Light[] lights = (_parent != null ? _parent : _result).GetComponentsInChildren<Light>();
                     foreach (Light l in lights)
                     {
                         l.enabled = false;
