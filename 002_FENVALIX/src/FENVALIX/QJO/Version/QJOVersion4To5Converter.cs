@@ -49,9 +49,9 @@ namespace FENVALIX.QJO.Version
                 foreach (var matName in v4.matNames)
                 {
                     // Every listed name is expected to exist in the converted materials; a missing
-                    // name leaves refMat null and the hash lookup throws.
+                    // name leaves refMat null and is skipped.
                     var refMat = refMats.Find(x => x.DisplayName == matName);
-                    mp.ComponentHashes["Material"].Add(refMat.Hash);
+                    if (refMat != null) mp.ComponentHashes["Material"].Add(refMat.Hash);
                 }
             }
 
@@ -87,7 +87,7 @@ namespace FENVALIX.QJO.Version
                 foreach (var matName in v4.matNames)
                 {
                     var refMat = refMats.Find(x => x.DisplayName == matName);
-                    mg.ComponentHashes["Material"].Add(refMat.Hash);
+                    if (refMat != null) mg.ComponentHashes["Material"].Add(refMat.Hash);
                 }
             }
 
