@@ -29,12 +29,11 @@ namespace FENVALIX.QJO.View
 
             foreach (Transform child in transform)
             {
-                // Reaching a child with this prefix stops scanning all remaining siblings, not
-                // only that child.
+                // A child with this prefix is skipped; scanning continues with its siblings.
                 if (child.name.StartsWith(QJObjectStartsChar.NormalMat))
                 {
-                    // Not an object that should be tracking, stop recursion
-                    return;
+                    // Not an object that should be tracking, skip this child
+                    continue;
                 }
                 // A child matches on both name and parent hash, so identical names under different
                 // parents stay distinct.
@@ -45,10 +44,7 @@ namespace FENVALIX.QJO.View
                     QJOSceneTag tag = child.gameObject.AddComponent<QJOSceneTag>();
                     tag.Init(childComponent);
                     // Check for next child within the found child component
-                    foreach (Transform grandChild in child)
-                    {
-                        AddTagToChildrenRecursive(grandChild, qjoSlotsAndMatParts);
-                    }
+                    AddTagToChildrenRecursive(child, qjoSlotsAndMatParts);
                 }
             }
         }
@@ -109,6 +105,7 @@ namespace FENVALIX.QJO.View
             // Attempt to find target slot
             List<int> slotHashes = group.ComponentHashes[QJComponentType.SLOT];
             // Every scene instance of every slot in the group receives the part.
+            int placedCount = 0;
             foreach (int slotHash in slotHashes)
             {
                 // Find all active transforms that match slot
@@ -120,7 +117,7 @@ namespace FENVALIX.QJO.View
                     Transform attachPartTransform = partTransform;
                     // The first target reuses the given transform, and every later target gets a
                     // clone. With three targets, one original and two copies are placed.
-                    if (i > 0)
+                    if (placedCount++ > 0)
                     {
                         // Instantiate new part if more than 1 target slot
                         attachPartTransform = GameObject.Instantiate<Transform>(partTransform);
