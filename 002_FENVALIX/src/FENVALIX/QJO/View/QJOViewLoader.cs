@@ -49,6 +49,7 @@ namespace FENVALIX.QJO.View {
 				// The status id is the parent's instance id, the same key QJOViewManager uses for
 				// its loaders and scene tags.
 				_status = new QJOAsyncOp ( parent.GetInstanceID ().ToString (), context );
+				_context = context;
 				_status.OnProgress += onProgress;
 				_status.OnComplete += onComplete;
 				_status.OnError += onError;
@@ -181,7 +182,7 @@ namespace FENVALIX.QJO.View {
 			allParts.Add ( qjo );
 			foreach ( var part in allParts ) {
 				// Duplicates are checked on DisplayName, but entries are stored under a name that
-				// may be different, so two parts can still map to the same key.
+				// may be different, so two parts can still map to the same key; it is downloaded once.
 				if ( urls.ContainsKey ( part.DisplayName ) ) {
 					continue;
 				}
@@ -196,8 +197,9 @@ namespace FENVALIX.QJO.View {
 					name = QJOMaterialHelper.GetMaterial010Name ( part.DisplayName );
 				}
 				var url = string.Format ( urlFormatStr, platformFolder, sub, name.ToLower () );
-				// Dictionary.Add throws if the resolved name is already present.
-				urls.Add ( name, url );
+				if ( !urls.ContainsKey ( name ) ) {
+					urls.Add ( name, url );
+				}
 			}
 
 			return urls;
