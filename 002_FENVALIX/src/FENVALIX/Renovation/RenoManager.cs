@@ -31,10 +31,11 @@ namespace FENVALIX.Renovation
         private House.House house = null; // House instance for reno to apply
         private RenoData reno = null; // The applying data for the loaders
         /// <summary>
-        /// Keyed by RenoOpStatus.id. Only the Instance getter creates this dictionary, so a
-        /// RenoManager built with the public constructor has none.
+        /// Keyed by RenoOpStatus.id. Created with every RenoManager, including one built with the
+        /// public constructor.
         /// </summary>
-        private Dictionary<int, RenoOpStatus> ops = null; // List of loaders in the process currently processing
+        private Dictionary<int, RenoOpStatus> ops = new Dictionary<int, RenoOpStatus>(); // List of loaders in the process currently processing
+        private HashSet<int> runOpIds = new HashSet<int>(); // Ids of the ops started by the current run
         private float lastStatusUpdateTime = 0f; // Last time since the status of the loaders process has been updated
         private bool isRunning = false; // Whether there is any active process running
         /// <summary>
@@ -121,6 +122,7 @@ namespace FENVALIX.Renovation
             
             this.loaders.Clear();
             this.count = 0;
+            this.runOpIds.Clear();
 
             this.house = house;
             this.reno = reno;
@@ -166,6 +168,7 @@ namespace FENVALIX.Renovation
                     loader.onStatusChanged += StatusChangedHandler;
                     // Dictionary.Add throws on a duplicate id, and ids are random ints.
                     ops.Add(status.id, status); // Add to the processing list
+                    runOpIds.Add(status.id);
                 }
             }
             return this.status;
@@ -210,6 +213,7 @@ namespace FENVALIX.Renovation
             }
 
             ops.Clear();
+            runOpIds.Clear();
         }
 
         /// <summary>
@@ -275,7 +279,7 @@ namespace FENVALIX.Renovation
         private void StatusChangedHandler(RenoOpStatus loaderStatus)
         {
             // Combine the progress of all the loaders
-            float progress = ops.Values.Sum(x => x.progress);
+            float progress = runOpIds.Sum(id => ops[id].progress);
 
             // Handle loaderStatus error & progress first
             if (!loaderStatus.isDone) // if loader done, then this statuschanged is caused by an invocation of the event
@@ -311,6 +315,7 @@ namespace FENVALIX.Renovation
                                 var status = loader.Execute();
                                 loader.onStatusChanged += StatusChangedHandler;
                                 ops.Add(status.id, status);
+                                runOpIds.Add(status.id);
                             }
                         }
                     }
@@ -333,12 +338,12 @@ namespace FENVALIX.Renovation
         }
 
         /// <summary>
-        /// True only once every loader has been started (ops.Count reaching count) and each op is
-        /// at full progress or done. Ops left over from an earlier run also count toward ops.Count.
+        /// True only once every loader has been started (the current run's ops reaching count) and
+        /// each of those ops is at full progress or done. Ops left over from an earlier run are not counted.
         /// </summary>
         private bool IsAllOpsCompleted()
         {
-            return (ops.Count >= count) && ops.Values.All(x => x.progress >= 1f || x.isDone);
+            return (runOpIds.Count >= count) && runOpIds.All(id => ops[id].progress >= 1f || ops[id].isDone);
         }
 
         private void TriggerStarted()
