@@ -58,8 +58,8 @@ namespace FENVALIX.Renovation
             bounds.center = transform.position;
             RenoSceneHelper.GetBounds( ref bounds, transform );
             _collider = gameObject.AddComponent<BoxCollider>();
-            // A collider center is local, so the world offset from this object is stored.
-            _collider.center = bounds.center - transform.position;
+            // A collider center is local, so the world center is converted into this object's space.
+            _collider.center = transform.InverseTransformPoint( bounds.center );
             _collider.size = bounds.size;
 
             // Set Drag Behavior
@@ -108,7 +108,7 @@ namespace FENVALIX.Renovation
                     break;
                 case "SLOT_RENO_OBJECT_default_size_change_event":
                 case "SLOT_RENO_OBJECT_size_change_event":
-                    transform.localScale = ((SlotRenoObject)sender).scale;
+                    slotPrefab.transform.localScale = ((SlotRenoObject)sender).scale;
                     break;
             }
         }
