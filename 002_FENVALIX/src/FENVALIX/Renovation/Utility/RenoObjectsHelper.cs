@@ -129,6 +129,10 @@ namespace FENVALIX.Renovation.Utility
             WallRenoObject[] renos = new WallRenoObject[2];
             var hseView = hseObj.GetView<WallView>();
             var hseModel = hseObj.GetModel<WallModel>();
+            if (hseModel == null)
+            {
+                return renos;
+            }
 
             // Probes half a unit either side of the wall position along its direction to find the
             // room on each side. For example, position (2,0,3) with direction (1,0,0) probes x =
