@@ -29,7 +29,7 @@ public class FileHelper
             Debug.LogWarning("FileHelper -> CreatDirectory：目录不存在！" + path);
             return;
         }
-        Directory.Delete(path);
+        Directory.Delete(path, true);
     }
     /// <summary>
     /// Creates the parent folder from the part of the path before the last '/', so the path must
