@@ -221,7 +221,7 @@ public class FilesPathUtil
         }
         else if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer)
         {
-			return UnityEngine.Application.dataPath + "/qcjAsset/Mac/Mac";
+			return UnityEngine.Application.streamingAssetsPath + "/qcjAsset/Mac/Mac";
         }
         else if (Application.platform == UnityEngine.RuntimePlatform.WebGLPlayer)
         {
@@ -255,7 +255,7 @@ public class FilesPathUtil
         }
         else if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer)
         {
-			return Application.dataPath + "/StreamingAssets/qcjAsset/Mac/";
+			return Application.streamingAssetsPath + "/qcjAsset/Mac/";
         }
         else if (Application.platform == UnityEngine.RuntimePlatform.WebGLPlayer)
         {
