@@ -36,8 +36,6 @@ public class GdLocationPage : UIViewBase, IEnhancedScrollerDelegate
     {
 
         useHistory = false;
-        // New map centers from the native side arrive through Receive.
-        TMonoSingleton<SDKManager>.Instance.backDragLocationInfo += Receive;
         _data = new SmallList<villageData>();
         ScrollRect = transform.Find("Bottom/QCList").GetComponent<EnhancedScroller>();
         AdressCell = QCResourceManager.Load("Prefabs/GdLocation/AdressItem").GetComponent<EnhancedScrollerCellView>();
@@ -45,6 +43,17 @@ public class GdLocationPage : UIViewBase, IEnhancedScrollerDelegate
         BackBtn= transform.Find("Top/Back").GetComponent<Button>();
         TopHeight = transform.Find("Top").GetComponent<RectTransform>();
         BottomHeight = transform.Find("Bottom").GetComponent<RectTransform>();
+    }
+
+    private void OnEnable()
+    {
+        // New map centers from the native side arrive through Receive.
+        TMonoSingleton<SDKManager>.Instance.backDragLocationInfo += Receive;
+    }
+
+    private void OnDisable()
+    {
+        TMonoSingleton<SDKManager>.Instance.backDragLocationInfo -= Receive;
     }
 
     public void Start()
