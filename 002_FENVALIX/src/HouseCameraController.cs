@@ -537,21 +537,24 @@ public class HouseCameraController : MonoBehaviour
         }
         else
         {
-            // The pinch baseline is taken only when the second finger lands. A pinch that starts
-            // any other way is measured against a stale lastTouchDistance.
+            // The pinch baseline is taken when the second finger lands, with the target at the
+            // camera's height, and refreshed after each move. A pinch that starts any other way is
+            // first measured against a stale lastTouchDistance and target.
             if (Input.GetTouch(1).phase == TouchPhase.Began)
             {
                 lastTouchDistance = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
+                targetCameraDistance = cameraTf.localPosition.y;
             }
 
             if (Input.GetTouch(1).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Moved)
             {
                 cameraDistance = cameraTf.localPosition.y;
-                // Spreading the fingers moves the camera closer. A 200 px increase in finger
+                // Spreading the fingers moves the camera closer. Each 200 px increase in finger
                 // spread brings the target 1 unit nearer, and the target is clamped like the
                 // scroll case.
-                targetCameraDistance = cameraDistance - (Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position) - lastTouchDistance) * 0.005f;
+                targetCameraDistance = targetCameraDistance - (Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position) - lastTouchDistance) * 0.005f;
                 targetCameraDistance = Mathf.Clamp(targetCameraDistance, min_Distance, max_Distance);
+                lastTouchDistance = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
                 lastMousePos = Input.mousePosition;
             }
 

@@ -89,6 +89,10 @@ namespace FENVALIX.Tests.Jobs
             using (var app = new AppSession())
             {
                 AtMyHome(app);
+                // Two fingers spreading by 1000 px bring the overview's camera 5 units nearer, 200 px a unit.
+                float height = Camera().cameraTf.localPosition.y;
+                app.Do("pinch 1000", "wait 2");
+                Assert.InRange(Camera().cameraTf.localPosition.y - height, -5.1f, -4.8f);
                 app.Do(TouchAt(new Vector3(12, 0, 2)), "wait 3");
                 Assert.Equal(StateID.QCHomeUINavigationPage, HouseModelController.instance.statid);
                 app.Do(TouchAt(new Vector3(8, 0, 2)), "wait 5");
