@@ -58,9 +58,12 @@ public class HouseCollectionPOPMediator : Mediator
                 SendNotification(HouseCollectionPOPCommand.NAME, notification.Body, "net_api_succeedbuild/house/v1/order/build");
                 break;
             case "view_enter_event":
-                // view_enter_event is handled by any view that listens for it, so this popup's
-                // SetData gets bodies sent to other views too.
-                view.SetData(notification.Body);
+                // view_enter_event is handled by any view that listens for it, so only this
+                // popup's own entering reaches SetData.
+                if (notification.Type == NAME)
+                {
+                    view.SetData(notification.Body);
+                }
                 break;
             case "houseload_fail":
                 // A failed or successful load shows a notice through GlobalPromptMediator.

@@ -57,12 +57,13 @@ public class HouseCollectionPOPPage : UIViewBase
     }
 
     /// <summary>
-    /// Hard cast: a non-Hotel payload throws here, unlike HouseDetailsPage.SetData, which uses "as"
+    /// A non-Hotel payload is ignored here, like HouseDetailsPage.SetData, which uses "as"
     /// and tolerates it.
     /// </summary>
     public override void SetData(object data)
     {
         //接受4D房源数据
-        hotel1 = (Hotel)data;
+        if (data == null || data is Hotel)
+            hotel1 = (Hotel)data;
     }
 }

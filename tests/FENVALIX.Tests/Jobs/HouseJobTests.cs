@@ -249,6 +249,7 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("wait 1");
                 Assert.Equal(StateID.QCHomeUIMyHomePage_AerialView, HouseModelController.instance.statid);
                 Assert.Equal(new[] { "卧室", "客餐厅" }, Rooms());
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
