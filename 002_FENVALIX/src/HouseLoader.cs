@@ -100,10 +100,9 @@ public class HouseLoader : LoaderCore
                         houseJsonList.Add( currentLoaderRequest.text);
                     }
 
-                    // Dictionary.Add throws on a repeated name. Room requests are queued with the
-                    // default name "", so the second room hits the catch below and is reported as
-                    // an Error. Its text is already stored in dics and houseJsonList.
-                    resultList.Add(currentLoaderRequest.name, currentLoaderRequest);
+                    // Room requests all share one name, so a request whose name is already taken
+                    // is stored under its url instead.
+                    resultList[resultList.ContainsKey(currentLoaderRequest.name) ? currentLoaderRequest.url : currentLoaderRequest.name] = currentLoaderRequest;
                     break;
             }
         }

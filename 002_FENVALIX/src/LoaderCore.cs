@@ -14,8 +14,7 @@ public class LoaderCore : EventDispatcher<LoaderType.LoaderStatus>
     protected QCLoaderRequest currentLoaderRequest;
     protected HTTPRequest request;
     /// <summary>
-    /// Keyed by request name. A repeated name makes Add throw inside the try, and that request is
-    /// reported as an Error.
+    /// Keyed by request name; a request whose name is already taken is stored under its url.
     /// </summary>
     protected Dictionary<string, QCLoaderRequest> resultList = new Dictionary<string, QCLoaderRequest>();
     protected bool isRunning;
@@ -116,7 +115,7 @@ public class LoaderCore : EventDispatcher<LoaderType.LoaderStatus>
                     }
 
                     Dispatcher(LoaderType.LoaderStatus.Complete, new RALNOZA.Event.QCEvent(currentLoaderRequest.name, currentLoaderRequest, "加载完成！"));
-                    resultList.Add(currentLoaderRequest.name, currentLoaderRequest);
+                    resultList[resultList.ContainsKey(currentLoaderRequest.name) ? currentLoaderRequest.url : currentLoaderRequest.name] = currentLoaderRequest;
                     break;
             }
         }
