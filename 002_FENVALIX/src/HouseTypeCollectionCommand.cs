@@ -85,8 +85,8 @@ public class HouseTypeCollectionCommand : SimpleCommand
                     mediator.view.SelectRoomBtnText.text = "居室";
 
                     HouseTypeCollectionProxy pro = (HouseTypeCollectionProxy)Facade.RetrieveProxy(HouseTypeCollectionProxy.NAME);
-                    // Starts at page 1 with page size 20, while filter changes go through
-                    // SetHouseTypeValue with page size 10.
+                    // Starts at page 1 with page size 20, the same size filter changes use
+                    // through SetHouseTypeValue.
                     RequestMessage(1);
 
                     break;
@@ -415,14 +415,14 @@ public class HouseTypeCollectionCommand : SimpleCommand
     }
 
     /// <summary>
-    /// Builds a page-1 request from the two filter labels. Page size is 10 here and 20 in
-    /// RequestMessage, so a later "more" page index covers different rows.
+    /// Builds a page-1 request from the two filter labels. Page size is 20 here as in
+    /// RequestMessage, so a later "more" page index follows on from this page.
     /// </summary>
     private void SetHouseTypeValue()
     {
         SendGetHouseCollectionVO s = new SendGetHouseCollectionVO();
         s.pageNo = 1;
-        s.pageSize = 10;
+        s.pageSize = 20;
 
         //居室赋值
         switch (mediator.view.SelectRoomBtnText.text.ToString())
@@ -488,8 +488,8 @@ public class HouseTypeCollectionCommand : SimpleCommand
         proxy.Get_HouseCollection(s);
     }
     /// <summary>
-    /// Same label mapping as SetHouseTypeValue, but with the page chosen by the caller and a page
-    /// size of 20.
+    /// Same label mapping as SetHouseTypeValue, but with the page chosen by the caller; the page
+    /// size of 20 is the same.
     /// </summary>
     public void RequestMessage(int page)
     {
