@@ -301,8 +301,7 @@ public class HouseTypeCollectionPage : UIViewBase
 	}
 
 	/// <summary>
-	/// An empty vo still replaces _itemData before returning, so the shown items keep their old
-	/// count while the data list is empty.
+	/// An empty vo still replaces _itemData, and the list is cleared to show no items before returning.
 	/// </summary>
 	public void Refresh(BackHotelListVO vo)//刷新数据
 	{
@@ -310,6 +309,8 @@ public class HouseTypeCollectionPage : UIViewBase
 		_itemData = vo.records;
 		if (vo.records.Count == 0)//判空
 		{
+			ScrollView.SetListItemCount(0, false);
+			ScrollView.RefreshAllShownItem();
 			return;
 		}
 		ScrollView.SetListItemCount(_itemData.Count + 1, false);
@@ -411,6 +412,7 @@ public class HouseTypeCollectionPage : UIViewBase
 	/// </summary>
 	void OnLoadMoreFinished()
 	{
+		_loadingTipsStatus = ELoadingTipStatus.None;
 		ScrollView.GetComponent<ScrollRect>().StopMovement();
 		if (ScrollView.ShownItemCount == 0)
 		{
