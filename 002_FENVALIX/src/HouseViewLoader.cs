@@ -64,14 +64,15 @@ public class HouseViewLoader : MonoBehaviour, IDisposable
 
         for (int i = 0; i < roomCount; i++)
         {
-            FileUtility.LoadFromDisk(roomJsonPaths[i]
+            string roomJsonPath = roomJsonPaths[i];
+            FileUtility.LoadFromDisk(roomJsonPath
             , (data) =>
             {
                 roomJsons.Add(FileUtility.BytesToString(data));
             }, null
             , (progress) =>
             {
-                onProgress?.Invoke(progress, string.Format("Loading room data from {0}", roomJsonPaths[i]));
+                onProgress?.Invoke(progress, string.Format("Loading room data from {0}", roomJsonPath));
             });
         }
 
