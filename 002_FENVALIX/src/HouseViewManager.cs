@@ -19,7 +19,7 @@ public class HouseViewManager
         if (version != CUR_HOUSE_VERSION)
         {
             result = FENVALIX.House.VersionConverter.VersionConverter.ConvertVersion(version,
-                CUR_HOUSE_VERSION, vo.mainJson, vo.secondaryJsons.ToArray());
+                CUR_HOUSE_VERSION, vo.mainJson, vo.secondaryJsons?.ToArray() ?? new string[0]);
         }
         else
         {
