@@ -75,13 +75,14 @@ public class IDSettingPage : UIViewBase
     }
 
     /// <summary>
-    /// Start has already added this same listener, so each call adds another copy and one click
-    /// then dispatches the event more than once.
+    /// Start may already have added this same listener, so any existing copy is removed first and
+    /// one click dispatches the event once.
     /// </summary>
     public void NoSettingTel()
     {
         TelNumText.gameObject.SetActive(false);
         FixTelBtn.gameObject.SetActive(false);
+        BindTelBtn.onClick.RemoveListener(OnBindTelBtnClick);
         BindTelBtn.onClick.AddListener(OnBindTelBtnClick);
         BindTelText.text = "未绑定手机号";
     }
@@ -89,6 +90,7 @@ public class IDSettingPage : UIViewBase
     public void NoSettingEmail()
     {
         EmailText.gameObject.SetActive(false);
+        BindEmailBtn.onClick.RemoveListener(OnBindEmailBtnClick);
         BindEmailBtn.onClick.AddListener(OnBindEmailBtnClick);
         FixEmailBtn.gameObject.SetActive(false);
         BindEmailText.text = "未绑定邮箱";
@@ -117,10 +119,11 @@ public class IDSettingPage : UIViewBase
     }
 
     /// <summary>
-    /// Start already adds this listener, so each call stacks one more dispatch for every click.
+    /// Start already adds this listener, so any existing copy is removed before it is added again.
     /// </summary>
     public void OpenIDandSafeBtn()
     {
+        IDandSafeBtn.onClick.RemoveListener(OnIDandSafeBtnClick);
         IDandSafeBtn.onClick.AddListener(OnIDandSafeBtnClick);
     }
 

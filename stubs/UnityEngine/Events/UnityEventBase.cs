@@ -26,10 +26,10 @@ namespace UnityEngine.Events
             if (call != null) listeners.Add(call);
         }
 
+        // As in Unity, every copy of the listener goes.
         protected void RemoveCall(Delegate call)
         {
-            int i = listeners.IndexOf(call);
-            if (i >= 0) listeners.RemoveAt(i);
+            listeners.RemoveAll(l => l.Equals(call));
         }
 
         protected Delegate[] Calls()
