@@ -141,6 +141,7 @@ public class LoaderCore : EventDispatcher<LoaderType.LoaderStatus>
 
     virtual public void Cancel()
     {
+        requestList.Clear();
         if (request != null)
         {
             request.Abort();
