@@ -41,7 +41,7 @@ public class MainMessagePage : UIViewBase, IEnhancedScrollerDelegate
 
     /// <summary>
     /// The row count recorded when the last page request was sent. GetCellView compares it with
-    /// TotalData.Count.
+    /// AllData.Count.
     /// </summary>
     private int Count;
 
@@ -308,13 +308,13 @@ public class MainMessagePage : UIViewBase, IEnhancedScrollerDelegate
     }
 
     /// <summary>
-    /// When the last row is requested and fewer rows were counted than items are loaded, the next
+    /// When the last row is requested and fewer rows were counted than rows are loaded, the next
     /// page is requested. Count then holds the row count, so this fires once per new last row. For
-    /// example, after 12 items in 4 rows, Count becomes 4, which is less than 12.
+    /// example, after 12 items in 4 rows, Count becomes 4, which is no longer less than 4.
     /// </summary>
     public EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex)
     {
-        if (dataIndex == (AllData.Count - 1) && Count < TotalData.Count)
+        if (dataIndex == (AllData.Count - 1) && Count < AllData.Count)
         {
             Count = AllData.Count;
             ScrollerToDown();
