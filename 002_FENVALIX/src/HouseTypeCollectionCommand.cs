@@ -86,7 +86,8 @@ public class HouseTypeCollectionCommand : SimpleCommand
 
                     HouseTypeCollectionProxy pro = (HouseTypeCollectionProxy)Facade.RetrieveProxy(HouseTypeCollectionProxy.NAME);
                     // Starts at page 1 with page size 20, the same size filter changes use
-                    // through SetHouseTypeValue.
+                    // through SetHouseTypeValue; its result replaces the shown list.
+                    flag = true;
                     RequestMessage(1);
 
                     break;
@@ -211,8 +212,8 @@ public class HouseTypeCollectionCommand : SimpleCommand
                             _isInitRequst = false;
                         }
 
-                        // Set by filter changes, removals and home changes, so those results
-                        // replace the list; paging results with the flag false are appended.
+                        // Set by page entry, filter changes, removals and home changes, so those
+                        // results replace the list; paging results with the flag false are appended.
                         if (flag)
                         {
                             mediator.view.Refresh(hotelVo);

@@ -60,6 +60,7 @@ public class MyAssetsCommand : SimpleCommand
                 proxy.Send_CheckMyAssets();//请求资产
                 MyAssetsProxy certificationProxy = (MyAssetsProxy)Facade.RetrieveProxy(MyAssetsProxy.NAME);//先清除账单
                 certificationProxy.ClearBillVO();
+                _isInitRequst = true;
                 RequestMessage(1);
                 break;
             // The balance response body must be a GetMyAssetsVO, or the cast throws.
