@@ -223,6 +223,7 @@ public class MyAssetsPage : UIViewBase
       void OnLoadMoreFinished()
     {
         ScrollView.GetComponent<ScrollRect>().StopMovement();
+        _loadingTipsStatus = ELoadingTipStatus.None;
         if (ScrollView.ShownItemCount == 0)
         {
             return;
