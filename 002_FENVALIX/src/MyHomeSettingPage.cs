@@ -88,8 +88,8 @@ public class MyHomeSettingPage : UIViewBase
         {
             BackBtn.onClick.AddListener(OnBackBtnClick);
         }
-        // These three listeners are added once here and again in the unset case, so an unset page
-        // ends up with two of each.
+        // These three listeners are added once here and again in the unset case, which first
+        // removes any existing copy.
         if (HousingAddressBtn != null)
         {
             HousingAddressBtn.onClick.AddListener(OnHousingAddressBtnClick);
@@ -177,8 +177,11 @@ public class MyHomeSettingPage : UIViewBase
                 arrow1.gameObject.SetActive(true);
                 arrow2.gameObject.SetActive(true);
                 arrow3.gameObject.SetActive(true);
-                // Adds to the Start listeners without removing them first, so each entry into the
-                // unset state adds another handler.
+                // Removes any existing copy of each listener before adding it, so each button
+                // keeps a single handler.
+                HousingAddressBtn.onClick.RemoveListener(OnHousingAddressBtnClick);
+                HousingNameBtn.onClick.RemoveListener(OnHousingNameBtnClick);
+                CityBtn.onClick.RemoveListener(OnCityBtnClick);
                 HousingAddressBtn.onClick.AddListener(OnHousingAddressBtnClick);
                 HousingNameBtn.onClick.AddListener(OnHousingNameBtnClick);
                 CityBtn.onClick.AddListener(OnCityBtnClick);
