@@ -232,7 +232,8 @@ public class NagationPage : UIViewBase
 
     private void ReshUI(ShowNagationVO vo)
     {
-        // CurrentTab is replaced without dimming the tab that was current before.
+        // The tab that was current before is dimmed, then CurrentTab is replaced.
+        RestOriginal(false);
         CurrentTab = vo.CurrentTab;
         if (vo.Activeing)
         {
