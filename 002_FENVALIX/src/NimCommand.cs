@@ -18,10 +18,9 @@ public class NimCommand : SimpleCommand
     public const string LOGINSTATE = "NimCommandLoginState";
 
     /// <summary>
-    /// Login state is kept on this instance. It only carries over between notifications if the same
-    /// command object is reused.
+    /// Login state is shared by all command instances, so it carries over between notifications.
     /// </summary>
-    private bool isLoginSuccess = false;
+    private static bool isLoginSuccess = false;
 
     private AppProxy _proxy;
     public new AppProxy proxy
