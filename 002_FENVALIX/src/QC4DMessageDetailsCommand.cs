@@ -56,6 +56,9 @@ public class QC4DMessageDetailsCommand : SimpleCommand {
                 IsOpen();
                 break;
             case QC4DMessageDetailsMediator.QC4DMESSAGEDETAILS_LOOK4DBTN_CLICK:
+                if (mediator.view.vo == null) {
+                    break;
+                }
                 DebugConsole.Log(mediator.view.vo.records.houseId);
                 //加载首页
                 SendNotification("ui_show_view", "QCHomeUI", "LayerUI");
