@@ -205,7 +205,7 @@ public class HouseToolPage : UIViewBase
     {
         Camera camera = HouseCameraManager.instance.cameraManager["Player"].playerCamera.GetComponent<Camera>();
         Rect rect = new Rect(0, 0, Screen.width, Screen.height);
-        RenderTexture renderTexture = new RenderTexture((int)rect.width, (int)rect.height, 0);
+        RenderTexture renderTexture = new RenderTexture((int)rect.width, (int)rect.height, 24);
         camera.targetTexture = renderTexture;
         camera.Render();
         RenderTexture.active = renderTexture;
@@ -233,7 +233,8 @@ public class HouseToolPage : UIViewBase
         HouseCameraController cam = HouseCameraManager.instance.cameraManager["Player"];
         string extendData = cam.housePosData(cam.player.position, cam.player.rotation, cam.cameraRootTf.rotation, cam.cameraTf.position, cam.cameraTf.rotation, cam.playerCamera.GetComponent<Camera>().projectionMatrix, cam.openText);
         int roomType;
-        switch (HouseHelper.GetRoomFromLocation(cam.transform.position.XZToVector2()).GetView<RoomView>().roomModel.displayName)
+        var room = HouseHelper.GetRoomFromLocation(cam.transform.position.XZToVector2());
+        switch (room != null ? room.GetView<RoomView>().roomModel.displayName : null)
         {
             case "卧室":
                 roomType = 1;

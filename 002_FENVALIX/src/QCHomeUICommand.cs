@@ -836,9 +836,9 @@ public class QCHomeUICommand : SimpleCommand
                     // The room is found from the player's ground position, taking X and Z as a 2D
                     // point. Room types are chosen by matching the room model's display name
                     // exactly. Two different names both give 3, and any unlisted name gives 99. If
-                    // no room lies under that point, this lookup chain is reached with nothing to
-                    // call on.
-                    switch (HouseHelper.GetRoomFromLocation(HouseCameraManager.instance.cameraManager["Player"].transform.position.XZToVector2()).GetView<RoomView>().roomModel.displayName)
+                    // no room lies under that point, the default branch gives 99.
+                    var room = HouseHelper.GetRoomFromLocation(HouseCameraManager.instance.cameraManager["Player"].transform.position.XZToVector2());
+                    switch (room != null ? room.GetView<RoomView>().roomModel.displayName : null)
                     {
                         case "卧室":
                             roomType = 1;
@@ -973,7 +973,7 @@ public class QCHomeUICommand : SimpleCommand
     /// </summary>
     private byte[] Screenshot(Camera camera, Rect rect)
     {
-        RenderTexture renderTexture2 = new RenderTexture((int)rect.width, (int)rect.height, 0);
+        RenderTexture renderTexture2 = new RenderTexture((int)rect.width, (int)rect.height, 24);
         camera.targetTexture = renderTexture2;
         // The explicit Render call fills the texture during this call, so the capture does not
         // have to wait for the next frame.

@@ -66,8 +66,9 @@ public class SavePanelCommand : SimpleCommand
 
 				int value;
 				// The room type comes from the display name of the room under the player's XZ
-				// position. Both living room names map to 3, and an unknown name maps to 99.
-				switch (HouseHelper.GetRoomFromLocation((HouseCameraManager.instance.cameraManager["Player"].transform.position).XZToVector2()).GetView<RoomView>().roomModel.displayName)
+				// position. Both living room names map to 3, and an unknown name or no room maps to 99.
+				var room = HouseHelper.GetRoomFromLocation((HouseCameraManager.instance.cameraManager["Player"].transform.position).XZToVector2());
+				switch (room != null ? room.GetView<RoomView>().roomModel.displayName : null)
 				{
 					case "卧室": value = 1; break;
 					case "洗手间": value = 2; break;
