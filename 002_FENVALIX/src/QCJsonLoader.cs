@@ -136,7 +136,7 @@ public class QCJsonLoader : MonoBehaviour
                 DebugConsole.LogWarning($"QCJsonLoader -> Load：加载到的json文件为空！url = " + loadRequest.url);
             }
         }
-        list.RemoveAt(0);
+        list.Remove(loadRequest);
         if (list.Count == 0)
         {
             isRunning = false;
