@@ -105,9 +105,9 @@ public class QCVerificationCodeLoginPage:UIViewBase
         {
             if (item.Key == 4)
             {
-                // This returns from the method instead of breaking out of the loop. When key 4 is
-                // reached, the value reset and the initial country selection below are skipped.
-                return;
+                // This breaks out of the loop, so the value reset and the initial country
+                // selection below still run when key 4 is reached.
+                break;
             }
 
             List<string> areadropdown = new List<string>();
