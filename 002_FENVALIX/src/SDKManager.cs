@@ -508,6 +508,7 @@ public class SDKManager : TMonoSingleton<SDKManager>
     private void BackUserInfoFromThirdPlatform(int reqID, ResponseState state, PlatformType type, Hashtable result)
     {
         DebugConsole.Log("BackUserInfoFromThirdPlatform,ID:" + reqID + ",STATE:" + state.ToString() + ",Platform:" + type.ToString());
+        IsShowLoading(false);
         if (state == ResponseState.Success)
         {
             DebugConsole.Log("authorize success !");
