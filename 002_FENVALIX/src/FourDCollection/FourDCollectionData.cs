@@ -226,13 +226,24 @@ namespace FourDCollection
         {
             if (QCConfig.currentEnvironment == QCDefaults.ENVIRONMENT_TYPE.TEST || QCConfig.currentEnvironment == QCDefaults.ENVIRONMENT_TYPE.DEVELOPMENT)
             {
-                WWW www = new WWW("https://assets-test.example/static/resource" + data.avatar);
+                string avatar = data.avatar;
+                WWW www = new WWW("https://assets-test.example/static/resource" + avatar);
                 yield return www;
+                if (data == null || data.avatar != avatar)
+                {
+                    www.Dispose();
+                    yield break;
+                }
                 if (www.error != null)
                 {
                     DebugConsole.LogError(www.error);
                 }
                 Texture2D textrue = www.texture;
+                if (Avatarsprite != null)
+                {
+                    Destroy(Avatarsprite.texture);
+                    Destroy(Avatarsprite);
+                }
                 Avatarsprite = Sprite.Create(textrue,new Rect(Vector2.zero,new Vector2(textrue.width,textrue.height)),Vector2.zero);
                 UserAvatar.sprite = Avatarsprite;
                 www.Dispose();
@@ -240,13 +251,24 @@ namespace FourDCollection
 
             else if (QCConfig.currentEnvironment == QCDefaults.ENVIRONMENT_TYPE.PRODUCTION)
             {
-                WWW www = new WWW("https://assets.example/static/resource" + data.avatar);
+                string avatar = data.avatar;
+                WWW www = new WWW("https://assets.example/static/resource" + avatar);
                 yield return www;
+                if (data == null || data.avatar != avatar)
+                {
+                    www.Dispose();
+                    yield break;
+                }
                 if (www.error != null)
                 {
                     DebugConsole.LogError(www.error);
                 }
                 Texture2D textrue = www.texture;
+                if (Avatarsprite != null)
+                {
+                    Destroy(Avatarsprite.texture);
+                    Destroy(Avatarsprite);
+                }
                 Avatarsprite = Sprite.Create(textrue, new Rect(Vector2.zero, new Vector2(textrue.width, textrue.height)), Vector2.zero);
                 UserAvatar.sprite = Avatarsprite;
                 www.Dispose();

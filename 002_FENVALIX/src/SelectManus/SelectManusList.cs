@@ -163,14 +163,25 @@ namespace SelectManus
         /// <returns></returns>
         IEnumerator GetAvatarIcon()
         {
-            WWW www = new WWW(data.coverUrl);
+            string url = data.coverUrl;
+            WWW www = new WWW(url);
             yield return www;
+            if (data == null || data.coverUrl != url)
+            {
+                www.Dispose();
+                yield break;
+            }
             if (www.error != null)
             {
                 DebugConsole.LogError(www.error);
             }
             // The texture is still read after an error is logged.
             Texture2D textrue = www.texture;
+            if (sprite != null)
+            {
+                Destroy(sprite.texture);
+                Destroy(sprite);
+            }
             // The sprite covers the whole texture with its pivot at the bottom left.
             sprite = Sprite.Create(textrue, new Rect(Vector2.zero, new Vector2(textrue.width, textrue.height)), Vector2.zero);
             this.Avatar.sprite = sprite;
