@@ -41,6 +41,7 @@ public class SelectManusCommand : SimpleCommand
     }
 
     private SelectManusProxy _selfproxy;
+    private static SelectManusProxy _initedProxy;
     public SelectManusProxy selfproxy
     {
         get
@@ -48,10 +49,14 @@ public class SelectManusCommand : SimpleCommand
             if (_selfproxy == null)
             {
                 _selfproxy = Facade.RetrieveProxy(SelectManusProxy.NAME) as SelectManusProxy;
-                // InitData runs when this command instance first fetches the proxy, setting the
+                // InitData runs the first time a given proxy instance is fetched, setting the
                 // query back to page 1, size 10, all tabs and an empty title, with an empty
                 // selection list.
-                _selfproxy.InitData();
+                if (_selfproxy != _initedProxy)
+                {
+                    _initedProxy = _selfproxy;
+                    _selfproxy.InitData();
+                }
             }
             return _selfproxy;
         }
