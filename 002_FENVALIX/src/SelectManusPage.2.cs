@@ -268,8 +268,10 @@ public class SelectManusPage : UIViewBase, IEnhancedScrollerDelegate
             newlist.Add(data);
         }
 
-        // Reloads from the top (scroll position 0) after every append.
+        // Reloads and then restores the scroll position the list had before the append.
+        float scrollPosition = Scroller.ScrollPosition;
         Scroller.ReloadData(0, true);
+        Scroller.ScrollPosition = scrollPosition;
     }
     /// <summary>
     /// 重置按钮及图片
