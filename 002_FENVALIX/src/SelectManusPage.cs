@@ -188,8 +188,11 @@ public class SelectManusPage : UIViewBase,IEnhancedScrollerDelegate
 
     private void EnterClick()
     {
-        // Sends the first item's id as the data change, then goes back.
-        QCMessageManager.instance.Dispatch(SelectManusMediator.DATA_CHANGE, mList[0].id);
+        // Sends the first item's id as the data change, if there is one, then goes back.
+        if (mList.Count > 0)
+        {
+            QCMessageManager.instance.Dispatch(SelectManusMediator.DATA_CHANGE, mList[0].id);
+        }
         BackClick();
     }
     #endregion
