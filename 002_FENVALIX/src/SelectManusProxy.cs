@@ -30,6 +30,7 @@ public class SelectManusProxy : Proxy
     {
         // isShared is 2 for all, 1 for shared and 0 for not shared; other tab values leave it
         // unchanged.
+        vo.pageNo = 1;
         switch (tab)
         {
             case QFourDTab.All:
