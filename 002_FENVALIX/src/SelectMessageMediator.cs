@@ -124,7 +124,7 @@ public class SelectMessageMediator : Mediator
                     view.Init(notification.Body);
                 }
 
-                if (notification.Body != null)
+                if (notification.Type == NAME && notification.Body != null)
                 {
                     SendNotification(SelectMessageCommand.NAME, notification.Body, "view_enter_event");
                 }
