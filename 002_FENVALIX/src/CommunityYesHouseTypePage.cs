@@ -551,14 +551,14 @@ public class CommunityYesHouseTypePage : UIViewBase,IPointerClickHandler,IEnhanc
         }
 
         nowcount = AllData.Count;
-        // The first page resets the scroll to the top. Later pages keep the position and reload
-        // only if the row count changed.
+        // The first page resets the scroll to the top. Later pages keep the position and reload,
+        // also when the row count is unchanged, so items added to the last row show.
         if (lastcount == 0)
         {
             //滑动列表重新加载数据，回到起始位置
             Scroller.ReloadData();
         }
-        else if(lastcount != nowcount)
+        else
         {
             //滑动列表重新加载数据，停在当前的位置
             Scroller.ReloadDataInPosition(Scroller.ScrollPosition);

@@ -536,12 +536,13 @@ public class MainMessagePage : UIViewBase, IEnhancedScrollerDelegate
         nowcount = AllData.Count;
 
         // On the first load the scroller resets to the top. Later loads keep the scroll position,
-        // and they reload only when the row count changed.
+        // and they reload also when the row count is unchanged, so items added to the last row
+        // show.
         if (lastcount == 0)
         {
             Scroller.ReloadData(0f, true);
         }
-        else if (lastcount != nowcount)
+        else
         {
             Scroller.ReloadDataInPosition(Scroller.ScrollPosition, false);
         }

@@ -395,13 +395,13 @@ public class QFourDPage : UIViewBase, IEnhancedScrollerDelegate
 
         nowcount = AllData.Count;
        
-        // The first fill reloads from the top. Later pages reload in place, and only when the row
-        // count changed.
+        // The first fill reloads from the top. Later pages reload in place, also when the row
+        // count is unchanged, so items added to the last row show.
         if (lastcount == 0)
         {
             Scroller.ReloadData(0f, true);
         }
-        else if (lastcount != nowcount)
+        else
         {
             Scroller.ReloadDataInPosition(Scroller.ScrollPosition, false);
         }

@@ -224,12 +224,11 @@ public class SelectMessagePage : UIViewBase, IEnhancedScrollerDelegate
     }
     public EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex)
     {
-        // Reaching the last row asks for the next page. Count is set to the row count, which for
-        // any full row is below TotalData.Count, so this guard stops a repeat request only until
-        // more data arrives.
+        // Reaching the last row asks for the next page. Count is set to the item count, so this
+        // guard stops a repeat request until more data arrives.
         if (dataIndex == AllData.Count-1&& Count<TotalData.Count)
         {
-            Count = AllData.Count;
+            Count = TotalData.Count;
             ScrollerToDown();
         }
 
@@ -382,6 +381,7 @@ public class SelectMessagePage : UIViewBase, IEnhancedScrollerDelegate
         {
             // The rows are rebuilt from TotalData on every page so that the last partial row fills
             // up. For example, 4 items and then 3 more give the rows 3, 3, 1 rather than 3, 1, 3.
+            float position = Scroller.ScrollPosition;
             AllData.Clear();
             Scroller.ReloadData(0f, true);
             for (int i = 0; i < TotalData.Count; i++)
@@ -408,10 +408,10 @@ public class SelectMessagePage : UIViewBase, IEnhancedScrollerDelegate
             {
                 Scroller.ReloadData(0, true);
             }
-            //绝对相等不考虑 1 2 
-            else if (lastcount != nowcount)
+            //行数相等时也刷新
+            else
             {
-                Scroller.ReloadDataInPosition(Scroller.ScrollPosition, false);
+                Scroller.ReloadDataInPosition(position, false);
             }
             lastcount = AllData.Count;
         }

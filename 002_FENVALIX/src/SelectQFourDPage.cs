@@ -403,13 +403,13 @@ public class SelectQFourDPage : UIViewBase, IEnhancedScrollerDelegate
         }
 
         nowcount = AllData.Count;
-        // A first load jumps to the top. Later pages reload in place only when the row count
-        // changed, so the user's scroll position is kept.
+        // A first load jumps to the top. Later pages reload in place, also when the row count is
+        // unchanged, so the user's scroll position is kept and items added to the last row show.
         if (lastcount == 0)
         {
             Scroller.ReloadData(0, true);
         }
-        else if (lastcount != nowcount)
+        else
         {
             Scroller.ReloadDataInPosition(Scroller.ScrollPosition, false);
         }
