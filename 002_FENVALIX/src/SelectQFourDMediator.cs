@@ -89,12 +89,12 @@ public class SelectQFourDMediator : Mediator
                 break;
             case "view_enter_event":
                 // The view is only initialised for events aimed at this mediator; the command
-                // still gets any non-null body whatever the type.
+                // gets a non-null body only for those events too.
                 if (notification.Type == NAME)
                 {
                     view.Init(notification.Body);
                 }
-                if (notification.Body != null)
+                if (notification.Type == NAME && notification.Body != null)
                 {
                     SendNotification("SelectQFourDCommand", notification.Body, "view_enter_event");
                 }
