@@ -161,9 +161,9 @@ public class ShareMessagePage : UIViewBase
     public void RefreshData(Send4DMessageVO data)
     {
         _voData = data;
-        // With an empty houseShareList neither list is initialised, so later SetListItemCount
-        // calls run on lists that were never set up.
-        if (data.houseShareList.Count > 0)
+        // Both lists are initialised even when houseShareList is empty, so later SetListItemCount
+        // calls run on lists that are set up.
+        if (data.houseShareList != null)
         {
             // The list gets one cell per share item plus a trailing cell; with 4 items there are 5
             // cells and index 4 is the load-more cell.
