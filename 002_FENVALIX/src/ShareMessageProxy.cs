@@ -122,7 +122,7 @@ public class ShareMessageProxy : Proxy
         else
         {
             var flag = false;
-            // Both lists of the incoming message and of the draft must be non-null here.
+            // Both lists of the incoming message and the draft's receiver list must be non-null here.
             for (int i = 0; i < vo.receiverList.Count; i++)
             {
                 flag = false;
@@ -140,6 +140,10 @@ public class ShareMessageProxy : Proxy
                 }
             }
 
+            if (_4DMessageVO.houseShareList == null)
+            {
+                _4DMessageVO.houseShareList = new List<QFourD.QFourData>();
+            }
             var flag1 = false;
             for (int i = 0; i < vo.houseShareList.Count; i++)
             {
