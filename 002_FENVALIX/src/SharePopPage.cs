@@ -93,6 +93,11 @@ public class SharePopPage : UIViewBase
         // The text is cleared each time the popup is shown, which also fires onValueChanged with
         // an empty message.
         Input.text=string.Empty;
+        // Each showing starts shared for one day, as SharePopProxy.InitData resets its vo and
+        // counter.
+        state=0;
+        Share_Btn.image.sprite = QCResourceManager.Load<Sprite>("Textrue/qiyoushezhi_button_dakai_default");
+        Validity_Drop.value=0;
     }
 
     /// <summary>

@@ -48,6 +48,7 @@ public class SharePopProxy : Proxy
         // A new vo is built each time the view is entered, so earlier choices are lost; the
         // defaults are shared and 1 day.
         vo=new SendShareVO();
+        state=0;
         vo.receiverList=data.receiverList;
         vo.houseShareList=data.houseShareList;
         vo.type=ManuscriptPrivateType.SHARE.GetHashCode(); //1 独享 2 分享

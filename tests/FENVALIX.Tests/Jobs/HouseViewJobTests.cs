@@ -204,7 +204,8 @@ namespace FENVALIX.Tests.Jobs
                 ServerUser friend = FriendOf(app, me, "13800000009");
                 app.Do("tap " + UI + "QCHomeUIMyHomePage(Clone)/Group/SharingPresentation", "tap " + ShareAndDemo + "Group/ScreenshotSharing");
                 app.WaitFor("NickName: " + friend.nickName);
-                app.Do("tap " + Friend, "tap " + Pop + "Down/Cancle", "wait 0.5", "tap " + Friend,
+                // The share switch flipped once in the cancelled popup starts over as shared.
+                app.Do("tap " + Friend, "tap " + Pop + "Center/Share", "tap " + Pop + "Down/Cancle", "wait 0.5", "tap " + Friend,
                        "tap " + Pop + "Center/Share", "select " + Pop + "Validity/Time 2",
                        "type " + Pop + "Input/InputField look at this room", "tap " + Pop + "Down/Send");
                 app.Do("wait 2");
