@@ -118,6 +118,7 @@ namespace ShareToSelectFriend
         void Awake()
         {
             AvatarIcon = transform.Find("AvtarGroup/Avatar").GetComponent<Image>();
+            sprite = AvatarIcon.sprite;
             Name = transform.Find("NickName").GetComponent<Text>();
             ID = transform.Find("ID").GetComponent<Text>();
             AppGroup=transform.Find("BackGroup").GetComponent<Image>();
@@ -154,11 +155,14 @@ namespace ShareToSelectFriend
                 BlogApp.text=TextDataManager.Instance.GetText(30006);
             }
 
-             // With an empty avatar path the avatar is left as it is, so a reused cell can keep
-             // the previous friend's picture.
+             // With an empty avatar path the avatar goes back to the cell's original picture.
              if (!string.IsNullOrEmpty(_qifrienddata.UserAvatarSpritePath))
                      {
             TMonoSingleton<QCResourceManager>.Instance.SetSprite(_qifrienddata.UserAvatarSpritePath, AvatarIcon, false);
+                     }
+             else
+                     {
+            AvatarIcon.sprite = sprite;
                      }
 
             // Old listeners are removed because reused cells would otherwise call earlier friends'
