@@ -72,7 +72,7 @@ public class TextData : SqliteTable
             case RALNOZA.Core.Main.QCDefaults.Language.ZH_CN:
                 return string.Format(TextZH, args);
             case RALNOZA.Core.Main.QCDefaults.Language.EN_US:
-                return string.Format(TextEN, args);
+                return string.Format(TextEN ?? TextZH, args);
             default:
                 return TextZH;
         }
