@@ -155,9 +155,15 @@ public class WEBSocket : SocketBase
         while (true)
         {
             byte[] array = new byte[bufferGetLength];
-            WebSocketReceiveResult result = await socket.ReceiveAsync(new ArraySegment<byte>(array), CancellationToken.None);
-
-            int n = result.Count;
+            int n = 0;
+            WebSocketReceiveResult result;
+            // A message longer than the buffer arrives in several receives, joined until its end.
+            do
+            {
+                if (n == array.Length) Array.Resize(ref array, array.Length * 2);
+                result = await socket.ReceiveAsync(new ArraySegment<byte>(array, n, array.Length - n), CancellationToken.None);
+                n += result.Count;
+            } while (!result.EndOfMessage);
             Loom.RunAsync(() =>
             {
                 Debug.Log("收到消息的类型：" + result.MessageType + ",收到消息的数量：" + n);
