@@ -102,7 +102,7 @@ namespace _Testing.ElroLix
             }
             else
             {
-                touch = GameObject.Find("TouchControlsCanvas(Clone)");
+                touch = GameObject.Find("TouchControlsCanvas(Clone)").transform.GetChild(0).gameObject;
                 touch.GetComponent<ETCJoystick>().axisX.directTransform = player.transform;
                 touch.GetComponent<ETCJoystick>().axisY.directTransform = player.transform;
             }
@@ -313,6 +313,7 @@ namespace _Testing.ElroLix
                 }
                 if (Application.platform == RuntimePlatform.Android)
                 {
+                    scroll = 0;
                     if (Input.touchCount > 1)
                     {
                         if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
@@ -373,8 +374,8 @@ namespace _Testing.ElroLix
                 {
                 }
                 // Only the sign of scroll counts; each frame with a non-zero value moves the zoom
-                // by zoomSpeed. Scroll is not reset, so on touch the last pinch direction keeps
-                // applying.
+                // by zoomSpeed. On touch, scroll is reset each frame, so zoom stops when the pinch
+                // ends.
                 if (scroll > 0)
                 {
                     targetDistance -= zoomSpeed;
