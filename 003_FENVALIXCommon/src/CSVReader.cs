@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -193,7 +194,7 @@ namespace FENVALIX.Common
                 var str = data[rowIndex][columnIndex];
                 // Only FormatException is caught. Other conversion failures, such as overflow or
                 // an unsupported target type, propagate to the caller.
-                return (T)Convert.ChangeType(str, typeof(T));
+                return (T)Convert.ChangeType(str, typeof(T), CultureInfo.InvariantCulture);
             }
             catch (FormatException err)
             {

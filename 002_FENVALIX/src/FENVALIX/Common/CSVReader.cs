@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -228,10 +229,10 @@ namespace FENVALIX.Common
             try
             {
                 var str = data[rowIndex][columnIndex];
-                // Conversion goes through Convert.ChangeType with the current culture, so "1.5"
-                // may fail to read where the decimal mark differs. Only FormatException is caught;
-                // other conversion errors such as overflow still throw.
-                return (T)Convert.ChangeType(str, typeof(T));
+                // Conversion goes through Convert.ChangeType with the invariant culture, so "1.5"
+                // reads the same everywhere. Only FormatException is caught; other conversion
+                // errors such as overflow still throw.
+                return (T)Convert.ChangeType(str, typeof(T), CultureInfo.InvariantCulture);
             }
             catch (FormatException ex)
             {
