@@ -288,7 +288,7 @@ namespace FENVALIX.Common
             var index = 0;
             // An unregistered tag is treated as the first value to print, and the output then goes
             // to the Global logger. This keeps QuickLog from creating a logger per call.
-            if (loggers == null || !loggers.ContainsKey(tag))
+            if (tag == null || loggers == null || !loggers.ContainsKey(tag))
             {
                 // A null tag is skipped here so that index 0 stays meaningful. Global is used in
                 // that case.
