@@ -35,8 +35,8 @@ namespace FENVALIX.Common
             {
                 get
                 {
-                    // Reading the asset refreshes its access time. This works on the struct copy
-                    // only, so the value stored in the dictionary is not refreshed.
+                    // Reading the asset refreshes its access time. This works on the struct copy,
+                    // so callers store the copy back into the dictionary to keep the refresh.
                     this.lastAccessed = Time.realtimeSinceStartup;
                     return _asset;
                 }
@@ -67,7 +67,10 @@ namespace FENVALIX.Common
                 if (onProgress != null)
                     onProgress(1);
                 // A cache hit completes synchronously, before LoadAsset returns.
-                onDone(this.cachedAsset[url].asset as T);
+                var cached = this.cachedAsset[url];
+                var hit = cached.asset as T;
+                this.cachedAsset[url] = cached;
+                onDone(hit);
             }
             else
                 QJDownloader.Instance.StartCoroutine(
@@ -105,7 +108,9 @@ namespace FENVALIX.Common
                                     }
                                 }
 
-                                var rtn = this.cachedAsset[url].asset as T;
+                                var entry = this.cachedAsset[url];
+                                var rtn = entry.asset as T;
+                                this.cachedAsset[url] = entry;
 
                                 onDone(rtn);
                                 break;
