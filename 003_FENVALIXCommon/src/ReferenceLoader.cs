@@ -67,9 +67,9 @@ namespace FENVALIX.Common
             // Running a for loop instead of a LINQ, because the for loop is more optimized
             for (var i = 0; i < refAssetPaths.Length; i++)
             {
-                // Exact type match only: subclasses of T are not returned. A null entry throws
-                // here.
-                if (refAssetObjects[i].GetType() == typeof(T))
+                // Exact type match only: subclasses of T are not returned. A null entry is
+                // skipped.
+                if (refAssetObjects[i] != null && refAssetObjects[i].GetType() == typeof(T))
                 {
                     results.Add(refAssetObjects[i] as T);
                 }

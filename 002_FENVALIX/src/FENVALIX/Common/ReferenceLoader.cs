@@ -40,8 +40,8 @@ namespace FENVALIX.Common {
 
 			for (int i = 0; i < this.refAssetPaths.Length; i++) {
 				// Matches the exact type only, so subclasses of T are left out. A null entry
-				// throws here.
-				if (this.refAssetObjects[i].GetType() == typeof(T)) {
+				// is skipped.
+				if (this.refAssetObjects[i] != null && this.refAssetObjects[i].GetType() == typeof(T)) {
 					assets.Add(this.refAssetObjects[i] as T);
 				}
 			}
