@@ -119,6 +119,9 @@ namespace FENVALIX.Tests.Jobs
                 app.WaitFor("当前城市: 北京");
                 app.Do("tap LayerUI/SelectCityPage(Clone)/Center/Scroller/Container/01/CityBtn", "wait 0.5");
                 Assert.Equal("上海", TextOf(Map + "SelectBox/SelectCityBtn/Image/CityName"));
+                // The search then runs in the picked city, though the phone is in Beijing.
+                app.Do("tap " + Map + "SelectBox/SelectBtn", "wait 0.5", "type " + List + "Center/SelectBox/InputField Hillside");
+                app.WaitFor("Hillside Court");
             }
         }
 
@@ -246,6 +249,7 @@ namespace FENVALIX.Tests.Jobs
                 app.Do("wait 1");
                 Assert.Equal(StateID.QCHomeUIMyHomePage_AerialView, HouseModelController.instance.statid);
                 Assert.Equal(new[] { "卧室", "客餐厅" }, Rooms());
+                Assert.True(app.Exceptions.Count == 0, string.Join("\n", app.Exceptions));
             }
         }
 
@@ -307,7 +311,9 @@ namespace FENVALIX.Tests.Jobs
                        "type " + List + "Center/SelectBox/InputField Lakeview", "wait 1",
                        "tap " + List + "Center/Content/QCList/Container/Floor/NotFindBtn", "wait 0.5",
                        "tap LayerUI/CommunityNoCommunityPage(Clone)/Center/NoCommunity/CreatCommunityBtn", "wait 0.5",
-                       "type " + Form + "Adress/CommunityAdressInputField 5 Lake Road, Chaoyang, Beijing", "wait 0.5",
+                       "type " + Form + "Adress/CommunityAdressInputField Nowhere");
+                app.WaitFor("请填写详细地址");
+                app.Do("type " + Form + "Adress/CommunityAdressInputField 5 Lake Road, Chaoyang, Beijing", "wait 0.5",
                        "tap " + Form + "Adress/MapIconBtn");
                 // The map picker lists the communities around the place the address names.
                 app.WaitFor("GdLocationPage(Clone)/Bottom/QCList/Container/AdressTemplate/Name: Riverside Garden");

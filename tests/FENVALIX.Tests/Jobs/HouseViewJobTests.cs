@@ -89,6 +89,10 @@ namespace FENVALIX.Tests.Jobs
             using (var app = new AppSession())
             {
                 AtMyHome(app);
+                // Two fingers spreading by 1000 px bring the overview's camera 5 units nearer, 200 px a unit.
+                float height = Camera().cameraTf.localPosition.y;
+                app.Do("pinch 1000", "wait 2");
+                Assert.InRange(Camera().cameraTf.localPosition.y - height, -5.1f, -4.8f);
                 app.Do(TouchAt(new Vector3(12, 0, 2)), "wait 3");
                 Assert.Equal(StateID.QCHomeUINavigationPage, HouseModelController.instance.statid);
                 app.Do(TouchAt(new Vector3(8, 0, 2)), "wait 5");
@@ -200,7 +204,8 @@ namespace FENVALIX.Tests.Jobs
                 ServerUser friend = FriendOf(app, me, "13800000009");
                 app.Do("tap " + UI + "QCHomeUIMyHomePage(Clone)/Group/SharingPresentation", "tap " + ShareAndDemo + "Group/ScreenshotSharing");
                 app.WaitFor("NickName: " + friend.nickName);
-                app.Do("tap " + Friend, "tap " + Pop + "Down/Cancle", "wait 0.5", "tap " + Friend,
+                // The share switch flipped once in the cancelled popup starts over as shared.
+                app.Do("tap " + Friend, "tap " + Pop + "Center/Share", "tap " + Pop + "Down/Cancle", "wait 0.5", "tap " + Friend,
                        "tap " + Pop + "Center/Share", "select " + Pop + "Validity/Time 2",
                        "type " + Pop + "Input/InputField look at this room", "tap " + Pop + "Down/Send");
                 app.Do("wait 2");

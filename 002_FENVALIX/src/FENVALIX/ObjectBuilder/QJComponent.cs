@@ -69,7 +69,7 @@ namespace FENVALIX.ObjectBuilder
                 }
             }
 
-            Init(t, grp, context, null);
+            Init(t, grp, context, objName);
         }
 
         /// <summary>
@@ -692,7 +692,7 @@ namespace FENVALIX.ObjectBuilder
 
         private void RemoveSlotFromExistingGroup(IQJMainObject context)
         {
-            IQJGroup prevGrp = GetGroup();
+            IQJGroup prevGrp = IsGrouped() ? GetGroup() : null;
             if (prevGrp != null)
             {
                 prevGrp.RemoveComponent(this);
