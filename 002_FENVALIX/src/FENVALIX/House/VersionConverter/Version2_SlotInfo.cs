@@ -136,15 +136,15 @@ namespace FENVALIX.House.VersionConverter
         }
 
         /// <summary>
-        /// Each dimension spans three adjacent columns starting at its header, read in min, middle,
+        /// Each dimension spans three adjacent columns starting at its header, read in default, min,
         /// max order; a cell that does not parse becomes 0.
         /// </summary>
         SizeRange GetSizeRange(int startHeaderIndex, string[] record)
         {
-            int.TryParse(record[startHeaderIndex], out int min);
-            int.TryParse(record[startHeaderIndex + 1], out int middle);
+            int.TryParse(record[startHeaderIndex], out int value);
+            int.TryParse(record[startHeaderIndex + 1], out int min);
             int.TryParse(record[startHeaderIndex + 2], out int max);
-            return new SizeRange(min, middle, max);
+            return new SizeRange(value, min, max);
         }
 
         SizeRange3D GetSizeRange3D(int lengthHeaderIndex, int widthHeaderIndex, int heightHeaderIndex, string[] record)
