@@ -199,9 +199,8 @@ public class QiFriend {
                 return '?';
             }
         }
-        // Bytes are 0 to 255, so the cast keeps them non-negative.
-        int i1 = (short)(ZW[0]);
-        int i2 = (short)(ZW[1]);
+        int i1 = ZW[0];
+        int i2 = ZW[1];
         // For example, bytes 0xB0 and 0xA1 give 176*256+161 = 45217.
         iCnChar = i1 * 256 + i2; //iCnChar 十进制区码
         //[获取区码对应的编码]
@@ -300,8 +299,7 @@ public class QiFriend {
     /// </summary>
     private int GetASCLL(char initials) //取初始字母的 Unicode 编码
     {
-        int ascll = initials;
-        return ascll;
+        return initials;
     }
 }
 

@@ -193,10 +193,8 @@ public static class DataTool
     {
     
         string cmd = string.Format("Select {0} From {1} where id={2}", field, tablename, Id);
-        // ToString() runs before the cast, so numeric columns come back as text here. A missing
-        // row makes this line throw.
-        object id = DataBaseTool.ExcSelectOneItem(cmd).ToString();
-        return id as string;
+        // Numeric columns come back as text here. A missing row makes this line throw.
+        return DataBaseTool.ExcSelectOneItem(cmd).ToString();
     }
     #endregion
 

@@ -418,9 +418,7 @@ public class FileHelper
             }
 
 
-            Sprite sp = Sprite.Create(theTexture, new Rect(0, 0, width, height), Vector2.zero);
-
-            return sp;
+            return Sprite.Create(theTexture, new Rect(0, 0, width, height), Vector2.zero);
         }
         else
         {

@@ -60,7 +60,7 @@ public class LoaderCore : EventDispatcher<LoaderType.LoaderStatus>
     {
         // When length is 0 this gives NaN or Infinity, not a percentage. Example: 512 of 2048
         // bytes gives 25.
-        float progress = (float)downloaded / (float)length * 100;
+        float progress = (float)downloaded / length * 100;
         Dispatcher(LoaderType.LoaderStatus.Progress, new RALNOZA.Event.QCEvent(currentLoaderRequest.name, progress, string.Empty));
     }
 

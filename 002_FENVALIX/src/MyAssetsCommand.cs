@@ -84,8 +84,7 @@ public class MyAssetsCommand : SimpleCommand
                 break;
             // The body is the page number to load, boxed as an int.
             case MyAssetsMediator.MYASSETS_DRAG_LOADMORE:
-                int types = (int)notification.Body;
-                RequestMessage(types);
+                RequestMessage((int)notification.Body);
                 break;
         }
     }

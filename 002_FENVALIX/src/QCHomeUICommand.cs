@@ -995,7 +995,6 @@ public class QCHomeUICommand : SimpleCommand
         RenderTexture.active = null;
         // Only the render texture is destroyed here. The Texture2D is left to Unity's own cleanup.
         Object.Destroy(renderTexture2);
-        byte[] result = texture2D2.EncodeToPNG();
-        return result;
+        return texture2D2.EncodeToPNG();
     }
 }

@@ -173,8 +173,7 @@ public class QCJsonLoader : MonoBehaviour
         int end = urlpath.LastIndexOf('/');
         string str2 = urlpath.Substring(0, end);
         int start = str2.LastIndexOf('/');
-        string str3 = str2.Substring(start + 1);
-        return str3;
+        return str2.Substring(start + 1);
     }
     private void WriteJsonFile(string Path, string str)
     {

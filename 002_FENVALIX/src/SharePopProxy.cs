@@ -39,8 +39,7 @@ public class SharePopProxy : Proxy
     {
         // The index maps onto the days: index 3 gives 7 days. It has to stay within the six
         // entries, the same as the dropdown's options.
-        int s=time[index];
-        vo.periodDays=s;
+        vo.periodDays=time[index];
     }
 
     public void InitData(HouseAndReciveData data)

@@ -377,7 +377,7 @@ namespace FENVALIX.Common {
 			Action<Exception> wrappedOnError = SetNullableAction<Exception, string>(onError, (ex) => onError(EProgressState.LoadingFromDisk, ex.Message));
 			// Disk progress arrives as 0 to 100 and is scaled to 0 to 1, for example 45 becomes
 			// 0.45.
-			Action<int> wrappedOnProgress = SetNullableAction<int, float>(onProgress, (progress) => onProgress(EProgressState.LoadingFromDisk, (float)progress*0.01f));
+			Action<int> wrappedOnProgress = SetNullableAction<int, float>(onProgress, (progress) => onProgress(EProgressState.LoadingFromDisk, progress*0.01f));
 
 			string path = ConvertToDiskPath(url, version);
 			FileUtility.LoadFromDisk(path, (data) => {

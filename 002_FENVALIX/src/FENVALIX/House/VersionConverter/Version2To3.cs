@@ -87,8 +87,7 @@ namespace FENVALIX.House.VersionConverter
             // concrete model types.
             settings.TypeNameHandling = TypeNameHandling.Auto;
 
-            string result = JsonConvert.SerializeObject(houseData, Formatting.Indented, settings);
-            return result;
+            return JsonConvert.SerializeObject(houseData, Formatting.Indented, settings);
         }
         #region Convert
 
