@@ -351,7 +351,7 @@ public class SelectQFourDPage : UIViewBase, IEnhancedScrollerDelegate
         List<Data> Cells=null;
         for (int i=0;i< TotalData.Count;i++)
         {
-            int ct = i % 3;
+            int ct = i % RawCount;
             if (ct == 0)
             {
                  Cells = new List<Data>();
@@ -381,7 +381,7 @@ public class SelectQFourDPage : UIViewBase, IEnhancedScrollerDelegate
 
         for (int i = 0; i < TotalData.Count; i++)
         {
-            int ct = i % 3;
+            int ct = i % RawCount;
             if (ct == 0)
             {
                 Cells = new List<Data>();

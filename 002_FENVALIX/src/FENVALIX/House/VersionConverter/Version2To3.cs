@@ -123,9 +123,9 @@ namespace FENVALIX.House.VersionConverter
                 // Each wall is matched to its line by guid. If no line is found, `line` is null
                 // and the Guid.Parse calls below throw.
                 JToken line = lines.Find(l => l.Value<string>("guid") == wallGuid);
-                // prefab_size is multiplied by 0.001, so a stored value of 3000 becomes 3.0 for
-                // size.x. Thickness is used unscaled as size.z.
-                Vector3 size = GetVector2(walls[i]["prefab_size"]) * 0.001f;
+                // prefab_size is converted from millimetres, so a stored value of 3000 becomes 3.0
+                // for size.x. Thickness is used unscaled as size.z.
+                Vector3 size = GetVector2(walls[i]["prefab_size"]) * Utility.MM_TO_METER;
                 size.z = walls[i].Value<float>("thickness");
                 WallModel wallModel = new WallModel()
                 {

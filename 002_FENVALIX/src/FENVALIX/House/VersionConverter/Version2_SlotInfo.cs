@@ -176,7 +176,7 @@ namespace FENVALIX.House.VersionConverter
 
             // Width and height are swapped into Unity's y-up order and converted to metres, so
             // 800, 450, 720 mm of length, width and height become (0.8, 0.72, 0.45).
-            return new Vector3(length, height, width) * 0.001f;
+            return new Vector3(length, height, width) * Utility.MM_TO_METER;
         }
     }
 }
