@@ -160,8 +160,8 @@ public static class DataTool
         // differs from the defaults, this Remove throws after the error log.
         sb.Remove(sb.Length - 4, 4);
         string cmd = string.Format("Select {0} From {1} where {2}", filed, tablename, sb);
-        object id = DataBaseTool.ExcSelectOneItem(cmd);
-        return id == null || id is DBNull ? null : Convert.ToString(id, CultureInfo.InvariantCulture);
+        object result = DataBaseTool.ExcSelectOneItem(cmd);
+        return result == null || result is DBNull ? null : Convert.ToString(result, CultureInfo.InvariantCulture);
     }
     //得到可以查询的信息
     public static string FindTable<T>(string fileld, SearchCondition<T> findcondition) where T: SqliteTable
@@ -185,8 +185,8 @@ public static class DataTool
     {
         string tablename = typeof(T).Name;
         string cmd = string.Format("Select {0} From {1} where id={2}", field, tablename, Id);
-        object id = DataBaseTool.ExcSelectOneItem(cmd);
-        return id == null || id is DBNull ? null : Convert.ToString(id, CultureInfo.InvariantCulture);
+        object result = DataBaseTool.ExcSelectOneItem(cmd);
+        return result == null || result is DBNull ? null : Convert.ToString(result, CultureInfo.InvariantCulture);
     }
 
     public static string FindTable(string field,string tablename, int Id)
@@ -385,9 +385,9 @@ public static class DataTool
         FieldInfo[] fs = t.GetFields();
         for (int i = 0; i < list.Count; i++)
         {
-            T baby = Activator.CreateInstance<T>();
-            baby.ReciveData(list[i]);
-            Checklist.Add(baby);
+            T row = Activator.CreateInstance<T>();
+            row.ReciveData(list[i]);
+            Checklist.Add(row);
         }
         return Checklist;
     }
@@ -417,9 +417,9 @@ public static class DataTool
         FieldInfo[] fs = t.GetFields();
         for (int i = 0; i < list.Count; i++)
         {
-            T baby = Activator.CreateInstance<T>();
-            baby.ReciveData(list[i]);
-            Checklist.Add(baby);
+            T row = Activator.CreateInstance<T>();
+            row.ReciveData(list[i]);
+            Checklist.Add(row);
         }
         return Checklist;
     }
@@ -439,9 +439,9 @@ public static class DataTool
         FieldInfo[] fs = t.GetFields();
         for (int i = 0; i < list.Count; i++)
         {
-            T baby = Activator.CreateInstance<T>();
-            baby.ReciveData(list[i]);
-            Checklist.Add(baby);
+            T row = Activator.CreateInstance<T>();
+            row.ReciveData(list[i]);
+            Checklist.Add(row);
         }
         return Checklist;
     }
@@ -460,9 +460,9 @@ public static class DataTool
         FieldInfo[] fs = t.GetFields();
         for (int i = 0; i < list.Count; i++)
         {
-            T baby = Activator.CreateInstance<T>();
-            baby.ReciveData(list[i]);
-            Checklist.Add(baby);
+            T row = Activator.CreateInstance<T>();
+            row.ReciveData(list[i]);
+            Checklist.Add(row);
         }
         return Checklist;
     }
@@ -483,9 +483,9 @@ public static class DataTool
         FieldInfo[] fs = t.GetFields();
         for (int i = 0; i < list.Count; i++)
         {
-            T baby = Activator.CreateInstance<T>();
-            baby.ReciveData(list[i]);
-            Checklist.Add(baby);
+            T row = Activator.CreateInstance<T>();
+            row.ReciveData(list[i]);
+            Checklist.Add(row);
         }
         return Checklist;
     }

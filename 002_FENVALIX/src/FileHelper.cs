@@ -89,7 +89,7 @@ public class FileHelper
     /// allPath is a comma-separated list of file paths. The callback gets a path-to-text map of the
     /// files that are non-empty, or null when none are. A path listed twice would make Add throw.
     /// </summary>
-    private static void GetHouseJsonByAllPath(string allPath, Action<Dictionary<string, string>> dic)
+    private static void GetHouseJsonByAllPath(string allPath, Action<Dictionary<string, string>> onLoaded)
     {
         Dictionary<string, string> jsonDic = new Dictionary<string, string>();
         if (allPath != null)
@@ -105,16 +105,16 @@ public class FileHelper
             }
             if (jsonDic.Count > 0)
             {
-                dic?.Invoke(jsonDic);
+                onLoaded?.Invoke(jsonDic);
             }
             else
             {
-                dic?.Invoke(null);
+                onLoaded?.Invoke(null);
             }
         }
         else
         {
-            dic?.Invoke(null);
+            onLoaded?.Invoke(null);
         }
     }
     /// <summary>

@@ -32,7 +32,7 @@ public class HouseCameraController : MonoBehaviour
     public Vector3 targetEulerAngle;
     public Quaternion originalRotate;
     private Vector3 lastMousePos;
-    private Quaternion temporaryEulerAngle;
+    private Quaternion temporaryRotation;
     //offset pos
     public GameObject temporary;
     public GameObject temporaryRoot;
@@ -605,11 +605,11 @@ public class HouseCameraController : MonoBehaviour
         }
         // The indoor eye point is 0.8 above the pivot, which puts it 1.7 above the floor reference
         // used for the pivot.
-        Vector3 gotindooreulerAngle = new Vector3(player.position.x, player.position.y + 0.8f, player.position.z);
+        Vector3 indoorCameraPos = new Vector3(player.position.x, player.position.y + 0.8f, player.position.z);
 
         // Heights are compared after rounding to one decimal, so a camera within about 0.05 of eye
         // height is treated as already inside and goes straight to the state change.
-        if (Math.Round(cameraTf.position.y, 1) != Math.Round(gotindooreulerAngle.y, 1))
+        if (Math.Round(cameraTf.position.y, 1) != Math.Round(indoorCameraPos.y, 1))
         {
             // If any part is not yet in the top-down pose, the camera first untwists for 1 s, then
             // descends and levels out. Otherwise it descends directly.
@@ -624,7 +624,7 @@ public class HouseCameraController : MonoBehaviour
                 {
                     // The move and the rotation run together for 2 s. The InBack ease on the
                     // rotation overshoots briefly before it settles level.
-                    cameraTf.DOMove(gotindooreulerAngle, 2).SetEase(Ease.InOutQuad);
+                    cameraTf.DOMove(indoorCameraPos, 2).SetEase(Ease.InOutQuad);
                     openText = false;
                     HouseManager.instance.OpenText(this, openText);
                     HouseManager.instance.OpenaText(this, false);
@@ -699,10 +699,10 @@ public class HouseCameraController : MonoBehaviour
 
                 });
             }
-            else if (Math.Round(cameraTf.position.y, 1) != Math.Round(gotindooreulerAngle.y, 1))
+            else if (Math.Round(cameraTf.position.y, 1) != Math.Round(indoorCameraPos.y, 1))
             {
                 DebugConsole.Log("OnGoToIndoor2");
-                cameraTf.DOMove(gotindooreulerAngle, 2).SetEase(Ease.InOutQuad);
+                cameraTf.DOMove(indoorCameraPos, 2).SetEase(Ease.InOutQuad);
                 openText = false;
                 HouseManager.instance.OpenText(this, openText);
                 HouseManager.instance.OpenaText(this, false);
@@ -831,11 +831,11 @@ public class HouseCameraController : MonoBehaviour
         {
             DebugConsole.Log("OnGoToAerialView1");
             orthoOnCamera(false);
-            Vector3 aerialviewEulerAngle = new Vector3(HouseHelper.GetBounds().center.x, HouseHelper.GetBounds().center.y + 28, HouseHelper.GetBounds().center.z);
+            Vector3 aerialCameraPos = new Vector3(HouseHelper.GetBounds().center.x, HouseHelper.GetBounds().center.y + 28, HouseHelper.GetBounds().center.z);
             player.position = new Vector3(HouseHelper.GetBounds().center.x, HouseHelper.GetBounds().center.y + 0.9f, HouseHelper.GetBounds().center.z);
             cameraRootTf.position = new Vector3(player.position.x, player.position.y, player.position.z);
             cameraTf.DORotate(new Vector3(90, 0, 0), 2f).SetEase(Ease.InOutQuad);
-            cameraTf.DOMove(aerialviewEulerAngle, 2).SetEase(Ease.InOutQuad).OnComplete(() =>
+            cameraTf.DOMove(aerialCameraPos, 2).SetEase(Ease.InOutQuad).OnComplete(() =>
             {
                 player.DORotate(new Vector3(0f, -45, 0f), 2).SetEase(Ease.InOutQuad);
                 // The pitch is tweened in local space because the root is a child of the player,
@@ -917,7 +917,7 @@ public class HouseCameraController : MonoBehaviour
         else
         {
             DebugConsole.Log("OnGoToAerialView4");
-            Vector3 aerialviewEulerAngle = new Vector3(HouseHelper.GetBounds().center.x, HouseHelper.GetBounds().center.y + 28, HouseHelper.GetBounds().center.z);
+            Vector3 aerialCameraPos = new Vector3(HouseHelper.GetBounds().center.x, HouseHelper.GetBounds().center.y + 28, HouseHelper.GetBounds().center.z);
             player.position = new Vector3(HouseHelper.GetBounds().center.x, HouseHelper.GetBounds().center.y + 0.9f, HouseHelper.GetBounds().center.z);
             cameraRootTf.position = new Vector3(player.position.x, player.position.y, player.position.z);
             // In perspective mode everything is untwisted while the camera climbs, which avoids a
@@ -925,7 +925,7 @@ public class HouseCameraController : MonoBehaviour
             player.DORotate(new Vector3(0f, 0f, 0f), 2f).SetEase(Ease.InOutQuad);
             cameraRootTf.DORotate(new Vector3(0, 0, 0), 2).SetEase(Ease.InOutQuad);
             cameraTf.DORotate(new Vector3(90, 0, 0), 2f).SetEase(Ease.InOutQuad);
-            cameraTf.DOMove(aerialviewEulerAngle, 2).SetEase(Ease.InOutQuad).OnComplete(() =>
+            cameraTf.DOMove(aerialCameraPos, 2).SetEase(Ease.InOutQuad).OnComplete(() =>
             {
                 player.DORotate(new Vector3(0f, -45, 0f), 2).SetEase(Ease.InOutQuad);
                 cameraRootTf.DOLocalRotate(new Vector3(-35, 0, 0), 2).SetEase(Ease.InOutQuad).OnComplete(() =>
@@ -1012,17 +1012,17 @@ public class HouseCameraController : MonoBehaviour
 
         // The top-down camera uses an absolute height of 30, not an offset from the bounds center
         // like the other views.
-        Vector3 aerialviewEulerAngle = new Vector3(HouseHelper.GetBounds().center.x, 30, HouseHelper.GetBounds().center.z);
+        Vector3 overlookCameraPos = new Vector3(HouseHelper.GetBounds().center.x, 30, HouseHelper.GetBounds().center.z);
         player.position = new Vector3(HouseHelper.GetBounds().center.x, HouseHelper.GetBounds().center.y + 0.9f, HouseHelper.GetBounds().center.z);
         cameraRootTf.position = new Vector3(player.position.x, player.position.y, player.position.z);
         // The animation runs only when both the pitch differs from 90 and the position differs. If
         // either one already matches, the camera snaps at once.
-        if (cameraTf.rotation.eulerAngles.x != 90 && cameraTf.position != aerialviewEulerAngle)
+        if (cameraTf.rotation.eulerAngles.x != 90 && cameraTf.position != overlookCameraPos)
         { 
             player.DORotate(new Vector3(0f, 0f, 0f), 2f).SetEase(Ease.InOutQuad);
             cameraRootTf.DORotate(new Vector3(0, 0, 0), 2).SetEase(Ease.InOutQuad);
             cameraTf.DORotate(new Vector3(90, 0, 0), 2f).SetEase(Ease.InOutQuad);
-            cameraTf.DOMove(aerialviewEulerAngle, 2).SetEase(Ease.InOutQuad).OnComplete(() =>
+            cameraTf.DOMove(overlookCameraPos, 2).SetEase(Ease.InOutQuad).OnComplete(() =>
             {
                 cameraTf.position = new Vector3(HouseHelper.GetBounds().center.x, 30, HouseHelper.GetBounds().center.z);
                 eulerAngle = new Vector3(0, 0, 0);
@@ -1152,7 +1152,7 @@ public class HouseCameraController : MonoBehaviour
     //镜头旋转
     public void OnCameraRotate(TransitionVO pageName)
     {
-        temporaryEulerAngle = cameraTf.rotation;
+        temporaryRotation = cameraTf.rotation;
         DebugConsole.Log(cameraTf.rotation.eulerAngles.x);
         // Both tests read the pitch at call time. The first starts a tween and the second sees the
         // same unchanged value, so only one of them runs.
@@ -1175,7 +1175,7 @@ public class HouseCameraController : MonoBehaviour
     /// back into the player, root and camera hierarchy, with the final yaw stored in originalRotate
     /// so orbiting continues from there.
     /// </summary>
-    void OnRotate(TransitionVO pageName)
+    void OnRotate(TransitionVO transition)
     {
         
         cameraTf.DORotate(new Vector3(0, 360, 0), 10, RotateMode.WorldAxisAdd).SetEase(Ease.InOutQuad).OnComplete(() =>
@@ -1195,7 +1195,7 @@ public class HouseCameraController : MonoBehaviour
             TransitionVO c = new TransitionVO();
             // The next state comes from the page passed in, not from the current page. A page
             // outside these four sends an empty TransitionVO.
-            if (pageName.PageName.name.Replace("(Clone)", string.Empty) == "QCHomeUIGarroTixPage")
+            if (transition.PageName.name.Replace("(Clone)", string.Empty) == "QCHomeUIGarroTixPage")
             {
                 c = new TransitionVO()
                 {
@@ -1203,7 +1203,7 @@ public class HouseCameraController : MonoBehaviour
                     StateID = StateID.QCHomeUIGarroTixPage_Indoor
                 };
             }
-            if (pageName.PageName.name.Replace("(Clone)", string.Empty) == "QCHomeUIMyHomePage")
+            if (transition.PageName.name.Replace("(Clone)", string.Empty) == "QCHomeUIMyHomePage")
             {
                 c = new TransitionVO()
                 {
@@ -1211,7 +1211,7 @@ public class HouseCameraController : MonoBehaviour
                     StateID = StateID.QCHomeUIMyHomePage_Indoor
                 };
             }
-            if (pageName.PageName.name.Replace("(Clone)", string.Empty) == "QCHomeUIControllerPage")
+            if (transition.PageName.name.Replace("(Clone)", string.Empty) == "QCHomeUIControllerPage")
             {
                 c = new TransitionVO()
                 {
@@ -1219,7 +1219,7 @@ public class HouseCameraController : MonoBehaviour
                     StateID = StateID.QCHomeUIControllerPage
                 };
             }
-            if (pageName.PageName.name.Replace("(Clone)", string.Empty) == "QCHomeUILook4DPage")
+            if (transition.PageName.name.Replace("(Clone)", string.Empty) == "QCHomeUILook4DPage")
             {
                 c = new TransitionVO()
                 {

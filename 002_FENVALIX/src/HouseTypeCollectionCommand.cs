@@ -160,10 +160,10 @@ public class HouseTypeCollectionCommand : SimpleCommand
                         SendNotification(UIMediator.UI_SHOW_VIEW, "QCHomeUI", "LayerUI");
                         // When the plan already is my home, the home view opens directly with no
                         // confirmation, passing homeHouseId as Look4D.
-                        var simplidId = HouseModelController.instance.pageName;
+                        var currentPage = HouseModelController.instance.pageName;
                         TransitionVO tVO = new TransitionVO
                         {
-                            PageName = simplidId,
+                            PageName = currentPage,
                             StateID = StateID.QCHomeUIMyHomePage,
                             Look4D = mediator.view.CurrentHotel.homeHouseId,
                             Mono = mediator.view,

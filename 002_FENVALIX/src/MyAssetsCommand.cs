@@ -58,8 +58,7 @@ public class MyAssetsCommand : SimpleCommand
             case "view_enter_event":
                 mediator.view.Init();
                 proxy.Send_CheckMyAssets();//请求资产
-                MyAssetsProxy certificationProxy = (MyAssetsProxy)Facade.RetrieveProxy(MyAssetsProxy.NAME);//先清除账单
-                certificationProxy.ClearBillVO();
+                ((MyAssetsProxy)Facade.RetrieveProxy(MyAssetsProxy.NAME)).ClearBillVO();//先清除账单
                 _isInitRequst = true;
                 RequestMessage(1);
                 break;
@@ -69,9 +68,9 @@ public class MyAssetsCommand : SimpleCommand
                 mediator.view.RefrushAssets(vo.amount);
                 break;
             case "net_api_succeedasset/account/v1/balance/bill/list":
-                MyAssetsProxy certifidationProxy = (MyAssetsProxy)Facade.RetrieveProxy(MyAssetsProxy.NAME);
+                MyAssetsProxy assetsProxy = (MyAssetsProxy)Facade.RetrieveProxy(MyAssetsProxy.NAME);
                 // Reads the merged list kept in the proxy rather than the response body.
-                BackBillListVO reVo = certifidationProxy.billVO;
+                BackBillListVO reVo = assetsProxy.billVO;
                 if (_isInitRequst)
                 {
                     mediator.view.RefreshData(reVo);
@@ -91,9 +90,9 @@ public class MyAssetsCommand : SimpleCommand
 
     public void RequestMessage(int page)
     {
-        SendGetBillListVO sendbuildingListVo = new SendGetBillListVO(); ;
-        sendbuildingListVo.pageNo = page;
-        sendbuildingListVo.pageSize = 20;
-        proxy.GetBillList(sendbuildingListVo);
+        SendGetBillListVO billListVo = new SendGetBillListVO();
+        billListVo.pageNo = page;
+        billListVo.pageSize = 20;
+        proxy.GetBillList(billListVo);
     }
 }

@@ -183,8 +183,8 @@ public class SelectCityPage : UIViewBase,IEnhancedScrollerDelegate
 
         // The first city's id minus one is used as the data index, so ids are taken as 1-based
         // positions in the full list; e.g. id 12 jumps to index 11.
-        int selfIndex = list[0].id;
-        ScrollRect.JumpToDataIndex(selfIndex-1, 0, 0, true);
+        int firstCityId = list[0].id;
+        ScrollRect.JumpToDataIndex(firstCityId-1, 0, 0, true);
     }
     #endregion
     #region method

@@ -507,11 +507,11 @@ namespace FENVALIX.ObjectBuilder
                 {
                     throw new InvalidOperationException();
                 }
-                IQJGroup member = oldGrp as IQJGroup;
-                member.RemoveComponent(this);
+                IQJGroup oldGroup = oldGrp as IQJGroup;
+                oldGroup.RemoveComponent(this);
                 mainC.RemoveComponent(this);
                 grpHash = -1;
-                mainC.RemovePartFromGroup(this, member);
+                mainC.RemovePartFromGroup(this, oldGroup);
                 return true;
             }
             // Same group

@@ -169,40 +169,40 @@ namespace _Testing.ElroLix
         /// </summary>
         public void LoadHouse(int versionToLoad)
         {
-            TextAsset male = null;
-            TextAsset[] female = null;
+            TextAsset houseAsset = null;
+            TextAsset[] roomAssets = null;
             switch (versionToLoad)
             {
                 case 1:
-                    male = version1HouseJson;
-                    female = version1RoomJson;
+                    houseAsset = version1HouseJson;
+                    roomAssets = version1RoomJson;
                     break;
                 case 2:
-                    male = version2HouseJson;
-                    female = version2RoomJson;
+                    houseAsset = version2HouseJson;
+                    roomAssets = version2RoomJson;
                     break;
                 case 3:
-                    male = version3HouseJson;
+                    houseAsset = version3HouseJson;
                     break;
             }
 
             //Convert to version 3
-            List<string> lifeIsMeanToYou;
+            List<string> convertedJsons;
             int desiredVersion = 3;
             // If the house is already in format 3, it is used as is; otherwise it and its rooms
             // are converted, and the first result is the house JSON.
             int toLoad = VersionConverter.ExtractVersion(ceshi1);
             if (toLoad != desiredVersion)
             {
-                lifeIsMeanToYou = VersionConverter.ConvertVersion(toLoad, desiredVersion, ceshi1, ceshi2.ToArray());
+                convertedJsons = VersionConverter.ConvertVersion(toLoad, desiredVersion, ceshi1, ceshi2.ToArray());
             }
             else
             {
                 //If we want version 3 and we load version 3, we just take the house json without converting
-                lifeIsMeanToYou = new List<string>() { ceshi1 };
+                convertedJsons = new List<string>() { ceshi1 };
             }
 
-            FENVALIX.House.HouseDataManager.instance.LoadIntoTheScene(this, lifeIsMeanToYou[0], null);
+            FENVALIX.House.HouseDataManager.instance.LoadIntoTheScene(this, convertedJsons[0], null);
 
             // Removing the handler before adding it keeps repeated loads from registering it
             // twice.

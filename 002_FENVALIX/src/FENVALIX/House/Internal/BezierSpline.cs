@@ -245,16 +245,16 @@ namespace FENVALIX.House.Internal
         {
             RangeInt res;
 
-            int modeIndex = (index + 1) / 3 * 3;
-            if (modeIndex == 0)
+            int cpIndex = (index + 1) / 3 * 3;
+            if (cpIndex == 0)
                 res = new RangeInt(0, 3);
-            else if (modeIndex == m_Points.Count - 1)
+            else if (cpIndex == m_Points.Count - 1)
             {
-                res = new RangeInt(modeIndex - 2, 3);
+                res = new RangeInt(cpIndex - 2, 3);
             }
             else
             {
-                res = new RangeInt(modeIndex - 1, 3);
+                res = new RangeInt(cpIndex - 1, 3);
             }
 
             return res;
