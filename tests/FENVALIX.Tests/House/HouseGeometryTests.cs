@@ -83,6 +83,29 @@ namespace FENVALIX.Tests.House
             Near(new Vector3(0, 0, -1), curve.GetDirection(0.5f));
         }
 
+        // A closed wall (a ring about a 2 m hole): its cap is wound one way all round, and the walls
+        // round the hole face into it.
+        [Fact]
+        public void ARingsCapIsWoundOneWayAndItsInnerWallsFaceTheHole()
+        {
+            Vector3[] outer = { new Vector3(-2, 0, -2), new Vector3(2, 0, -2), new Vector3(2, 0, 2), new Vector3(-2, 0, 2) };
+            Vector3[] inner = System.Array.ConvertAll(outer, p => p * 0.5f);
+            Mesh mesh = new Mesh();
+            DynamicSurface.GenerateRing(outer, inner, Vector3.up, ref mesh);
+            Vector3[] v = mesh.vertices;
+            int[] t = mesh.triangles;
+            for (int i = 0; i < t.Length; i += 3)
+                Assert.True(Vector3.Cross(v[t[i + 1]] - v[t[i]], v[t[i + 2]] - v[t[i]]).y < 0, "triangle " + i / 3 + " is wound the other way");
+
+            Vector3[] outward = System.Array.ConvertAll(outer, p => p.normalized);
+            DynamicPolygon.ExtrudeRingWithNormals(outer, inner, outward, new Vector2[outer.Length], 2.8f, ref mesh, null);
+            v = mesh.vertices;
+            Vector3[] n = mesh.normals;
+            for (int i = 0; i < v.Length; i++)
+                if (n[i].y == 0 && Mathf.Abs(v[i].x) <= 1 && Mathf.Abs(v[i].z) <= 1)
+                    Assert.True(Vector3.Dot(n[i], v[i]) < 0, "the inner wall at " + v[i] + " faces " + n[i]);
+        }
+
         [Fact]
         public void PrefabNameGivesTheSizeInCentimetreGroups()
         {

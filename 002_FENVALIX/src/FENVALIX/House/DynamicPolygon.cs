@@ -306,15 +306,17 @@ namespace FENVALIX.House
                     Vector3[] tempNormal = new Vector3[4];
                     Vector2[] tempUV2P = new Vector2[2];
                     tempSide[0] = concatPoints[i];
-                    // Normals and lightmap fractions are indexed by i for both outlines, so these
-                    // arrays line up with the outer points and must be at least as long as the
-                    // longer outline.
-                    tempNormal[0] = normalOfPoints[i];
-                    tempUV2P[0] = uv2OfPoints[i];
+                    // Normals and lightmap fractions line up with the points of both outlines, so
+                    // a point walked in reverse takes those at its own index; the inner walls face
+                    // the hole, so their normals are turned round.
+                    int at = over ? concatPoints.Count - 1 - i : i, next = over ? at - 1 : at + 1;
+                    float facing = over ? -1f : 1f;
+                    tempNormal[0] = facing * normalOfPoints[at];
+                    tempUV2P[0] = uv2OfPoints[at];
 
                     tempSide[1] = concatPoints[i + 1];
-                    tempNormal[1] = normalOfPoints[i + 1];
-                    tempUV2P[1] = uv2OfPoints[i + 1];
+                    tempNormal[1] = facing * normalOfPoints[next];
+                    tempUV2P[1] = uv2OfPoints[next];
 
                     tempSide[2] = tempSide[1] + new Vector3(0, height, 0);
                     tempNormal[2] = tempNormal[1];

@@ -70,17 +70,17 @@ namespace FENVALIX.House
 			}
 
 			// Each step joins pair i with the next pair as a quad of two triangles. The last pair
-			// wraps back to vertices 0 and 1, closing the ring.
+			// wraps back to vertices 0 and 1, closing the ring with the same winding.
 			for (int i = 0; i < vertices.Count; i+=2)
 			{
 				if (i == vertices.Count-2)
 				{
 					indices.Add( i );
+					indices.Add( 1 );
 					indices.Add( i+1 );
-					indices.Add( 1 );
 					indices.Add( 0 );
-					indices.Add( i );
 					indices.Add( 1 );
+					indices.Add( i );
 				}
 				else
 				{
