@@ -69,13 +69,16 @@ public class QCHomeUIControllerPage : QCHomeUIPage
         DebugConsole.Log($"cameraTf.rotation:{HouseCameraManager.instance.cameraManager["Player"].cameraTf.rotation.eulerAngles}");
         Vector3 ang = HouseCameraManager.instance.cameraManager["Player"].cameraTf.rotation.eulerAngles;
         HouseCameraManager.instance.cameraManager["Player"].player.rotation = Quaternion.Euler(ang); 
-        // Unlike the rotate pages, eulerAngle is not recomputed here, so targetEulerAngle takes
-        // whatever pitch was last stored.
         HouseCameraManager.instance.cameraManager["Player"].cameraRootTf.localRotation = Quaternion.Euler(0,0,0);
         HouseCameraManager.instance.cameraManager["Player"].cameraTf.transform.localRotation = Quaternion.Euler(0, 0, 0);
+        // As on the rotate pages, yaw goes into originalRotate and pitch into eulerAngle, and the
+        // root and player are rebuilt from them, so orbiting carries on from the paused view.
         HouseCameraManager.instance.cameraManager["Player"].originalRotate = Quaternion.Euler(0, ang.y, 0);
+        HouseCameraManager.instance.cameraManager["Player"].eulerAngle = new Vector3(ang.x, 0, 0);
         DebugConsole.Log($"cameraTf.rotation:{ang}");
         HouseCameraManager.instance.cameraManager["Player"].targetEulerAngle = HouseCameraManager.instance.cameraManager["Player"].eulerAngle;
+        HouseCameraManager.instance.cameraManager["Player"].cameraRootTf.rotation = HouseCameraManager.instance.cameraManager["Player"].originalRotate * Quaternion.Euler(new Vector3(HouseCameraManager.instance.cameraManager["Player"].eulerAngle.x, HouseCameraManager.instance.cameraManager["Player"].eulerAngle.y, 0));
+        HouseCameraManager.instance.cameraManager["Player"].player.rotation = HouseCameraManager.instance.cameraManager["Player"].originalRotate * Quaternion.Euler(new Vector3(0, HouseCameraManager.instance.cameraManager["Player"].eulerAngle.y, 0));
         // Back only returns to this page from the rotate sub-state; in any other state the click
         // does nothing.
         if (HouseModelController.instance.statid == StateID.QCHomeUIControllerCameraRotatePage)

@@ -302,6 +302,13 @@ namespace FENVALIX.Tests.Jobs
                         app.Do("rotate 300 0", "wait 0.5");
                         string pose = Camera().housePosData(Camera().player.position, Camera().player.rotation, Camera().cameraRootTf.rotation, Camera().cameraTf.position, Camera().cameraTf.rotation, Camera().playerCamera.GetComponent<UnityEngine.Camera>().projectionMatrix, false);
                         invitee.WaitFor(app, 110, Camera().player.rotation.ToString());
+                        // Back in the middle of the turn, with the camera pitched: the view carries on from where the
+                        // turn stopped.
+                        app.Do("rotate 0 150", "tap " + UI + "QCHomeUIControllerPage(Clone)/Group/Rotate", "wait 1");
+                        Vector3 turned = Camera().cameraTf.rotation.eulerAngles;
+                        app.Do("tap " + UI + "QCHomeUIControllerPage(Clone)/Group/Back", "wait 0.5");
+                        Assert.InRange(Mathf.DeltaAngle(turned.x, Camera().cameraTf.rotation.eulerAngles.x), -1f, 1f);
+                        Assert.InRange(Mathf.DeltaAngle(turned.y, Camera().cameraTf.rotation.eulerAngles.y), -10f, 10f);
                     }
                     app.Do("tap " + UI + "QCHomeUIControllerPage(Clone)/Group/Cancel");
                     app.WaitFor("演示已挂断");
