@@ -130,7 +130,7 @@ public class SelectManusPage : UIViewBase, IEnhancedScrollerDelegate
     public override void Init()
     {
         // On first open the rows come from TSingleton<FakeData> and not from a server reply;
-        // SetData later appends the real records.
+        // SetData later replaces them with the first real page.
         ReshListView(TSingleton<FakeData>.Instance.FourD());
     }
 
@@ -234,8 +234,13 @@ public class SelectManusPage : UIViewBase, IEnhancedScrollerDelegate
     public override void SetData(object data)
     {
         BackQFourDVO BackData = data as BackQFourDVO;
-        // The rows are appended to AllData and never cleared, so paging adds rows below the ones
-        // already shown.
+        // A later page is appended below the rows shown; page 1 (a new search or a cleared one)
+        // replaces them.
+        if (BackData.pageNo == 1)
+        {
+            AllData.Clear();
+            Count = 0;
+        }
         ReshListView(BackData.records);
     }
 

@@ -180,18 +180,17 @@ public class SelectQFourDPage : UIViewBase, IEnhancedScrollerDelegate
     public override void Init(object obj)
     {
         QCMessageManager.instance.Dispatch(SelectQFourDMediator.ENABLE_INIT, null, SelectQFourDMediator.NAME);
-        // Idlist is only created when obj is non-null; ReshList and ReshListView then depend on it
-        // existing.
+        // Idlist starts empty on each entry; obj, when given, holds the items already picked.
+        Idlist = new List<string>();
         if (obj != null)
         {
-            Idlist = new List<string>();
             List<QFourD.QFourData> datas = obj as List<QFourD.QFourData>;
             for (int i = 0; i < datas.Count; i++)
             {
                 Idlist.Add(datas[i].id);
             }
-            IdCount = Idlist.Count;
         }
+        IdCount = Idlist.Count;
         // First-page request uses the same defaults as SelectQFourDProxy.InitData: all items, page
         // 1, 12 per page, empty title.
         SendFourDVO vo = new SendFourDVO();

@@ -92,8 +92,8 @@ namespace FENVALIX.Tests.Views
             ("SelectCity", page => { }, typeof(SelectCityItem)),
         };
 
-        // The friend lists, whose tabs fill them again with a whole list: it keeps its cells.
-        static readonly string[] Refilled = { "NewQiFriend", "AddressBookFriend", "DToSelectFriend", "ShareToSelectFriend", "DemoToSelectFriend" };
+        // The friend lists, whose tabs fill them again with a whole list, and a search's first page: it keeps its cells.
+        static readonly string[] Refilled = { "NewQiFriend", "AddressBookFriend", "DToSelectFriend", "ShareToSelectFriend", "DemoToSelectFriend", "SelectManus" };
 
         // The data a caller shows these views with (their mediators read it on entering).
         static readonly Dictionary<string, object> ShowData = new Dictionary<string, object>
@@ -101,7 +101,6 @@ namespace FENVALIX.Tests.Views
             { "CommunitySelectList", "北京市" },
             { "CommunityYesHouseType", new CommunityListData("Ann Court", "", 2, "v1", "1 Road", "", 116.40, 39.90, null) },
             { "GdLocation", "116.40,39.90" },
-            { "SelectQFourD", new List<QFourD.QFourData>() },
         };
 
         [Fact]
