@@ -108,9 +108,9 @@ public class WEBSocket : SocketBase
     /// <param name="o">MessageDTO对象</param>
     public override void Send(object o)
     {
-        // Blocks the caller until a socket is open. Each pass reports the loss and builds a fresh
-        // socket through Connect, with no retry limit.
-        while (!IsConnected)
+        // A lost socket is reported and built afresh once through Connect; if that fails too, the
+        // send below throws and is logged.
+        if (!IsConnected)
         {
             if (loseConnectedDelegate != null)
                 loseConnectedDelegate("LoseConnected");

@@ -185,5 +185,21 @@ namespace FENVALIX.Tests.Net
             Assert.Matches("filename=\"?avatar.png\"?", request.Body);
             Assert.Equal("/portrait/20260101/1.png", listener.result[0].visitUrl.Substring(listener.result[0].visitUrl.IndexOf("resource") + "resource".Length));
         }
+
+        // WEBSocket: a send while the socket server can't be reached reports the loss, tries one new connection and
+        // returns.
+        [Fact]
+        public void ASocketSendWithTheServerDownReturns()
+        {
+            QCSocketConfig.uri = "ws://127.0.0.1:" + FreePort() + "/ws";
+            try
+            {
+                int lost = 0;
+                WEBSocket.Instance.loseConnectedDelegate = message => lost++;
+                Assert.True(Task.Run(() => WEBSocket.Instance.Send(null)).Wait(TimeSpan.FromSeconds(20)));
+                Assert.Equal(1, lost);
+            }
+            finally { QCSocketConfig.uri = null; }
+        }
     }
 }
