@@ -49,9 +49,10 @@ public class LoaderCore : EventDispatcher<LoaderType.LoaderStatus>
 
         request = new HTTPRequest(new Uri(currentLoaderRequest.url), BestHTTP.HTTPMethods.Get, OnRequestFinished);
         request.OnProgress = OnDownloadProgress;
-        // Both timeouts are 5 s, so large bundles on slow links end as TimedOut errors.
+        // Connecting may take 5 s; the whole download gets the library's usual 60 s, so a large
+        // bundle on an ordinary link still arrives.
         request.ConnectTimeout = TimeSpan.FromSeconds(5);
-        request.Timeout = TimeSpan.FromSeconds(5);
+        request.Timeout = TimeSpan.FromSeconds(60);
         request.DisableCache = true;
         request.Send();
     }

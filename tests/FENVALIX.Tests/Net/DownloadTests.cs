@@ -42,18 +42,18 @@ namespace FENVALIX.Tests.Net
                 }) { IsBackground = true }.Start();
             }
 
-            // A path with "missing" in it answers 404.
+            // A path with "missing" in it answers 404; one with "slow" in it takes six seconds.
             void Answer(HttpListenerContext ctx, int status, string answer)
             {
                 int now = Interlocked.Increment(ref InFlight);
                 lock (listener) MostInFlight = Math.Max(MostInFlight, now);
                 Interlocked.Increment(ref Requests);
-                Thread.Sleep(50);
+                Thread.Sleep(ctx.Request.Url.AbsolutePath.Contains("slow") ? 6000 : 50);
                 byte[] b = Encoding.UTF8.GetBytes(answer);
                 ctx.Response.StatusCode = ctx.Request.Url.AbsolutePath.Contains("missing") ? 404 : status;
                 Interlocked.Decrement(ref InFlight);
-                ctx.Response.OutputStream.Write(b, 0, b.Length);
-                ctx.Response.Close();
+                // A client that gave up has closed the connection.
+                try { ctx.Response.OutputStream.Write(b, 0, b.Length); ctx.Response.Close(); } catch (HttpListenerException) { }
             }
 
             public string Url { get; private set; }
@@ -110,6 +110,21 @@ namespace FENVALIX.Tests.Net
                 Assert.True(Pump(() => results.Count == 3));
                 Assert.Equal(new[] { "True:a.png", "False:missing.png", "True:b.png" }, results);
                 Assert.Equal(1, server.MostInFlight);
+            }
+        }
+
+        [Fact]
+        public void ALoaderDownloadThatTakesSixSecondsArrives()
+        {
+            AppSession.NewProcess();
+            using (var server = new LocalServer(200, "bundle"))
+            {
+                var loader = new LoaderCore();
+                QCLoaderRequest done = null;
+                loader.Add(new QCLoaderRequest(server.Url + "slow.json", QCResourceType.AssetType.JSON, r => done = r));
+                loader.Load();
+                Assert.True(Pump(() => done != null));
+                Assert.Equal("bundle", done.text);
             }
         }
     }
