@@ -58,6 +58,10 @@ public class SeleQFamilyCommand : SimpleCommand
             case "SeleQFamilyMediatorback_click":
                 SendNotification("ui_back_last_page");
                 break;
+            // Entering the page starts the tabs and paging over from page 1.
+            case "SeleQFamilyMediatorenable_init":
+                selfproxy.InitData();
+                break;
             case "SeleQFamilyMediatordata_change":
                 // Request parameters are created lazily on the first data change so paging always
                 // has a familyvo.

@@ -143,6 +143,8 @@ namespace DToSelectFriendFriend
                 AvatarIcon.sprite = sprite;
             }
             
+            // Reused cells get SetData again, so the earlier listener is removed first.
+            SelectFriend_Btn.onClick.RemoveAllListeners();
             SelectFriend_Btn.onClick.AddListener(()=>{AddFriendClick();});
         }
 

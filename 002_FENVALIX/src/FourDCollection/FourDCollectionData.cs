@@ -112,6 +112,7 @@ namespace FourDCollection
         private Image UserAvatar;   //用户头像
         private Image AvatarColor;  //客户头像
         private Sprite Avatarsprite;    //头像
+        private Sprite originalAvatar;  //默认头像
         private Text Name;    //姓名
         private Text title;   //标题
 
@@ -125,6 +126,7 @@ namespace FourDCollection
             Avatar_LongPress = transform.Find("Avatar").GetComponent<LongPressOrClick>();
             Avatar_Image = transform.Find("Avatar").GetComponent<Image>();
             UserAvatar = transform.Find("Image/UserAvatar/Image").GetComponent<Image>();
+            originalAvatar = UserAvatar.sprite;
             AvatarColor = transform.Find("Image").GetComponent<Image>();
             Name = transform.Find("Name").GetComponent<Text>();
             Mask_Btn = transform.Find("Mask").GetComponent<Button>();
@@ -138,9 +140,14 @@ namespace FourDCollection
             // throws.
             data = _data as FourDCollectionData;
             TMonoSingleton<QCResourceManager>.Instance.SetSprite(data.coverUrl, Avatar_Image);
+            // A row with no avatar shows the cell's original picture, not the previous row's.
             if (!string.IsNullOrEmpty(data.avatar))
             {
                 StartCoroutine(GetAvatarIcon());
+            }
+            else
+            {
+                UserAvatar.sprite = originalAvatar;
             }
             if (string.IsNullOrEmpty(data.title))
             {

@@ -142,6 +142,7 @@ namespace FENVALIX.Tests.Jobs
             typeof(SocketMessageHandler).GetField("_instance", statics).SetValue(null, null);
             typeof(HouseTypeCollectionCommand).GetField("_isInitRequst", statics).SetValue(null, true);
             typeof(HouseTypeCollectionCommand).GetField("flag", statics).SetValue(null, false);
+            typeof(QC4DMessageDetailsCommand).GetField("isOpen", statics).SetValue(null, false);
             QCConfig.currentEnvironment = default(QCDefaults.ENVIRONMENT_TYPE);
         }
 

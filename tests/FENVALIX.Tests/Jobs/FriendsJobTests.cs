@@ -18,6 +18,16 @@ namespace FENVALIX.Tests.Jobs
         private const string AddFriend = "LayerUI/AddFriendPage(Clone)";
         private const string CheckApply = "LayerUI/CheckApplyPage(Clone)";
 
+        /// <summary>Counts the notifications of one name.</summary>
+        private class Heard : PureMVC.Patterns.Mediator
+        {
+            private readonly string heard;
+            public int Count;
+            public Heard(string name) : base("Heard " + name) { heard = name; }
+            public override System.Collections.Generic.IList<string> ListNotificationInterests() { return new[] { heard }; }
+            public override void HandleNotification(PureMVC.Interfaces.INotification notification) { Count++; }
+        }
+
         private static ServerUser NewUser(AppSession app, string mobile)
         {
             lock (app.Server.Store) return app.Server.Store.NewUser(mobile, "86", "", "secret1");
@@ -420,6 +430,36 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
+        // E6: a card deleted with a long press leaves the collection, and the card that takes its place shows its own
+        // sender's avatar (here none), not the deleted one's.
+        [Fact]
+        public void E6_ALongPressDeletesACollectedMessage()
+        {
+            const string Row = "LayerUI/FourDCollectionPage(Clone)/Center/ContentHouse/QCList/Container/ThreeItem/";
+            using (var app = new AppSession())
+            {
+                var (me, friend) = OnFriendTab(app);
+                ServerUser other = NewUser(app, "13800000077");
+                lock (app.Server.Store) friend.avatar = "/house/seed/h1.png";
+                var collected = new[] { Shared(app, friend, me, "Kitchen"), Shared(app, other, me, "Hall"), Shared(app, other, me, "Porch"), Shared(app, other, me, "Attic") };
+                lock (app.Server.Store) foreach (ShareRecord m in collected) { app.Server.Store.msgStore.Add(me.userId + "|" + m.id); m.isStore = 1; }
+                app.Do("tap Layernagation/NagationPage(Clone)/Down/My", "tap LayerUI/MyPage(Clone)/Center/MyCollectionBtn",
+                    "tap LayerUI/MyCollectionPage(Clone)/Center/EvmeDor4DBtn");
+                app.WaitForPicture(Row + "Item1/Image/UserAvatar/Image", 8);
+                System.Func<string, int> width = item =>
+                {
+                    Sprite shown = GameObject.Find("UIRoot").transform.Find(Row + item + "/Image/UserAvatar/Image").GetComponent<Image>().sprite;
+                    return shown == null ? 0 : shown.texture.width;
+                };
+                int none = width("Item2");
+                Assert.NotEqual(8, none);
+                app.Do("hold " + Row + "Item1/Avatar 1.5", "tap " + Row + "Item1/Mask", "wait 0.5");
+                lock (app.Server.Store) Assert.DoesNotContain(me.userId + "|" + collected[0].id, app.Server.Store.msgStore);
+                Assert.DoesNotContain("Kitchen", app.Screen());
+                Assert.Equal(none, width("Item1"));
+            }
+        }
+
         /// <summary>Me logged in, with a friend and a saved view of mine, on My QC4D.</summary>
         private static (ServerUser me, ServerUser friend, ShareRecord shared) InMyQC4D(AppSession app)
         {
@@ -468,6 +508,27 @@ namespace FENVALIX.Tests.Jobs
             }
         }
 
+        // E5: the family tab of the message picker, opened again, shows its second page again.
+        [Fact]
+        public void E5_TheMessagePickersFamilyTabPagesFromTheStartEachTime()
+        {
+            using (var app = new AppSession())
+            {
+                var (me, _) = InInbox(app);
+                lock (app.Server.Store)
+                {
+                    app.Server.Store.AddSysMsg(me.userId, "0", "", "Oldest notice", "", "");
+                    for (int i = 0; i < 12; i++) app.Server.Store.AddSysMsg(me.userId, "0", "", "Notice " + i, "", "");
+                }
+                app.Do("tap " + Inbox + "/MessageList/List/Container/OneItem/Item1/Cover", "wait 0.5",
+                    "tap LayerUI/QC4DMessageDetailsPage(Clone)/QC4DBtn", "tap LayerUI/QC4DMessageDetailsPage(Clone)/Image/Send4DBtn",
+                    "tap LayerUI/Share4DMessagePage(Clone)/Center/Scroll View/Viewport/Content/LoadMore(Clone)", "tap LayerUI/SelectMessagePage(Clone)/MyTab/QFamily");
+                app.WaitFor("Oldest notice");
+                app.Do("tap LayerUI/SeleQFamilyPage(Clone)/Over/Back", "tap LayerUI/SelectMessagePage(Clone)/MyTab/QFamily");
+                app.WaitFor("Oldest notice");
+            }
+        }
+
         [Fact]
         public void E5_ForwardingA4DMessageSendsItToTheChosenFriend()
         {
@@ -478,12 +539,15 @@ namespace FENVALIX.Tests.Jobs
                     "tap LayerUI/QC4DMessageDetailsPage(Clone)/QC4DBtn", "tap LayerUI/QC4DMessageDetailsPage(Clone)/Image/Send4DBtn",
                     "tap LayerUI/Share4DMessagePage(Clone)/Center/SelectFriend/AddFriendBtn");
                 app.WaitFor("NickName: " + app.Server.Store.UserById(message.senderId).nickName);
-                // The "All" tab fills the picker again; its rows stay.
+                // The "All" tab fills the picker again; its rows stay, and a tap on one picks it once.
                 app.Do("tap LayerUI/DToSelectFriendPage(Clone)/OverTitle/QfTab/All", "wait 0.5");
                 app.WaitFor("NickName: " + app.Server.Store.UserById(message.senderId).nickName);
+                var picked = new Heard(DToSelectFriendMediator.SELECTFRIEND_CLICK);
+                RALNOZA.Core.Main.QCFacade.Instance().RegisterMediator(picked);
                 const string Receiver = "LayerUI/Share4DMessagePage(Clone)/Center/FriendScroll/Viewport/Content/FriendItem(Clone)/";
-                app.Do("tap LayerUI/DToSelectFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend", "wait 0.5",
-                    "tap " + Receiver + "OpenInput", "type " + Receiver + "ExpandContent hello neighbour",
+                app.Do("tap LayerUI/DToSelectFriendPage(Clone)/CenterContect/QfList/Scroll View/Container/QiFriend", "wait 0.5");
+                Assert.Equal(1, picked.Count);
+                app.Do("tap " + Receiver + "OpenInput", "type " + Receiver + "ExpandContent hello neighbour",
                     "tap LayerUI/Share4DMessagePage(Clone)/Top/SendBtn");
                 app.WaitFor("消息分享成功");
 
