@@ -74,7 +74,7 @@ public class ChatPage : UIViewBase
     }
     /// <summary>
     /// Whitespace-only input is not sent, but the untrimmed text is what goes out. The field is
-    /// cleared only in ShowChatBubbles, so typed text stays until a bubble is shown.
+    /// cleared only in ShowChatBubbles, so typed text stays until the user's own bubble is shown.
     /// </summary>
     void InputEnd()
     {
@@ -115,9 +115,12 @@ public class ChatPage : UIViewBase
     public void ShowChatBubbles(BackNimMessageVO content)
     {
         chatItemManager.CreatChatBubbleItem(content);
-        // Clears both the field and the cached text after any bubble is shown, not only after the
-        // user's own message.
-        inputField.text = inputText = string.Empty;
+        // Only the user's own message (drawn on the right) clears the field and the cached text,
+        // so a friend's message leaves a draft as it is.
+        if (content.msgDirection == "MsgRight")
+        {
+            inputField.text = inputText = string.Empty;
+        }
     }
     public void ShowTimeBubbles(string content)
     {
